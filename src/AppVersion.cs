@@ -1,0 +1,44 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AppVersion : MonoBehaviour
+{
+    public Text appVersionText;
+    public string fileVersionURL;
+    public string newVersion;
+
+    void OnEnable()
+    {
+        LatestVersion();
+    }
+
+    void LatestVersion()
+    {
+        // Shows Application.version only. GetLatestVersion is never started here.
+        string currentVersion = Application.version;
+
+        appVersionText.text = "Version " + currentVersion.ToString();
+
+    }
+
+    IEnumerator GetLatestVersion()
+    {
+        WWW www = new WWW(fileVersionURL);
+        yield return www;
+
+        newVersion = www.text;
+
+        string currentVersion = Application.version;
+        appVersionText.text = "Version " + currentVersion.ToString();
+
+        // Any difference at all, including a trailing newline in the downloaded text, counts as a
+        // new version.
+        if(currentVersion != newVersion)
+        {
+            appVersionText.color = Color.red;
+            appVersionText.text += " | New version available! (" + newVersion + ")";
+        }
+    }
+}

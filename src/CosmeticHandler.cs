@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows and hides the cosmetic screen.
+/// </summary>
+public class CosmeticHandler : MonoBehaviour
+{
+    public GameObject CosmeticDashboard;
+
+    public void OpenCosmeticDashboard()
+    {
+        CosmeticDashboard.SetActive(true);
+    }
+
+    public void CloseCosmeticDashboard()
+    {
+        CosmeticDashboard.SetActive(false);
+    }
+}
