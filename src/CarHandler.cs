@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Random = UnityEngine.Random; 
 using UIWidgets;
-using UnityEngine.SocialPlatforms;
 using System;
 using System.Linq;
 

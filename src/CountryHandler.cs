@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 using System.Xml;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// Loads the country table from the bundled XML once, then changes population and per-capita GDP

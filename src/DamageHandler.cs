@@ -159,7 +159,7 @@ public class DamageHandler : MonoBehaviour {
 	/// death. A gender other than "Male" or "Female" picks no part, so bodyPart keeps the previous
 	/// hit's part, or empty on the first hit.
 	/// </summary>
-	public void getDamage(Person person, int limbAmount, string attackType, string situation, bool selfDefense){
+	public void getDamage(Person person, int limbAmount, string attackType, string situation, bool selfDefense = false){
 
 		string bodyPart = string.Empty;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
 using UIWidgets;
 
 /// <summary>
@@ -99,7 +98,7 @@ public class DrivingHandler : MonoBehaviour
                 EventHandler.instance.GenericEvent("\nI failed my driving test.");
                 if (player.partner != null)
                 {
-                    if((int)player.partner.partnerPersonality == 0)
+                    if((int)player.partnerPersonality == 0)
                     {
                         // Personality 0 starts an argument on 0 to 50, which is 51 of 100 values.
                         // Every other personality does so on 0 to 5, which is 6 of 100.

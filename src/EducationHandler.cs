@@ -506,11 +506,11 @@ public class EducationHandler : MonoBehaviour {
 		player.unemployed = true;
 		quitSchool.interactable = false;
 
-		// A partner may argue over dropping out unless net worth reaches one million; Loyal
+		// A partner may argue over dropping out unless net worth reaches one million; Normal
 		// partners always argue, others on a roll of 0 to 75 out of 0 to 99, about 76%.
 		if (player.partner != null && player.netWorth < 1000000) 
 		{
-			if (player.partner.partnerPersonality == Person.Personality.Loyal) 
+			if (player.partnerPersonality == BasePerson.PartnerPersonalityType.Normal) 
 			{
 				romanceH.argument ("I dropped out of education");
 			} 

@@ -117,7 +117,7 @@ public class EventHandler : MonoBehaviour
     /// Adds entries to the event gazette, automatically broken into new lines by the text area
     /// Has a birth switch which allows us to stop scroll bar from scrolling down on age ups
     /// </summary>
-    public void GenericEvent(string eventMessage, bool birth)
+    public void GenericEvent(string eventMessage, bool birth = false)
     {
         //Create new field if past size
         GameObject sectionEmpty = EventLogTextObjects.Where(obj => obj.name == "Page " + section).SingleOrDefault();

@@ -1,5 +1,4 @@
 using GooglePlayGames.BasicApi;
-using GooglePlayGames.BasicApi.SavedGame;
 using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.UI;

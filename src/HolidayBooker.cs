@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using TMPro;
 using UnityEngine.UI;
 using UIWidgets;
 
@@ -216,7 +215,7 @@ public class HolidayBooker : MonoBehaviour
     }
 
     /// <summary>
-    /// The warning is shown if the destination is a belligerent in any war whose status is Won. The
+    /// The warning is shown if the destination is a belligerent in any ongoing war. The
     /// first match returns, so the warning stays visible.
     /// </summary>
     private void warCheck() 
@@ -227,7 +226,7 @@ public class HolidayBooker : MonoBehaviour
             {
                 // Each non-matching pass hides the warning, so its state depends on the last pair
                 // checked. With no wars or no belligerents the warning is never changed.
-                if (WarHandler.instance.wars[i].status == WarHandler.WarStatus.Won)
+                if (WarHandler.instance.wars[i].status == WarHandler.War.warStatus.Ongoing)
                 {
                     if (holidayDestination.Equals(WarHandler.instance.wars[i].belligerents[j].countryName))
                     {

@@ -1162,7 +1162,7 @@ public class JobsHandler : MonoBehaviour
 
         if (player.partner != null)
         {
-            if (player.partner.partnerPersonality == You.partnerPersonalityOptions.Argumentative)
+            if (player.partnerPersonality == BasePerson.PartnerPersonalityType.Crazy)
             {
                 romanceH.argument("I was fired from my job");
             } else

@@ -1,7 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
-using UnityEngine.SocialPlatforms.GameCenter;
 using UnityEngine.UI;
 
 public class PrisonHandler : MonoBehaviour {
@@ -69,7 +67,7 @@ public class PrisonHandler : MonoBehaviour {
 		}
 	}
 
-	public void PoliceWarning (Person person, string arrestReason, string situation) {
+	public void PoliceWarning (Person person, string arrestReason, string situation = null) {
 		// The first detention only warns. Every later one leads to an arrest, and the message
 		// depends on whether earlier crimes exist.
 		if (person.policeWarnings == 0) {
@@ -88,7 +86,7 @@ public class PrisonHandler : MonoBehaviour {
 		person.policeWarnings ++;
 	}
 
-	public void Arrested (Person person, string arrestReason, string situation) {
+	public void Arrested (Person person, string arrestReason, string situation = null) {
 		person.prisoner = true;
 		// The sentence is recorded before firing and the school changes, so the crime list is
 		// complete when the later steps run.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TMPro;
 using UnityEngine.Advertisements;
 using Boo.Lang;
 using UIWidgets;
