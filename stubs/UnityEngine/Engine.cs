@@ -334,8 +334,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), false);
-                    if ((!stub && !serialized) || field.IsNotSerialized || field.IsInitOnly)
+                    if (stub ? field.IsInitOnly : !Serializer.IsSerialized(field))
                     {
                         continue;
                     }

@@ -159,6 +159,7 @@ namespace UnityEngine
         {
             Component component = (Component)Activator.CreateInstance(type);
             component.gameObject = this;
+            Serializer.FillDefaults(component);
             components.Add(component);
             Engine.Added(component);
             return component;

@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using System.Linq;
+using InstLife;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A game started through the example's scene, with a seed and a PlayerPrefs folder of its own;
+/// Run types commands and returns what the program printed.
+/// </summary>
+public sealed class Play : IDisposable
+{
+    readonly StringWriter output = new StringWriter();
+    readonly TextWriter console = Console.Out;
+    readonly GameConsole game = new GameConsole();
+
+    public string Started { get; }
+
+    public Play(int seed = 1, string prefs = null)
+    {
+        Engine.Reset();
+        Application.persistentDataPath = prefs ?? Directory.CreateTempSubdirectory("prefs").FullName;
+        UnityEngine.Random.InitState(seed);
+        Console.SetOut(output);
+        game.Start();
+        Started = Take();
+    }
+
+    public You Player
+    {
+        get { return GameObject.Find("Player").GetComponent<You>(); }
+    }
+
+    public static T Get<T>() where T : Component
+    {
+        return UnityEngine.Object.FindObjectsOfType<T>().Last();
+    }
+
+    public string Run(params string[] commands)
+    {
+        foreach (string command in commands)
+        {
+            game.Execute(command);
+        }
+        return Take();
+    }
+
+    string Take()
+    {
+        string text = output.ToString();
+        output.GetStringBuilder().Clear();
+        return text;
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        Exception[] errors = Engine.Errors.ToArray();
+        Engine.Reset();
+        Assert.Empty(errors);
+    }
+}

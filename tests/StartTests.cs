@@ -1,0 +1,81 @@
+using System.IO;
+using Xunit;
+
+/// <summary>The start: the scene is built, a life begins, ages, and its pages and commands work.</summary>
+public class StartTests
+{
+    [Fact]
+    public void ALifeStartsWithItsBirthAndTheTutorialOnlyOnce()
+    {
+        string prefs = Directory.CreateTempSubdirectory("prefs").FullName;
+        using (Play play = new Play(1, prefs))
+        {
+            Assert.Contains("0 Years Old", play.Started);
+            Assert.Contains("You were born a " + play.Player.gender.ToLower() + ", in " + play.Player.countryOfBirth.countryName + ".", play.Started);
+            Assert.Contains("Your name is " + play.Player.fullName + ".", play.Started);
+            Assert.Contains("[dialog] A New Life", play.Started);
+            Assert.Contains("[dialog] Tutorial", play.Started);
+            Assert.NotNull(play.Player.father);
+            Assert.NotNull(play.Player.mother);
+        }
+        using (Play again = new Play(2, prefs))
+        {
+            Assert.Contains("[dialog] A New Life", again.Started);
+            Assert.DoesNotContain("Tutorial", again.Started);
+        }
+    }
+
+    [Fact]
+    public void AgeingAddsTheYearAndOpensTheLotteryAtEighteen()
+    {
+        using Play play = new Play();
+        string year = play.Run("AgeHandler.Age");
+        Assert.Contains("1 Years Old", year);
+        for (int age = 2; age < 18; age++)
+        {
+            play.Run("AgeHandler.Age");
+        }
+        Assert.Contains("(interactable: False)", play.Run("show AgeHandler.lotteryButton"));
+        Assert.Contains("18 Years Old", play.Run("AgeHandler.Age"));
+        Assert.Contains("(interactable: True)", play.Run("show AgeHandler.lotteryButton"));
+    }
+
+    [Fact]
+    public void AMenuShowsOnePageAndItsComponentsRefresh()
+    {
+        using Play play = new Play();
+        for (int age = 1; age <= 12; age++)
+        {
+            play.Run("AgeHandler.Age");
+        }
+        play.Run("MenuHandler.OpenRomancePage");
+        Assert.Contains("shown", play.Run("show MenuHandler.romancePage"));
+        Assert.Contains("hidden", play.Run("show MenuHandler.eventPage"));
+        Assert.Contains("\"Sexuality\" (interactable: True)", play.Run("show PartnerPageHandler.findLove"));
+        play.Run("MenuHandler.OpenEventsPage");
+        Assert.Contains("hidden", play.Run("show MenuHandler.romancePage"));
+    }
+
+    [Fact]
+    public void ANewLifeRebuildsTheSceneOnlyWhenChosen()
+    {
+        using Play play = new Play();
+        You first = play.Player;
+        play.Run("OptionsHandler.NewLife", "press No");
+        Assert.Same(first, play.Player);
+        string reborn = play.Run("OptionsHandler.NewLife", "press Random");
+        Assert.NotSame(first, play.Player);
+        Assert.Contains("Your name is " + play.Player.fullName + ".", reborn);
+    }
+
+    [Fact]
+    public void AnUnknownCommandIsSaidAndPlayGoesOn()
+    {
+        using Play play = new Play();
+        Assert.Equal("Unknown class Foo.", play.Run("Foo.Bar").Trim());
+        Assert.Equal("Unknown method AgeHandler.Nope.", play.Run("AgeHandler.Nope").Trim());
+        Assert.StartsWith("No button \"Nope\" in the dialog", play.Run("press Nope"));
+        Assert.Equal("Unknown command foo.", play.Run("foo").Trim());
+        Assert.Contains("1 Years Old", play.Run("AgeHandler.Age"));
+    }
+}
