@@ -29,12 +29,16 @@ namespace UnityEngine.UI
         public string text = "";
         public int fontSize = 14;
 
-        /// <summary>A Text on a new child object of the owner, as a widget's label is.</summary>
-        internal static Text MakeChild(Component owner, string name)
+        /// <summary>A widget's label: a Text on a child object of the owner, made when first asked for.</summary>
+        internal static Text Label(Component owner, ref Text label, string name)
         {
-            GameObject child = new GameObject(name);
-            child.transform.SetParent(owner.transform);
-            return child.AddComponent<Text>();
+            if (label == null)
+            {
+                GameObject child = new GameObject(name);
+                child.transform.SetParent(owner.transform);
+                label = child.AddComponent<Text>();
+            }
+            return label;
         }
     }
 
@@ -146,14 +150,7 @@ namespace UnityEngine.UI
 
         public Text captionText
         {
-            get
-            {
-                if (caption == null)
-                {
-                    caption = Text.MakeChild(this, "Label");
-                }
-                return caption;
-            }
+            get { return Text.Label(this, ref caption, "Label"); }
         }
 
         /// <summary>The chosen option; the caption follows it.</summary>
@@ -187,26 +184,12 @@ namespace UnityEngine.UI
 
         public Text textComponent
         {
-            get
-            {
-                if (shownText == null)
-                {
-                    shownText = Text.MakeChild(this, "Text");
-                }
-                return shownText;
-            }
+            get { return Text.Label(this, ref shownText, "Text"); }
         }
 
         public Graphic placeholder
         {
-            get
-            {
-                if (placeholderText == null)
-                {
-                    placeholderText = Text.MakeChild(this, "Placeholder");
-                }
-                return placeholderText;
-            }
+            get { return Text.Label(this, ref placeholderText, "Placeholder"); }
         }
     }
 
