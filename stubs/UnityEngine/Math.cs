@@ -94,11 +94,6 @@ namespace UnityEngine
             return Math.Abs(value);
         }
 
-        public static float Abs(float value)
-        {
-            return Math.Abs(value);
-        }
-
         public static float Min(float a, float b)
         {
             return Math.Min(a, b);

@@ -41,11 +41,6 @@ namespace UnityEngine
             return (T)Engine.Clone(original);
         }
 
-        public static Object Instantiate(Object original)
-        {
-            return Engine.Clone(original);
-        }
-
         /// <summary>The active components of a type, in an array of that type.</summary>
         public static Object[] FindObjectsOfType(Type type)
         {
