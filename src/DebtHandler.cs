@@ -88,7 +88,7 @@ public class DebtHandler : MonoBehaviour {
 
 			if (house.mortgage.bankWarnings == 3){
 
-				RepossessHouse(player.houses[i]);
+				RepossessHouse(i);
 
 				break;
 
@@ -133,8 +133,11 @@ public class DebtHandler : MonoBehaviour {
 	/// Court outcome, 1–4 with equal odds: lose the house, a second chance, a salary deduction, or
 	/// better terms.
 	/// </summary>
-	void RepossessHouse(HouseHandler.House house){
+	void RepossessHouse(int i){
 		
+		// The branches that change the house store the changed copy back at i.
+		HouseHandler.House house = player.houses[i];
+
 		int rand = Random.Range (1, 5);
 
 		EventHandler.instance.GenericEvent("\nI have gone to court for not making payments on my mortgage.", false);
@@ -164,6 +167,8 @@ public class DebtHandler : MonoBehaviour {
 			house.mortgage.monthlyAmount = (house.mortgage.mortgageLeft / house.mortgage.repaymentTerm) / 12;
 
 			player.bankBalance -= bonusAmount;
+
+			player.houses[i] = house;
 
 			EventHandler.instance.GenericEvent("\nMy mortgage lender has taken " + percent + "% from my annual salary to help repayments.", false);
 
@@ -196,6 +201,8 @@ public class DebtHandler : MonoBehaviour {
 				EventHandler.instance.GenericEvent("\nMy mortgage lender lowered my interest rate by " + randAmount + "%.", false);
 
 			}
+
+			player.houses[i] = house;
 
 		}
 

@@ -183,6 +183,26 @@ public class LuxuryTests
     }
 
     [Fact]
+    public void TheCourtsNewTermsStayWithTheHouse()
+    {
+        using Play play = Adult(0);
+        int value = Play.Get<HouseHandler>().houses[0].value;
+        play.Player.bankBalance = value / 5;
+        BuyOnMortgage(play, value / 5, 20);
+        HouseHandler.House house = play.Player.houses[0];
+        house.mortgage.bankWarnings = 3;
+        play.Player.houses[0] = house;
+
+        int years = 0;
+        // Any coin, then the court's better terms, a longer term and its years.
+        SeedFor(() => Random.Range(0, 2) >= 0 && Random.Range(1, 5) == 4 && Random.Range(1, 3) == 1 && (years = Random.Range(1, 10)) > 0);
+        Assert.Contains("My mortgage lender extended my repayment term by " + years + " years.", play.Run("DebtHandler.CheckDebt"));
+        HouseHandler.Mortgage mortgage = play.Player.houses[0].mortgage;
+        Assert.Equal(20 + years, mortgage.repaymentTerm);
+        Assert.Equal(house.mortgage.mortgageLeft / (20 + years) / 12, mortgage.monthlyAmount);
+    }
+
+    [Fact]
     public void ACarIsBoughtDrivenOnlyWithALicenceAndSold()
     {
         using Play play = Adult(100000);
