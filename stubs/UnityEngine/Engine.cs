@@ -350,6 +350,10 @@ namespace UnityEngine
             {
                 return map.TryGetValue(obj, out Object mapped) ? mapped : obj;
             }
+            if (value is Events.UnityEventBase unityEvent)
+            {
+                return unityEvent.CopyFor(map);
+            }
             Array array = value as Array;
             if (array != null)
             {

@@ -100,16 +100,37 @@ namespace UnityEngine.UI
         }
 
         public SliderEvent onValueChanged = new SliderEvent();
-        public float minValue;
-        public float maxValue = 1f;
+        float min;
+        float max = 1f;
         float current;
+
+        /// <summary>Changing a limit clamps the value to it again, as the slider does.</summary>
+        public float minValue
+        {
+            get { return min; }
+            set
+            {
+                min = value;
+                this.value = current;
+            }
+        }
+
+        public float maxValue
+        {
+            get { return max; }
+            set
+            {
+                max = value;
+                this.value = current;
+            }
+        }
 
         public float value
         {
             get { return current; }
             set
             {
-                float clamped = System.Math.Clamp(value, minValue, System.Math.Max(minValue, maxValue));
+                float clamped = System.Math.Clamp(value, min, System.Math.Max(min, max));
                 if (current != clamped)
                 {
                     current = clamped;
