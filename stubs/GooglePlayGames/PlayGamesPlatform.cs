@@ -1,5 +1,5 @@
-// Stand-in for the Google Play Games plugin (a sign-in service): sign-in always answers that it
-// failed, since no account can be reached here; the leaderboard and achievement screens are printed.
+// Stand-in for the Google Play Games plugin (a sign-in service): sign-in and sign-out print what they
+// would do and sign-in answers that it succeeded; the leaderboard and achievement screens are printed.
 using System;
 using GooglePlayGames.BasicApi;
 
@@ -28,7 +28,8 @@ namespace GooglePlayGames
 
         public void Authenticate(Action<bool> callback, bool silent)
         {
-            callback?.Invoke(false);
+            Console.WriteLine("[play games] signed in");
+            callback?.Invoke(true);
         }
 
         public void SignOut()

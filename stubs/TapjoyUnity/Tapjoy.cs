@@ -1,6 +1,7 @@
-// Stand-in for the Tapjoy SDK (an ad service): it counts as connected, a placement's content is
-// always available, and showing it prints the placement. The events are raised in the order the
-// SDK raises them: request success, content ready; on showing, content show, then dismiss.
+// Stand-in for the Tapjoy SDK (an ad service): it connects when the SDK is started (its Unity bridge
+// installed), as the SDK's auto-connect does; a placement's content is always available, and
+// showing it prints the placement. The events are raised in the order the SDK raises them:
+// request success, content ready; on showing, content show, then dismiss.
 using System;
 
 namespace TapjoyUnity
@@ -17,10 +18,7 @@ namespace TapjoyUnity
         public static event OnVideoErrorHandler OnVideoError;
         public static event OnVideoCompleteHandler OnVideoComplete;
 
-        public static bool IsConnected
-        {
-            get { return true; }
-        }
+        public static bool IsConnected { get; internal set; }
     }
 
     public class TJPlacement

@@ -1,5 +1,6 @@
 // Stand-in for the Tapjoy SDK's internal bridge to Unity (ApiBindingAndroid, UnityDependency,
-// UnityCompat.SceneCompat): it keeps the scene queries the game hands it and hears the scene events.
+// UnityCompat.SceneCompat): installing it starts the SDK, which connects; it keeps the scene queries
+// the game hands it and hears the scene events.
 using System;
 
 namespace TapjoyUnity.Internal
@@ -11,6 +12,7 @@ namespace TapjoyUnity.Internal
         public static void Install()
         {
             Installed = true;
+            Tapjoy.IsConnected = true;
         }
     }
 
