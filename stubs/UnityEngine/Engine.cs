@@ -51,6 +51,8 @@ namespace UnityEngine
             {
                 Sync(b);
             }
+            // What Awake destroyed (a duplicate singleton) is gone before any Start runs.
+            DestroyQueued();
             SceneManagement.SceneManager.RaiseSceneLoaded(previous, name);
         }
 
@@ -83,17 +85,22 @@ namespace UnityEngine
                     Send(b, "Update");
                 }
             }
-            foreach (Object obj in destroyQueue.ToList())
-            {
-                DestroyNow(obj);
-            }
-            destroyQueue.Clear();
+            DestroyQueued();
             if (pendingScene != null)
             {
                 string name = pendingScene;
                 pendingScene = null;
                 LoadScene(name);
             }
+        }
+
+        static void DestroyQueued()
+        {
+            foreach (Object obj in destroyQueue.ToList())
+            {
+                DestroyNow(obj);
+            }
+            destroyQueue.Clear();
         }
 
         /// <summary>Removes every object, kept ones too, and forgets the errors (a fresh start).</summary>
