@@ -227,9 +227,6 @@ public class ArtistHandler : MonoBehaviour
         }
         
 
-        // Affects overall description, dynamic description and more details
-        PaintingDescriptionQuality(tempPainting);
-
         player.paintings.Add(tempPainting);
         // The log line is written when the painting starts; the alert with its value only comes on
         // finish.
@@ -245,11 +242,14 @@ public class ArtistHandler : MonoBehaviour
         // Medium (1) + 3 years = 4, and at reputation 50 that gives 200. Reputation is read here
         // before the next line raises it, so this painting is priced at the old reputation.
         tempPainting.value = ((int)tempPainting.quality + tempPainting.yearsToSpendPainting) * player.artistReputation;
+        // Affects overall description, dynamic description and more details; run once the value is
+        // set, so a Perfect painting doubles it.
+        PaintingDescriptionQuality(tempPainting);
         // Reputation grows by the same (quality + years) factor times ten times artistic skill.
         // For example, (1 + 3) * (10 * 40) = 1600, so reputation climbs much faster than any
         // single painting's value.
         player.artistReputation += ((int)tempPainting.quality + tempPainting.yearsToSpendPainting) * (10 * player.artistic);
-        // Creating is disabled once a painting has started.
+        // Creating is disabled while a painting is in progress; FinishPainting enables it again.
         CreatePaintingButton.interactable = false;
     }
 
@@ -550,6 +550,7 @@ public class ArtistHandler : MonoBehaviour
     public void FinishPainting(Painting painting)
     {
         stillPainting = false;
+        CreatePaintingButton.interactable = !stillPainting;
         EventHandler.instance.GenericEvent("\nI finished painting \"" + painting.paintingName + "\".");
         EventHandler.instance.GeneralAlert(painting.paintingName, painting.description + "\n\n <b>Value:</b> " + painting.value.ToString("N0"));
         painting.finished = true;
