@@ -174,7 +174,7 @@ public class EducationHandler : MonoBehaviour {
 				player.ALevelAmount = amountRecentCollegeQualifications;
 				player.ALevelGrade = averageGrade;
 				player.college = true;
-				player.happiness += amountRecentQualifications * 3;
+				player.happiness += amountRecentCollegeQualifications * 3;
 				qualList.text += "\n\n" + player.ALevelAmount + " qualification(s) from Higher Education at " + player.ALevelGrade + " grade.";
 				player.inEducation = false;
 				CVRank ();
@@ -186,7 +186,7 @@ public class EducationHandler : MonoBehaviour {
 				player.ALevelAmount = amountRecentCollegeQualifications;
 				player.ALevelGrade = averageGrade;
 				player.college = true;
-				player.happiness += amountRecentQualifications * 3;
+				player.happiness += amountRecentCollegeQualifications * 3;
 				qualList.text += "\n\n" + player.ALevelAmount + " qualification(s) from Higher Education at " + player.ALevelGrade + " grade.";
 				player.inEducation = false;
 				CVRank ();

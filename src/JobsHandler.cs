@@ -984,7 +984,7 @@ public class JobsHandler : MonoBehaviour
     {
         int statLoc = player.currentJob.internalRank + 1;
         string modJobName = player.currentJob.jobTitle.Replace(player.currentJob.jobTitle.Substring(player.currentJob.jobTitle.LastIndexOf(' ') + 1).Trim(), promotionList[statLoc - 1]).Trim();
-        if (player.currentJob.internalRank == 3)
+        if (statLoc == 3)
         {
             modJobName = modJobName.Replace("Team", null).Trim();
         }

@@ -81,6 +81,7 @@ public class You : Person {
         age = 0;
         health = 100;
         alive = true;
+        fitToWork = true;
         unemployed = true;
         // A custom character takes priority; GenerateCustomCharacter clears the flag so the next
         // life is random again unless it is set once more.

@@ -1,5 +1,5 @@
 // Stand-in for the UIWidgets asset's ListView of strings: the items (DataSource), the selected
-// index (-1 when none) and the colours the theme sets.
+// index (-1 when none, following its item when UpdateItems is called) and the colours the theme sets.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -13,11 +13,12 @@ namespace UIWidgets
         public Color SelectedBackgroundColor;
         public Color TextColor;
         int selected = -1;
+        string selectedItem;
 
         public int SelectedIndex
         {
             get { return selected >= 0 && selected < DataSource.Count ? selected : -1; }
-            set { selected = value; }
+            set { Select(value); }
         }
 
         public void Start()
@@ -26,15 +27,13 @@ namespace UIWidgets
 
         public void UpdateItems()
         {
-            if (SelectedIndex == -1)
-            {
-                selected = -1;
-            }
+            selected = selectedItem == null ? -1 : DataSource.IndexOf(selectedItem);
         }
 
         public void Select(int index)
         {
             selected = index >= 0 && index < DataSource.Count ? index : -1;
+            selectedItem = selected == -1 ? null : DataSource[selected];
         }
 
         public int Add(string item)
@@ -53,7 +52,7 @@ namespace UIWidgets
             DataSource.RemoveAt(index);
             if (index == selected)
             {
-                selected = -1;
+                Select(-1);
             }
             else if (index < selected)
             {
@@ -64,7 +63,7 @@ namespace UIWidgets
         public void Clear()
         {
             DataSource.Clear();
-            selected = -1;
+            Select(-1);
         }
     }
 }
