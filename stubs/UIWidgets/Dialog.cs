@@ -1,12 +1,14 @@
 // Stand-in for the UIWidgets asset's Dialog: Template clones the template object, Show opens the
-// clone and prints its title, message and buttons, and a pressed button runs its action, closing
-// the dialog when the action returns true. The overloads are the shapes the game calls Show in.
+// clone, puts the message in its content Text (where the template has one) and prints its title,
+// message and buttons, and a pressed button runs its action, closing the dialog when the action
+// returns true. The overloads are the shapes the game calls Show in.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace UIWidgets
 {
@@ -38,6 +40,8 @@ namespace UIWidgets
         public string title;
         public string message;
         public DialogActions actions = new DialogActions();
+        /// <summary>The Text the message shows in.</summary>
+        public Text contentText;
         bool isClone;
 
         /// <summary>The dialog opened last that is still open, or null.</summary>
@@ -72,6 +76,10 @@ namespace UIWidgets
             this.title = title;
             this.message = message;
             this.actions = actions ?? new DialogActions();
+            if (contentText != null)
+            {
+                contentText.text = message;
+            }
             gameObject.SetActive(true);
             shown.Remove(this);
             shown.Add(this);
