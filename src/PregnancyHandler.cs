@@ -322,7 +322,7 @@ public class PregnancyHandler : MonoBehaviour
             }
             else if (player.gender == "Male")
             {
-                player.partner.pregnant = false;
+                person.pregnant = false;
             }
 
         }
@@ -354,7 +354,7 @@ public class PregnancyHandler : MonoBehaviour
             }
             else if (player.gender == "Male")
             {
-                player.partner.pregnant = false;
+                person.pregnant = false;
             }
         }
 

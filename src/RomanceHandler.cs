@@ -61,8 +61,8 @@ public class RomanceHandler : MonoBehaviour
         if (player.age >= 12 && player.age < 60 && player.partner == null && romanceRoll <= 2)
         {
             // The appearance check gates both branches, so a player with appearance 40 passes with
-            // partnerRoll 0 to 40, about 41 in 99. The very first success only asks for sexuality
-            // and does not create a partner.
+            // partnerRoll 0 to 40, about 41 in 99. Until a sexuality is chosen, a success only
+            // asks for it and does not create a partner.
             if (partnerRoll <= player.appearance && firstLove)
             {
                 getSexuality();
@@ -95,12 +95,11 @@ public class RomanceHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// firstLove is cleared before the dialog shows, so closing it without choosing still moves
-    /// later rolls on to getPartner with no sexuality flag set.
+    /// firstLove is cleared only once a sexuality is chosen, so until then later rolls ask again
+    /// rather than moving on to getPartner with no sexuality flag set.
     /// </summary>
     public void getSexuality()
     {
-        firstLove = false;
         Dialog create = sexualityDialogBox.Template();
         create.Show("Feelings", "What is your sexuality?", new DialogActions{
             { "Heterosexual", () => setSexuality("heterosexual")},
@@ -118,6 +117,7 @@ public class RomanceHandler : MonoBehaviour
         player.heterosexual = false;
         player.bisexual = false;
         player.homosexual = false;
+        firstLove = false;
 
         if(sexuality == "heterosexual")
         {
@@ -911,9 +911,8 @@ public class RomanceHandler : MonoBehaviour
 
     bool MoveToParents()
     {
-        // houses is indexed while HouseSold runs. If HouseSold removes the house from this list,
-        // every other house is skipped.
-        for (int i = 0; i < player.houses.Count; i++)
+        // Walked from the end, because HouseSold removes each sold house from this list.
+        for (int i = player.houses.Count - 1; i >= 0; i--)
         {
             houseH.HouseSold(player.houses[i]);
 

@@ -1185,9 +1185,9 @@ public class SocialHandler : MonoBehaviour
 
         if (clubbingArgument == 1)
         {
-            // Single, widowed and separated players count as unattached; any other status takes
-            // the branch that reads player.partner.
-            if (player.relationshipStatus == BasePerson.RelationshipStatus.Single || player.relationshipStatus == BasePerson.RelationshipStatus.Widowed || player.relationshipStatus == BasePerson.RelationshipStatus.Separated)
+            // Single, widowed, separated and divorced players count as unattached; any other
+            // status takes the branch that reads player.partner.
+            if (player.relationshipStatus == BasePerson.RelationshipStatus.Single || player.relationshipStatus == BasePerson.RelationshipStatus.Widowed || player.relationshipStatus == BasePerson.RelationshipStatus.Separated || player.relationshipStatus == BasePerson.RelationshipStatus.Divorced)
             {
                 int randomAbstract = UnityEngine.Random.Range(0, 2);
 
@@ -1552,7 +1552,7 @@ public class SocialHandler : MonoBehaviour
 
         if (randomChance == 1)
         {
-            if (player.relationshipStatus == BasePerson.RelationshipStatus.Single || player.relationshipStatus == BasePerson.RelationshipStatus.Widowed || player.relationshipStatus == BasePerson.RelationshipStatus.Separated)
+            if (player.relationshipStatus == BasePerson.RelationshipStatus.Single || player.relationshipStatus == BasePerson.RelationshipStatus.Widowed || player.relationshipStatus == BasePerson.RelationshipStatus.Separated || player.relationshipStatus == BasePerson.RelationshipStatus.Divorced)
             {
                 int randomAbstract = UnityEngine.Random.Range(0, 2);
 
@@ -1802,7 +1802,7 @@ public class SocialHandler : MonoBehaviour
 
         if (randomPop == 1)
         {
-            if (player.relationshipStatus == BasePerson.RelationshipStatus.Single || player.relationshipStatus == BasePerson.RelationshipStatus.Widowed || player.relationshipStatus == BasePerson.RelationshipStatus.Separated)
+            if (player.relationshipStatus == BasePerson.RelationshipStatus.Single || player.relationshipStatus == BasePerson.RelationshipStatus.Widowed || player.relationshipStatus == BasePerson.RelationshipStatus.Separated || player.relationshipStatus == BasePerson.RelationshipStatus.Divorced)
             {
                 int randomAbstract = UnityEngine.Random.Range(0, 2);
 
