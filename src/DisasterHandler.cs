@@ -27,46 +27,49 @@ public class DisasterHandler : MonoBehaviour
 
         stormNameMale = !stormNameMale;
 
-        // The country is drawn uniformly from the whole list, so the list must not be empty.
-        CountryHandler.Country country = CountryHandler.instance.country[Random.Range(0, CountryHandler.instance.country.Count)];
+        // The country is drawn uniformly from the whole list, so the list must not be empty. It is
+        // a copy, written back below once the disaster has changed it.
+        int countryIndex = Random.Range(0, CountryHandler.instance.country.Count);
+        CountryHandler.Country country = CountryHandler.instance.country[countryIndex];
 
         if (chance < 20 && chance > 2)
         {
             if(randomDisaster == 0 && country.hasFloods)
             {
-                floods(country, false);
+                floods(ref country, false);
             }
             else if(randomDisaster == 1 && country.hasEarthquakes)
             {
-                earthquake(country);
+                earthquake(ref country);
             }
             else if (randomDisaster == 2 && country.hasStorms)
             {
-                storm(country);
+                storm(ref country);
             }
             else if (randomDisaster == 3 && country.hasTornadoes)
             {
-                tornado(country, false);
+                tornado(ref country, false);
             }
         }
         else if (chance <= 1)
         {
             if(anomaly == 0)
             {
-                meteorite(country);
+                meteorite(ref country);
             }
             else if(anomaly == 1)
             {
-                UFO(country);
+                UFO(ref country);
             }
         }
+        CountryHandler.instance.country[countryIndex] = country;
     }
 
     /// <summary>
     /// When storm is true, the flood comes from a storm. Its headline is skipped, but the player
     /// outcome and the population loss still apply.
     /// </summary>
-    private void floods(CountryHandler.Country country, bool storm)
+    private void floods(ref CountryHandler.Country country, bool storm)
     {
         string[] reason = { "heavy rain", "strong winds", "a dam breaking", "snow melting", "ice melting", "a high sea level" };
 
@@ -108,7 +111,7 @@ public class DisasterHandler : MonoBehaviour
         country.population -= dead;
     }
 
-    private void earthquake(CountryHandler.Country country)
+    private void earthquake(ref CountryHandler.Country country)
     {
         // The float overload includes the maximum, so the scale runs from 1.0 to
         // maximumRichterScale. It is truncated for the severity label and the death band. For
@@ -244,7 +247,7 @@ public class DisasterHandler : MonoBehaviour
         return dead;
     }
 
-    private void mudslides(CountryHandler.Country country, bool storm)
+    private void mudslides(ref CountryHandler.Country country, bool storm)
     {
         int dead = Random.Range(0, 5000);
 
@@ -287,7 +290,7 @@ public class DisasterHandler : MonoBehaviour
 
     }
 
-    private void storm(CountryHandler.Country country)
+    private void storm(ref CountryHandler.Country country)
     {
         int dead = Random.Range(0, 25);
 
@@ -321,28 +324,28 @@ public class DisasterHandler : MonoBehaviour
         // flag. A single storm can trigger a tornado, a flood and a mudslide together.
         if (stormSpinoff >= 1 && stormSpinoff < 4 && country.hasTornadoes)
         {
-            tornado(country, true);
+            tornado(ref country, true);
         }
 
         int stormSpinoffFlood = Random.Range(1, 10);
 
         if (stormSpinoffFlood >= 1 && stormSpinoffFlood < 4 && country.hasFloods)
         {
-            floods(country, true);
+            floods(ref country, true);
         }
 
         int stormSpinoffMudslide = Random.Range(1, 10);
 
         if (stormSpinoffMudslide >= 1 && stormSpinoffMudslide < 4 && country.hasMudslides)
         {
-            mudslides(country, true);
+            mudslides(ref country, true);
         }
 
         // The storm's own deaths are subtracted after any spinoffs have subtracted theirs.
         country.population -= dead;
     }
 
-    private void tornado(CountryHandler.Country country, bool storm)
+    private void tornado(ref CountryHandler.Country country, bool storm)
     {
         // The rating is F0 to F5. The upper bound of 6 is exclusive.
         int tornadoRating = Random.Range(0, 6);
@@ -454,7 +457,7 @@ public class DisasterHandler : MonoBehaviour
         return winds;
     }
 
-    private void meteorite(CountryHandler.Country country)
+    private void meteorite(ref CountryHandler.Country country)
     {
         int dead = Random.Range(0, 2500);
 
@@ -487,7 +490,7 @@ public class DisasterHandler : MonoBehaviour
         country.population -= dead;
     }
 
-    private void UFO(CountryHandler.Country country)
+    private void UFO(ref CountryHandler.Country country)
     {
         // The death toll is always 1,000,000 to 1,999,999. That means the dead > 1 check below
         // always holds.
