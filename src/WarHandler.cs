@@ -291,9 +291,15 @@ public class WarHandler : MonoBehaviour
             int losses = UnityEngine.Random.Range(0, war.belligerents[i].armySize / 100);
             totalLosses += losses;
 
-            CountryHandler.Country country = war.belligerents[i];
-            country.population -= losses;
-            war.belligerents[i] = country;
+            for (int j = 0; j < CountryHandler.instance.country.Count; j++)
+            {
+                if (CountryHandler.instance.country[j].countryName == war.belligerents[i].countryName)
+                {
+                    CountryHandler.Country country = CountryHandler.instance.country[j];
+                    country.population -= losses;
+                    CountryHandler.instance.country[j] = country;
+                }
+            }
 
             int casualties = UnityEngine.Random.Range(0, war.belligerents[i].armySize / 50);
             totalCasualties += casualties;
