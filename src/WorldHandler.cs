@@ -359,14 +359,14 @@ public class WorldHandler : MonoBehaviour
         // neither branch runs again for that person.
         if (person.age >= person.CountryLivingIn.retirementAgeFemale && person.gender == "Female" && person.name != "Player" && !person.retired)
         {
-            if (!person.unemployed)
-            {
-                person.SetUnemployed(person);
-            }
             // jobTitle is tested for null first, since Contains would throw on a null string.
             if (person.currentJob.jobTitle != null && person.currentJob.jobTitle.Contains("CEO"))
             {
                 GameObject.FindGameObjectWithTag("Handlers").GetComponent<JobsHandler>().CEORetire(person);
+            }
+            if (!person.unemployed)
+            {
+                person.SetUnemployed(person);
             }
             // unemployed is cleared after SetUnemployed so a retiree is counted as retired, not as
             // out of work.
@@ -413,13 +413,13 @@ public class WorldHandler : MonoBehaviour
 
         if (person.age >= person.CountryLivingIn.retirementAgeMale && person.gender == "Male" && person.name != "Player" && !person.retired)
         {
-            if (!person.unemployed)
-            {
-                person.SetUnemployed(person);
-            }
             if (person.currentJob.jobTitle != null && person.currentJob.jobTitle.Contains("CEO"))
             {
                 GameObject.FindGameObjectWithTag("Handlers").GetComponent<JobsHandler>().CEORetire(person);
+            }
+            if (!person.unemployed)
+            {
+                person.SetUnemployed(person);
             }
             person.retired = true;
             person.unemployed = false;
