@@ -225,7 +225,7 @@ public class HolidayHandler : MonoBehaviour
                 // Progress 100.0 marks the achievement as complete. The result of the callback is
                 // ignored.
                 Social.ReportProgress("ACHIEVEMENT_ID_PLACEHOLDER", 100.0, (bool success) => {});
-                if (holiday.partnerGoing)
+                if (holiday.partnerGoing && player.partner != null)
                 {
                     player.partner.death(player.partner, "drowning because " + disaster);
                 }
