@@ -92,7 +92,7 @@ public class LeisureDashboard : MonoBehaviour
         else
         {
             EventHandler.instance.GenericEvent("\nI stopped going to art classes.", false);
-            artClassToggle.GetComponentInChildren<Text>().text = "Go To Art Class";
+            artClassToggle.GetComponentInChildren<Text>(true).text = "Go To Art Class";
         }
     }
 
@@ -108,7 +108,7 @@ public class LeisureDashboard : MonoBehaviour
         else
         {
             EventHandler.instance.GenericEvent("\nI stopped going to the gym.", false);
-            gymToggle.GetComponentInChildren<Text>().text = "Start Gym Membership";
+            gymToggle.GetComponentInChildren<Text>(true).text = "Start Gym Membership";
         }
     }
 
@@ -124,7 +124,7 @@ public class LeisureDashboard : MonoBehaviour
         else
         {
             EventHandler.instance.GenericEvent("\nI stopped having music lessons.", false);
-            musicLessonsToggle.GetComponentInChildren<Text>().text = "Start Music Lessons";
+            musicLessonsToggle.GetComponentInChildren<Text>(true).text = "Start Music Lessons";
         }
     }
 }
