@@ -111,7 +111,7 @@ public class PrisonHandler : MonoBehaviour {
 		}
 		else if (person.inEducation && person.age >= 16 && person.age <= 18) {
 			person.inEducation = false;
-			player.college = false;
+			person.college = false;
 			if (person.name == "Player") {
 				EventHandler.instance.GenericEvent ("\nI was kicked out of college.");
 				GameObject.Find ("Handlers").GetComponent<EducationHandler> ().quitSchool.interactable = false;
