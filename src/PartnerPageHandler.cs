@@ -87,7 +87,7 @@ public class PartnerPageHandler : MonoBehaviour
             }
             else
             {
-                findLove.GetComponentInChildren<Text>().text = "Find Love";
+                findLove.GetComponentInChildren<Text>(true).text = "Find Love";
             }
         }
         if (player.partner != null)
@@ -98,7 +98,7 @@ public class PartnerPageHandler : MonoBehaviour
             {
                 findLove.interactable = false;
                 leavePartner.interactable = true;
-                leavePartner.GetComponentInChildren<Text>().text = "Leave Partner";
+                leavePartner.GetComponentInChildren<Text>(true).text = "Leave Partner";
                 propose.interactable = true;
                 wedding.interactable = false;
             }
@@ -106,7 +106,7 @@ public class PartnerPageHandler : MonoBehaviour
             {
                 findLove.interactable = false;
                 leavePartner.interactable = true;
-                leavePartner.GetComponentInChildren<Text>().text = "Leave Partner";
+                leavePartner.GetComponentInChildren<Text>(true).text = "Leave Partner";
                 propose.interactable = false;
                 wedding.interactable = true;
             }
@@ -193,7 +193,7 @@ public class PartnerPageHandler : MonoBehaviour
 
         findLove.interactable = false;
         leavePartner.interactable = true;
-        leavePartner.GetComponentInChildren<Text>().text = "Leave Partner";
+        leavePartner.GetComponentInChildren<Text>(true).text = "Leave Partner";
         propose.interactable = true;
         wedding.interactable = false;
         if (player.age < 14)
@@ -258,7 +258,7 @@ public class PartnerPageHandler : MonoBehaviour
         partnerHeader.text = "Partner's Stats";
         findLove.interactable = true;
         leavePartner.interactable = false;
-        leavePartner.GetComponentInChildren<Text>().text = "Leave Partner";
+        leavePartner.GetComponentInChildren<Text>(true).text = "Leave Partner";
         propose.interactable = false;
         wedding.interactable = false;
         tryBaby.interactable = false;
