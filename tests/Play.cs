@@ -34,6 +34,17 @@ public sealed class Play : IDisposable
         get { return GameObject.Find("Player").GetComponent<You>(); }
     }
 
+    /// <summary>Presses the age button until the player is the given age (or has died).</summary>
+    public string AgeTo(int age)
+    {
+        string printed = "";
+        while (Player.alive && Player.age < age)
+        {
+            printed += Run("AgeHandler.Age");
+        }
+        return printed;
+    }
+
     public static T Get<T>() where T : Component
     {
         return UnityEngine.Object.FindObjectsOfType<T>().Last();

@@ -18,10 +18,7 @@ public class RomanceTests
     static Play Twenty(int seed)
     {
         Play play = new Play(seed);
-        for (int age = 1; age <= 20; age++)
-        {
-            play.Run("AgeHandler.Age");
-        }
+        play.AgeTo(20);
         Random.InitState(seed);
         return play;
     }
@@ -50,10 +47,7 @@ public class RomanceTests
     public void AnUnansweredSexualityIsAskedAgainBeforeAnyoneIsMet()
     {
         using Play play = new Play(1);
-        for (int age = 1; age <= 12; age++)
-        {
-            play.Run("AgeHandler.Age");
-        }
+        play.AgeTo(12);
         play.Run("RomanceHandler.getSexuality");
         string again = play.Run("RomanceHandler.getPartner");
         Assert.Contains("[dialog] Feelings", again);

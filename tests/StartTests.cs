@@ -31,10 +31,7 @@ public class StartTests
         using Play play = new Play();
         string year = play.Run("AgeHandler.Age");
         Assert.Contains("1 Years Old", year);
-        for (int age = 2; age < 18; age++)
-        {
-            play.Run("AgeHandler.Age");
-        }
+        play.AgeTo(17);
         Assert.Contains("(interactable: False)", play.Run("show AgeHandler.lotteryButton"));
         Assert.Contains("18 Years Old", play.Run("AgeHandler.Age"));
         Assert.Contains("(interactable: True)", play.Run("show AgeHandler.lotteryButton"));
@@ -44,10 +41,7 @@ public class StartTests
     public void AMenuShowsOnePageAndItsComponentsRefresh()
     {
         using Play play = new Play();
-        for (int age = 1; age <= 12; age++)
-        {
-            play.Run("AgeHandler.Age");
-        }
+        play.AgeTo(12);
         play.Run("MenuHandler.OpenRomancePage");
         Assert.Contains("shown", play.Run("show MenuHandler.romancePage"));
         Assert.Contains("hidden", play.Run("show MenuHandler.eventPage"));

@@ -91,10 +91,7 @@ public class WorkTests
     public void TheJobMarketListsChecksAndHires()
     {
         using Play play = new Play();
-        for (int age = 1; age <= 18; age++)
-        {
-            play.Run("AgeHandler.Age");
-        }
+        play.AgeTo(18);
         JobsHandler jobs = Play.Get<JobsHandler>();
         List(jobs, "Senior Software Programmer", 45000);
         List(jobs, "Lead Logistics Transporter", 25000);
