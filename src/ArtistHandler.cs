@@ -560,8 +560,7 @@ public class ArtistHandler : MonoBehaviour
     }
     public void SelectPainting()
     {
-        // Stores the name shown at the selected list index; selling looks the painting up by this
-        // name.
+        // Stores the name shown at the selected list index.
         selectedPaintingName = paintingsList.DataSource[paintingsList.SelectedIndex];
     }
     public void ViewPaintingDetails()
@@ -586,9 +585,7 @@ public class ArtistHandler : MonoBehaviour
         }
         else if(paintingsList.SelectedIndex != -1)
         {
-            // Matching uses Contains, a substring test, and Find returns the first match in list
-            // order.
-            Painting tempPainting = player.paintings.Find(x => x.paintingName.Contains(selectedPaintingName));
+            Painting tempPainting = player.paintings.ElementAt(paintingsList.SelectedIndex);
             player.bankBalance += tempPainting.value;
             EventHandler.instance.GenericEvent("\nI sold my painting, \"" + tempPainting.paintingName + "\", for " + tempPainting.value.ToString("N0") + ".");
             EventHandler.instance.GeneralAlert(tempPainting.paintingName, "You sold " + tempPainting.paintingName + " for " + tempPainting.value.ToString("N0"));

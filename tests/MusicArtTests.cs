@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -144,6 +145,22 @@ public class MusicArtTests
         Assert.Empty(play.Player.paintings);
         Assert.Contains("(selected: -1)", play.Run("show ArtistHandler.paintingsList"));
         Assert.Contains("I started painting", play.Run("ArtistHandler.CreateAPaintingButton", "PaintingCreator.RandomPainting", "press Create Painting"));
+    }
+
+    [Fact]
+    public void TheSelectedPaintingIsSoldNotOneWhoseNameContainsIt()
+    {
+        using Play play = new Play();
+        foreach (string name in new[] { "Sunset", "Sun" })
+        {
+            play.Run("ArtistHandler.CreateAPaintingButton", "PaintingCreator.paintingNameInput = " + name, "press Create Painting", "AgeHandler.Age", "press Okay");
+        }
+        ArtistHandler.Painting sun = play.Player.paintings[1];
+        long bank = play.Player.bankBalance;
+        Assert.Contains("I sold my painting, \"Sun\", for " + sun.value.ToString("N0") + ".", play.Run("ArtistHandler.paintingsList = 1", "ArtistHandler.SellPainting", "press Okay"));
+        Assert.Equal(bank + sun.value, play.Player.bankBalance);
+        Assert.Equal("Sunset", play.Player.paintings.Single().paintingName);
+        Assert.Contains("I sold my painting, \"Sunset\"", play.Run("ArtistHandler.SellPainting", "press Okay"));
     }
 
     [Fact]
