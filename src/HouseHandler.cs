@@ -371,8 +371,7 @@ public class HouseHandler : MonoBehaviour {
     public void SelectHouse () {
         selectedHouseName = houseList.DataSource[houseList.SelectedIndex];
         // The first "(" in a name is the one in "bathroom(s)", so the kept text ends at "...
-        // bathroom". Later lookups use Contains, which matches the first property with that
-        // prefix.
+        // bathroom".
         int index = selectedHouseName.IndexOf("(");
 
         if (index > 0) {
@@ -579,8 +578,7 @@ public class HouseHandler : MonoBehaviour {
         if(ownedHouseList.SelectedIndex == -1) {
             events.GeneralAlert("Try Again", "You haven't selected a property...");
         } else {
-            // Find returns a default House when nothing matches.
-            HouseHandler.House tempHouse = player.houses.Find(x => x.name.Contains(selectedHouseName));
+            HouseHandler.House tempHouse = player.houses[ownedHouseList.SelectedIndex];
 
             HouseSold(tempHouse);
         }
@@ -654,8 +652,7 @@ public class HouseHandler : MonoBehaviour {
         if(ownedHouseList.SelectedIndex == -1) {
             events.GeneralAlert("Try Again", "You haven't selected a property to have a party in.");
         } else {
-            // Uses the name trimmed by SelectOwnedHouse, matched with Contains.
-            HouseHandler.House tempHouse = player.houses.Find(x => x.name.Contains(selectedHouseName));
+            HouseHandler.House tempHouse = player.houses[ownedHouseList.SelectedIndex];
 
             GameObject.Find("Handlers").GetComponent<SocialHandler>().haveParty(tempHouse);
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 using Random = UnityEngine.Random;
 
@@ -148,6 +149,23 @@ public class LuxuryTests
         Assert.Equal(before + house.value, play.Player.bankBalance);
         Assert.Empty(handler.ownedHouseList.DataSource);
         Assert.Empty(play.Player.houses);
+    }
+
+    [Fact]
+    public void OfTwoLikeOwnedHousesTheSelectedOneIsSold()
+    {
+        using Play play = Adult(10000000);
+        HouseHandler handler = Play.Get<HouseHandler>();
+        HouseHandler.House first = handler.houses[0];
+        // Names alike up to "bathroom(s)", as the selection used to cut them.
+        int twin = handler.houses.FindIndex(1, h => h.name.StartsWith(first.name.Split('(')[0]) && h.value != first.value);
+        HouseHandler.House second = handler.houses[twin];
+        play.Run("HouseHandler.houseList = " + twin, "HouseHandler.buyHouse", "HouseHandler.houseList = 0", "HouseHandler.buyHouse");
+        Assert.Equal(new[] { second.name, first.name }, handler.ownedHouseList.DataSource);
+
+        Assert.Contains(" for " + first.value.ToString("N0") + ".", play.Run("HouseHandler.ownedHouseList = 1", "HouseHandler.sellHouse"));
+        Assert.Equal(second.value, play.Player.houses.Single().value);
+        Assert.Equal(new[] { second.name }, handler.ownedHouseList.DataSource);
     }
 
     [Fact]
