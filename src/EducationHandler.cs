@@ -331,11 +331,11 @@ public class EducationHandler : MonoBehaviour {
 	bool SelectDegree()
 	{
 		EventHandler.instance.GenericEvent ("\nI am studying " + player.degree + ".", false);
-		// A first degree ends at 21; a later one takes three years from the current age, so
-		// starting at 30 means leaving at 33.
+		// A first degree ends at 21, or three years on when begun at 21 or later; a later one
+		// takes three years from the current age, so starting at 30 means leaving at 33.
 		if (uniFirstTime == true) 
 		{
-			uniLeavingAge = 21;
+			uniLeavingAge = player.age < 21 ? 21 : player.age + 3;
 
 		} 
 		else if (uniFirstTime == false) 

@@ -45,7 +45,7 @@ public class WorkTests
     }
 
     [Fact]
-    public void GoingBackToUniversityEnrolsInTheChosenDegree()
+    public void GoingBackToUniversityEnrolsInTheChosenDegreeForThreeYears()
     {
         using Play play = new Play();
         You player = play.Player;
@@ -61,6 +61,9 @@ public class WorkTests
         Assert.Contains("I am studying " + degree + ".", enrolled);
         Assert.True(player.university && player.inEducation);
         Assert.Contains("(interactable: False)", play.Run("show EducationHandler.GoBackToUniversityButton"));
+        Assert.DoesNotContain("I graduated from University", play.AgeTo(27));
+        Assert.Contains("I graduated from University with a ", play.AgeTo(28));
+        Assert.False(player.inEducation);
     }
 
     [Fact]
