@@ -1827,15 +1827,14 @@ public class JobsHandler : MonoBehaviour
 
     public void ReverseSplit()
     {
-        // The label says 1-for-10, but the code halves the shares and doubles the price.
         string splitSituation = "1-for-10";
         Company Comp = companies.Find(x => x.name.Contains(player.currentJob.company.name));
 
         // The board approves one time in three.
         if (Random.Range(0, 3) == 0)
         {
-            Comp.sharePrice = Comp.sharePrice * 2;
-            Comp.sharesOutstanding = Comp.sharesOutstanding / 2;
+            Comp.sharePrice = Comp.sharePrice * 10;
+            Comp.sharesOutstanding = Comp.sharesOutstanding / 10;
 
             EventHandler.instance.GeneralAlert("Approved", "The board of directors approved a " + splitSituation + " reverse stock split.");
             EventHandler.instance.GenericEvent("\nThe board of directors approved a " + splitSituation + " reverse stock split.", false);

@@ -248,7 +248,7 @@ public class WorkTests
         Assert.Equal(shares * 2, jobs.companies[index].sharesOutstanding);
         Random.InitState(1);
         Assert.Contains("approved a 1-for-10 reverse stock split.", play.Run("JobsHandler.ReverseSplit", "press Okay"));
-        Assert.Equal(shares, jobs.companies[index].sharesOutstanding);
+        Assert.Equal(shares * 2 / 10, jobs.companies[index].sharesOutstanding);
 
         long value = jobs.companies[index].value;
         Assert.Contains("Do you want to sell your company for " + value.ToString("N0") + "?", play.Run("JobsHandler.SellCompanyDialog"));
