@@ -635,19 +635,12 @@ public class IllnessHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the price in a message but takes no money from any balance.
+    /// Takes the price from the player's bank balance, unless the parents pay (under 14).
     /// </summary>
     private void PayForCure(Illness illness)
     {
 
-        int price = 0;
-
-        // STD cures fall outside this check, so the price shown for them is 0.
-        if (illness.illnessType == Illness.IllnessType.Disease || illness.illnessType == Illness.IllnessType.Virus || illness.illnessType == Illness.IllnessType.Special)
-        {
-            price = illness.priceToCure;
-        }
-
+        int price = illness.priceToCure;
 
         if (player.age < 14)
         {
@@ -655,6 +648,7 @@ public class IllnessHandler : MonoBehaviour
         }
         else
         {
+            player.bankBalance -= price;
             EventHandler.instance.GenericEvent("\nI had to pay " + price.ToString("N0") + " to cure my " + illness.name + ".", false);
         }
     }

@@ -189,7 +189,7 @@ public class PersonalTests
     }
 
     [Fact]
-    public void TheClinicAndHospitalCureWhatTheyCanAndSayWhatItCost()
+    public void TheClinicAndHospitalCureWhatTheyCanAndTakeWhatItCost()
     {
         using Play play = new Play();
         play.Player.age = 20;
@@ -201,18 +201,23 @@ public class PersonalTests
         Assert.Contains("You didn't have to pay as your country has free healthcare.", abortion);
         Assert.False(play.Player.pregnant);
 
+        play.Player.CountryLivingIn = Country("United States");
+        play.Player.bankBalance = 5000;
         play.Player.illnesses.Add(IllnessHandler.instance.STDs.First(i => i.name == "chlamydia"));
-        Assert.Contains("The clinic cured your chlamydia.", play.Run("IllnessHandler.VisitClinic", "press STD Check"));
+        string clinic = play.Run("IllnessHandler.VisitClinic", "press STD Check");
+        Assert.Contains("I had to pay 100 to cure my chlamydia.", clinic);
+        Assert.Contains("The clinic cured your chlamydia.", clinic);
+        Assert.Equal(4900, play.Player.bankBalance);
         Assert.Empty(play.Player.illnesses);
         Assert.Contains("You have no STDs to cure", play.Run("IllnessHandler.VisitClinic", "press STD Check"));
         Assert.DoesNotContain("I went", play.Run("IllnessHandler.VisitClinic", "press Leave"));
 
-        play.Player.CountryLivingIn = Country("United States");
         play.Player.illnesses.Add(IllnessHandler.instance.diseases.First(i => i.name == "pneumonia"));
         Assert.Equal("[dialog] Hospital\nDo you want to be checked for illnesses?\n[Yes] [No]\n", play.Run("IllnessHandler.VisitHospital", "press No"));
         string cured = play.Run("IllnessHandler.VisitHospital", "press Yes");
         Assert.Contains("The hospital cured your pneumonia.", cured);
         Assert.Contains("I went to the hospital.\n\nI had to pay 2,000 to cure my pneumonia.\n\nI no longer have pneumonia.", cured);
+        Assert.Equal(2900, play.Player.bankBalance);
         Assert.Empty(play.Player.illnesses);
     }
 
