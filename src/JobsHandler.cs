@@ -247,7 +247,8 @@ public class JobsHandler : MonoBehaviour
 
     /// <summary>
     /// Rebuilds 10 companies. Names containing Ltd/Limited are small and private; Airway/Corp/Inc
-    /// names are large and public; other names go public with a 50% chance.
+    /// names are large and public; other names go public with a 50% chance. A company whose name
+    /// repeats an earlier one's is then dropped.
     /// </summary>
     public void ConstructCompanyNames()
     {
@@ -318,18 +319,17 @@ public class JobsHandler : MonoBehaviour
             }
             companies.Add(_temp);
         }
+        MakeCompaniesUnique();
     }
 
     private void MakeCompaniesUnique()
     {
         for (int i = 0; i < companies.Count; i++)
         {
-            string[] split = companies[i].name.Split(' ');
-            string firstWord = split[0];
-
-            if (companies[i].name.Contains(firstWord))
+            if (companies.FindIndex(x => x.name == companies[i].name) < i)
             {
-                companies.Remove(companies[i]);
+                Destroy(companies[i].CEO.gameObject);
+                companies.RemoveAt(i--);
             }
         }
     }

@@ -506,7 +506,7 @@ public class WorldHandler : MonoBehaviour
             }
         }
 
-        if (fired_or_promoted > 22 && fired_or_promoted <= 23)
+        if (fired_or_promoted == 21)
         {
             foreach (JobsHandler.Company _c in jobH.companies)
             {

@@ -248,7 +248,7 @@ public class LifeTests
     [Fact]
     public void AMembershipEndedInDebtAtAgeUpIsRelabelledWhileTheDashboardIsClosed()
     {
-        using Play play = new Play(9);
+        using Play play = new Play(10);
         AgeTo(play, 16);
         play.Run("LeisureHandler.OpenLeisureDashboard");
         Assert.Contains("I started going to the gym.", play.Run("LeisureDashboard.gym"));

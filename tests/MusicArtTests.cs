@@ -91,7 +91,7 @@ public class MusicArtTests
     [Theory]
     [InlineData(9, "Compilation", "Accept", "Appeared on the compilation ")]
     [InlineData(12, "Festival Season", "Decline", "Decided not to play ")]
-    [InlineData(8, "Collab", "Accept", "I wrote a song with ")]
+    [InlineData(17, "Collab", "Accept", "I wrote a song with ")]
     public void AnAgeUpActsOfferActsOnItsButton(int seed, string offer, string button, string result)
     {
         using Play play = new Play(seed);
@@ -177,7 +177,7 @@ public class MusicArtTests
     [Fact]
     public void AnOfficeBuysCopiesOfAFinishedPainting()
     {
-        using Play play = new Play(15);
+        using Play play = new Play(39);
         play.Run("ArtistHandler.CreateAPaintingButton", "PaintingCreator.paintingNameInput = Pears", "press Create Painting", "AgeHandler.Age", "press Okay");
         play.Player.artistReputation = 30000;
         string offer = play.Run("AgeHandler.Age");

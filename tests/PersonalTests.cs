@@ -154,7 +154,7 @@ public class PersonalTests
     [Fact]
     public void AHolidayIsPricedBookedAndTakenInItsYear()
     {
-        using Play play = new Play();
+        using Play play = new Play(2);
         play.Player.age = 18;
         play.Player.bankBalance = 1000;
         play.Player.partner = Someone(20);
@@ -284,7 +284,7 @@ public class PersonalTests
     [Fact]
     public void SelfHarmIsConfirmedAndEitherEndsTheLifeOrIsLogged()
     {
-        using (Play play = new Play(3))
+        using (Play play = new Play(1))
         {
             play.Player.age = 18;
             Assert.Equal("[dialog] Suicide\nAre you sure you want to commit suicide?\n[Yes] [No]\n", play.Run("SuicideHandler.SuicideConfirmation", "press No"));
@@ -294,7 +294,7 @@ public class PersonalTests
             Assert.Equal("overdosing", play.Player.causeOfDeath);
             Assert.Contains("shown", play.Run("show AgeHandler.BiographyView"));
         }
-        using (Play play = new Play(1))
+        using (Play play = new Play(29))
         {
             play.Player.age = 18;
             Assert.Contains("I attempted to commit suicide via overdosing.\n\nI swallowed placebo pills.", play.Run("SuicideHandler.SuicideConfirmation", "press Yes"));

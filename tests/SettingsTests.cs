@@ -12,7 +12,7 @@ public class SettingsTests
     public void SettingsAreReadBackAfterARestartAndLeaveTheirEventsOutOfTheLog()
     {
         string prefs = Directory.CreateTempSubdirectory("prefs").FullName;
-        using (Play play = new Play(62, prefs))
+        using (Play play = new Play(66, prefs))
         {
             Assert.Contains("[analytics] birthStats", play.Started);
             play.Run("SettingsHandler.eventsLogSpeed = 120");
@@ -24,14 +24,14 @@ public class SettingsTests
             Assert.Equal(0, PlayerPrefs.GetInt("WarNotifications"));
         }
         string silenced;
-        using (Play again = new Play(62, prefs))
+        using (Play again = new Play(66, prefs))
         {
             Assert.DoesNotContain("[analytics]", again.Started);
             Assert.Contains("\"Events Log Speed: 120\"", again.Run("show SettingsHandler.eventsLogHeader"));
             Assert.Contains("False", again.Run("show SettingsHandler.familyNofitications"));
             silenced = again.Run(Enumerable.Repeat("AgeHandler.Age", 14).ToArray());
         }
-        using (Play loud = new Play(62))
+        using (Play loud = new Play(66))
         {
             string told = loud.Run(Enumerable.Repeat("AgeHandler.Age", 14).ToArray());
             foreach (string news in new[] { "[dialog] War", "have been affected", "My Father" })

@@ -150,6 +150,20 @@ public class WorkTests
     }
 
     [Fact]
+    public void ACompanyThatLostItsCEOAppointsANewOne()
+    {
+        using Play play = new Play();
+        Apply(play, "Junior Retail Cashier");
+        JobsHandler jobs = Play.Get<JobsHandler>();
+        JobsHandler.Company company = jobs.companies[0];
+        company.CEO = null;
+        jobs.companies[0] = company;
+        Assert.Contains(", has become CEO of " + company.name + ".", play.AgeTo(5));
+        play.Run("MenuHandler.OpenWorkPage", "JobsHandler.viewCompanyDetails");
+        Assert.Contains("CEO: " + jobs.companies[0].CEO.fullName, play.Run("show CurrentCompanyDetails.CEOText"));
+    }
+
+    [Fact]
     public void APromotionOfferNamesTheTitleItGivesAndHistoryListsItFirst()
     {
         using Play play = new Play();
@@ -256,6 +270,15 @@ public class WorkTests
         Assert.Equal(value, player.bankBalance);
         Assert.True(player.unemployed);
         Assert.Contains("hidden", play.Run("show CareerHandler.CEOCareerDashboard"));
+    }
+
+    [Fact]
+    public void NoTwoCompaniesShareANameOrACEO()
+    {
+        using Play play = new Play(1); // draws "Summit Labs" twice
+        string[] names = Play.Get<JobsHandler>().companies.Select(c => c.name).ToArray();
+        Assert.Equal(names.Distinct(), names);
+        Assert.Equal(names.Length, Object.FindObjectsOfType<Person>().Count(p => p.currentJob.internalRank == 7));
     }
 
     [Fact]
