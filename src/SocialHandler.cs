@@ -1191,7 +1191,7 @@ public class SocialHandler : MonoBehaviour
             {
                 int randomAbstract = UnityEngine.Random.Range(0, 2);
 
-                if (randomAbstract == 0)
+                if (randomAbstract == 0 || !player.heterosexual && !player.bisexual && !player.homosexual)
                 {
                     romance.getPartner();
                 }
@@ -1556,7 +1556,7 @@ public class SocialHandler : MonoBehaviour
             {
                 int randomAbstract = UnityEngine.Random.Range(0, 2);
 
-                if (randomAbstract == 0)
+                if (randomAbstract == 0 || !player.heterosexual && !player.bisexual && !player.homosexual)
                 {
                     romance.getPartner();
                 }
@@ -1806,7 +1806,7 @@ public class SocialHandler : MonoBehaviour
             {
                 int randomAbstract = UnityEngine.Random.Range(0, 2);
 
-                if (randomAbstract == 0)
+                if (randomAbstract == 0 || !player.heterosexual && !player.bisexual && !player.homosexual)
                 {
                     romance.getPartner();
                 }

@@ -55,6 +55,15 @@ public class RomanceTests
     }
 
     [Fact]
+    public void AClubFlingBeforeAnySexualityIsChosenAsksItFirst()
+    {
+        using Play play = Twenty(15);
+        string club = play.Run("SocialHandler.ClubbingButton");
+        Assert.Contains("[dialog] Feelings", club);
+        Assert.DoesNotContain("Drunken Fling", club);
+    }
+
+    [Fact]
     public void APartnerMovesInIsProposedToAndLeft()
     {
         using Play play = Dating(1);
