@@ -22,7 +22,7 @@ public class FamilyManager : MonoBehaviour
         {
             foreach (Person j in player.children)
             {
-                if (j.age >= 18 && j.currentJob.jobTitle != null && !j.movedOutOfParents && j.alive)
+                if (j.age >= 18 && !string.IsNullOrEmpty(j.currentJob.jobTitle) && !j.movedOutOfParents && j.alive)
                 {
                     if (SettingsHandler.instance.familyNofitications.isOn)
                     {

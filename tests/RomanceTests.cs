@@ -270,7 +270,7 @@ public class RomanceTests
     }
 
     [Fact]
-    public void AnAdultChildMovesOutInAnAgeUp()
+    public void AnAdultChildWithAJobMovesOutInAnAgeUp()
     {
         using Play play = new Play(1);
         Eligible(play);
@@ -284,6 +284,7 @@ public class RomanceTests
         }
         Assert.True(child.movedOutOfParents);
         Assert.True(child.age >= 18);
+        Assert.NotEqual("", child.currentJob.jobTitle);
         Assert.Contains(child.firstName + " has moved out.", years);
     }
 
