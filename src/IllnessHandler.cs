@@ -236,21 +236,20 @@ public class IllnessHandler : MonoBehaviour
         Illness STD = new Illness();
         STD = STDs[UnityEngine.Random.Range(0, STDs.Count)];
 
-        STD.ageContracted = person.age;
-        // Range with ints excludes the max, so the duration is minDuration to maxDuration - 1
-        // years.
-        STD.endAge = STD.ageContracted + UnityEngine.Random.Range(STD.minDuration, STD.maxDuration);
-
         for (int i = 0; i < person.illnesses.Count; i++)
         {
             if (person.illnesses[i].name == STD.name)
             {
-                // A duplicate is swapped only for the name of another random STD, which can be the
-                // same one again, and the rest of the record is kept.
-                STD.name = STDs[UnityEngine.Random.Range(0, STDs.Count)].name;
+                // A duplicate is swapped for another random STD, which can be the same one again.
+                STD = STDs[UnityEngine.Random.Range(0, STDs.Count)];
                 break;
             }
         }
+
+        STD.ageContracted = person.age;
+        // Range with ints excludes the max, so the duration is minDuration to maxDuration - 1
+        // years.
+        STD.endAge = STD.ageContracted + UnityEngine.Random.Range(STD.minDuration, STD.maxDuration);
         EventHandler.instance.GenericEvent("\nI have contracted " + STD.name + ".", false);
         person.illnesses.Add(STD);
         person.happiness -= 5;

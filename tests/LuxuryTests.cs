@@ -20,7 +20,7 @@ public class LuxuryTests
     }
 
     /// <summary>Seeds Random so that the first draws of the next command pass the given check.</summary>
-    static void SeedFor(Func<bool> draws)
+    internal static void SeedFor(Func<bool> draws)
     {
         int seed = 0;
         for (Random.InitState(seed); !draws(); Random.InitState(++seed))

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -219,6 +220,22 @@ public class PersonalTests
         Assert.Contains("I went to the hospital.\n\nI had to pay 2,000 to cure my pneumonia.\n\nI no longer have pneumonia.", cured);
         Assert.Equal(2900, play.Player.bankBalance);
         Assert.Empty(play.Player.illnesses);
+    }
+
+    [Fact]
+    public void AnSTDCaughtAgainIsSwappedForTheWholeRecordOfAnother()
+    {
+        using Play play = new Play(15);
+        play.AgeTo(20);
+        play.Player.illnesses.Add(IllnessHandler.instance.STDs.First(i => i.name == "herpes"));
+        play.Run("MenuHandler.OpenRomancePage", "RomanceHandler.getSexuality", "press Heterosexual");
+        Random.InitState(15);
+        Assert.Contains("[dialog] Drunken Fling", play.Run("SocialHandler.ClubbingButton"));
+        List<IllnessHandler.Illness> stds = IllnessHandler.instance.STDs;
+        // An STD after the stand: herpes again, then the draw that replaces it.
+        LuxuryTests.SeedFor(() => Random.Range(0, 4) == 0 && stds[Random.Range(0, stds.Count)].name == "herpes" && stds[Random.Range(0, stds.Count)].name == "chlamydia");
+        Assert.Contains("I have contracted chlamydia.", play.Run("press One Night Stand"));
+        Assert.Contains("The clinic cured your chlamydia.", play.Run("IllnessHandler.VisitClinic", "press STD Check"));
     }
 
     [Fact]
