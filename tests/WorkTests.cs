@@ -49,9 +49,10 @@ public class WorkTests
     {
         using Play play = new Play();
         You player = play.Player;
-        player.age = 25;
+        player.age = 21;
         player.college = true;
-        string offer = play.Run("EducationHandler.GoBackToUniversity");
+        // The age-up at 22 enables the button on the education page.
+        string offer = play.Run("AgeHandler.Age", "MenuHandler.OpenEducationPage", "EducationHandler.GoBackToUniversity");
         Assert.Contains("[dialog] Degree Selector", offer);
         Assert.Contains("[Select] [Cancel]", offer);
         UnityEngine.UI.Dropdown degrees = Play.Get<DegreeSelectorHelper>().degreeList;
@@ -61,8 +62,8 @@ public class WorkTests
         Assert.Contains("I am studying " + degree + ".", enrolled);
         Assert.True(player.university && player.inEducation);
         Assert.Contains("(interactable: False)", play.Run("show EducationHandler.GoBackToUniversityButton"));
-        Assert.DoesNotContain("I graduated from University", play.AgeTo(27));
-        Assert.Contains("I graduated from University with a ", play.AgeTo(28));
+        Assert.DoesNotContain("I graduated from University", play.AgeTo(24));
+        Assert.Contains("I graduated from University with a ", play.AgeTo(25));
         Assert.False(player.inEducation);
     }
 
