@@ -12,7 +12,7 @@ public class LifeTests
     static string Answer(Play play)
     {
         string printed = "";
-        for (int i = 0; i < 5 && Dialog.Newest != null; i++)
+        for (int i = 0; i < 20 && Dialog.Newest != null; i++)
         {
             printed += play.Run("press " + Dialog.Newest.actions.First().Key);
         }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using InstLife;
+using UIWidgets;
 using UnityEngine;
 using Xunit;
 
@@ -27,6 +28,7 @@ public sealed class Play : IDisposable
         Console.SetOut(output);
         game.Start();
         Started = Take();
+        Answer();
     }
 
     public You Player
@@ -34,13 +36,26 @@ public sealed class Play : IDisposable
         get { return GameObject.Find("Player").GetComponent<You>(); }
     }
 
-    /// <summary>Presses the age button until the player is the given age (or has died).</summary>
+    /// <summary>Presses the age button until the player is the given age (or has died), answering each dialog.</summary>
     public string AgeTo(int age)
     {
         string printed = "";
         while (Player.alive && Player.age < age)
         {
-            printed += Run("AgeHandler.Age");
+            int before = Player.age;
+            printed += Run("AgeHandler.Age") + Answer();
+            Assert.True(Player.age > before || !Player.alive, printed);
+        }
+        return printed;
+    }
+
+    /// <summary>Answers the open dialogs with their last button, as a cautious player, until none is open.</summary>
+    public string Answer()
+    {
+        string printed = "";
+        for (int i = 0; i < 20 && Dialog.Newest != null; i++)
+        {
+            printed += Run("press " + Dialog.Newest.actions.Last().Key);
         }
         return printed;
     }

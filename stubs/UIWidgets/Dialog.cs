@@ -1,7 +1,8 @@
 // Stand-in for the UIWidgets asset's Dialog: Template clones the template object, Show opens the
 // clone, puts the message in its content Text (where the template has one) and prints its title,
 // message and buttons, and a pressed button runs its action, closing the dialog when the action
-// returns true. The overloads are the shapes the game calls Show in.
+// returns true. A dialog shown with a modal colour or backdrop is modal: it blocks the screen behind
+// it until it closes. The overloads are the shapes the game calls Show in.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -42,6 +43,8 @@ namespace UIWidgets
         public DialogActions actions = new DialogActions();
         /// <summary>The Text the message shows in.</summary>
         public Text contentText;
+        /// <summary>Whether it blocks the screen behind it while open.</summary>
+        public bool modal;
         bool isClone;
 
         /// <summary>The dialog opened last that is still open, or null.</summary>
@@ -71,8 +74,9 @@ namespace UIWidgets
             return copy;
         }
 
-        void Open(string title, string message, DialogActions actions)
+        void Open(string title, string message, DialogActions actions, bool modal)
         {
+            this.modal = modal;
             this.title = title;
             this.message = message;
             this.actions = actions ?? new DialogActions();
@@ -122,27 +126,27 @@ namespace UIWidgets
 
         public void Show(string title = null, string message = null, DialogActions buttons = null, string focusButton = null, Vector3? position = null, Sprite icon = null, bool modal = false, Sprite modalSprite = null, Color? modalColor = null, Canvas canvas = null)
         {
-            Open(title, message, buttons);
+            Open(title, message, buttons, modal || modalColor.HasValue);
         }
 
         public void Show(string title, string message, DialogActions buttons, string focusButton, Color backgroundColor)
         {
-            Open(title, message, buttons);
+            Open(title, message, buttons, true);
         }
 
         public void Show(string caption, string message, DialogActions actions, string defaultButton, Color? modalColor)
         {
-            Open(caption, message, actions);
+            Open(caption, message, actions, modalColor.HasValue);
         }
 
         public void Show(string title, string message, DialogActions actions, Sprite image, string defaultActionButton, Color backdropColor)
         {
-            Open(title, message, actions);
+            Open(title, message, actions, true);
         }
 
         public void Show(string title, string message, DialogActions buttons, string focusButton, Vector2? placement, Sprite options, bool isModal, bool? backButtonClose, Color background)
         {
-            Open(title, message, buttons);
+            Open(title, message, buttons, isModal);
         }
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for the UIWidgets asset's ListView of strings: the items (DataSource), the selected
-// index (-1 when none, following its item when UpdateItems is called) and the colours the theme sets.
+// index (-1 when none; it follows its item when rows are added or removed, and is -1 once the item is
+// gone) and the colours the theme sets.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -17,7 +18,15 @@ namespace UIWidgets
 
         public int SelectedIndex
         {
-            get { return selected >= 0 && selected < DataSource.Count ? selected : -1; }
+            get
+            {
+                // The row is the selected string itself, so equal names in other rows are not it.
+                if (selected < 0 || selected >= DataSource.Count || !ReferenceEquals(DataSource[selected], selectedItem))
+                {
+                    selected = DataSource.FindIndex(item => ReferenceEquals(item, selectedItem));
+                }
+                return selected;
+            }
             set { Select(value); }
         }
 
@@ -27,7 +36,6 @@ namespace UIWidgets
 
         public void UpdateItems()
         {
-            selected = selectedItem == null ? -1 : DataSource.IndexOf(selectedItem);
         }
 
         public void Select(int index)
@@ -40,24 +48,6 @@ namespace UIWidgets
         {
             DataSource.Add(item);
             return DataSource.Count - 1;
-        }
-
-        public void Remove(string item)
-        {
-            int index = DataSource.IndexOf(item);
-            if (index < 0)
-            {
-                return;
-            }
-            DataSource.RemoveAt(index);
-            if (index == selected)
-            {
-                Select(-1);
-            }
-            else if (index < selected)
-            {
-                selected--;
-            }
         }
 
         public void Clear()

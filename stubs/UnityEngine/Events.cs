@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Events: UnityAction and UnityEvent, the listener lists that widgets
 // call when they are pressed or changed. Listeners wired in the Inspector (persistent) name a
-// method of a scene object; Instantiate copies them onto the copied objects, as Unity does, and
+// method of a scene object, with the string the Inspector gives it where it takes one; Instantiate copies them onto the copied objects, as Unity does, and
 // RemoveAllListeners leaves them.
 using System.Collections.Generic;
 using System.Linq;
@@ -17,27 +17,31 @@ namespace UnityEngine.Events
 
     public abstract class UnityEventBase
     {
-        readonly List<KeyValuePair<Object, string>> persistentCalls = new List<KeyValuePair<Object, string>>();
+        readonly List<(Object target, string method, string argument)> persistentCalls = new List<(Object, string, string)>();
 
-        /// <summary>The Inspector's wiring: a public method of a scene object, given the event's argument if it takes one.</summary>
-        public void AddPersistentListener(Object target, string methodName)
+        /// <summary>
+        /// The Inspector's wiring: a public method of a scene object, given the string argument when
+        /// one is set, else the event's argument if it takes one.
+        /// </summary>
+        public void AddPersistentListener(Object target, string methodName, string argument = null)
         {
-            persistentCalls.Add(new KeyValuePair<Object, string>(target, methodName));
+            persistentCalls.Add((target, methodName, argument));
         }
 
         protected void InvokePersistent(params object[] args)
         {
-            foreach (KeyValuePair<Object, string> call in persistentCalls.ToArray())
+            foreach ((Object target, string name, string argument) in persistentCalls.ToArray())
             {
-                if (call.Key == null)
+                if (target == null)
                 {
                     continue;
                 }
-                MethodInfo method = call.Key.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-                    .First(m => m.Name == call.Value && (m.GetParameters().Length == 0 || m.GetParameters().Length == args.Length));
+                object[] given = argument == null ? args : new object[] { argument };
+                MethodInfo method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                    .First(m => m.Name == name && (m.GetParameters().Length == 0 || m.GetParameters().Length == given.Length));
                 try
                 {
-                    method.Invoke(call.Key, method.GetParameters().Length == 0 ? null : args);
+                    method.Invoke(target, method.GetParameters().Length == 0 ? null : given);
                 }
                 catch (TargetInvocationException e)
                 {
@@ -49,9 +53,9 @@ namespace UnityEngine.Events
         internal UnityEventBase CopyFor(Dictionary<Object, Object> map)
         {
             UnityEventBase copy = (UnityEventBase)System.Activator.CreateInstance(GetType());
-            foreach (KeyValuePair<Object, string> call in persistentCalls)
+            foreach ((Object target, string name, string argument) in persistentCalls)
             {
-                copy.persistentCalls.Add(new KeyValuePair<Object, string>(map.TryGetValue(call.Key, out Object mapped) ? mapped : call.Key, call.Value));
+                copy.persistentCalls.Add((map.TryGetValue(target, out Object mapped) ? mapped : target, name, argument));
             }
             return copy;
         }
