@@ -10,10 +10,7 @@ public class LuxuryTests
     static Play Adult(int balance, int seed = 3)
     {
         Play play = new Play(seed);
-        while (play.Player.age < 18)
-        {
-            play.Run("AgeHandler.Age");
-        }
+        play.AgeTo(18);
         play.Player.bankBalance = balance;
         play.Run("MenuHandler.OpenHousePage", "LuxuryPageHandler.OpenHousePage");
         return play;
@@ -53,7 +50,7 @@ public class LuxuryTests
         Assert.Contains("\"Your bank balance is 1M\"", adult.Run("show HousePageHandler.playerBankAcc"));
         Assert.Contains("(interactable: True)", adult.Run("show HousePageHandler.buyHouse"));
         Assert.Contains("(interactable: False)", adult.Run("show CurrentHouseChecker.sellHouse"));
-        adult.Run("HouseHandler.houseList = 0", "HouseHandler.buyHouse", "LuxuryPageHandler.CloseHousePage");
+        adult.Run("HouseHandler.houseList = 0", "HouseHandler.buyHouse", "press Okay", "LuxuryPageHandler.CloseHousePage");
         Assert.Contains("hidden", adult.Run("show LuxuryPageHandler.housePage"));
         adult.Run("LuxuryPageHandler.OpenHousePage");
         Assert.Contains("(interactable: True)", adult.Run("show CurrentHouseChecker.sellHouse"));
@@ -104,7 +101,7 @@ public class LuxuryTests
         HouseHandler.Mortgage mortgage = play.Player.houses[0].mortgage;
         Assert.Equal((deposit, 20, house.value - deposit), (mortgage.deposit, mortgage.repaymentTerm, mortgage.mortgageLeft));
 
-        string sold = play.Run("HouseHandler.ownedHouseList = 0", "HouseHandler.sellHouse");
+        string sold = play.Run("LuxuryPageHandler.CloseHousePage", "LuxuryPageHandler.OpenHousePage", "HouseHandler.ownedHouseList = 0", "HouseHandler.sellHouse");
         Assert.Contains("I sold a house and made " + deposit.ToString("N0") + ".", sold);
         Assert.Contains((house.value - deposit).ToString("N0") + " was used to pay off my remaining mortgage.", sold);
         Assert.Equal(deposit, play.Player.bankBalance);
@@ -115,12 +112,15 @@ public class LuxuryTests
     public void WithoutAChoiceOrTheMoneyNothingIsBought()
     {
         using Play play = Adult(0);
-        Assert.Contains("[dialog] Try Again", play.Run("HouseHandler.buyHouse"));
-        foreach (string command in new[] { "HouseHandler.viewHouseDetails", "HouseHandler.sellHouse", "HouseHandler.throwParty", "CarHandler.buyCar", "CarHandler.sellCar" })
+        play.Run("LuxuryPageHandler.OpenCarPage");
+        Assert.Contains("[dialog] Try Again", play.Run("HouseHandler.buyHouse", "press Okay"));
+        Assert.Contains("[dialog] Try Again", play.Run("CarHandler.buyCar", "press Okay"));
+        // Nothing owned: the buttons for an owned house or car are off.
+        foreach (string command in new[] { "HouseHandler.viewHouseDetails", "HouseHandler.sellHouse", "HouseHandler.throwParty", "CarHandler.sellCar" })
         {
-            Assert.Contains("[dialog] Try Again", play.Run(command));
+            Assert.Contains("The button for " + command + " can't be pressed now.", play.Run(command));
         }
-        Assert.Contains("You can't afford the minimum deposit for this house.", play.Run("HouseHandler.houseList = 0", "HouseHandler.buyHouse"));
+        Assert.Contains("You can't afford the minimum deposit for this house.", play.Run("HouseHandler.houseList = 0", "HouseHandler.buyHouse", "press Okay"));
         Assert.Contains("[dialog] :(", play.Run("CarHandler.carList = 0", "CarHandler.buyCar"));
         Assert.Empty(play.Player.houses);
         Assert.Empty(play.Player.cars);
@@ -132,19 +132,20 @@ public class LuxuryTests
         using Play play = Adult(1000000);
         HouseHandler handler = Play.Get<HouseHandler>();
         HouseHandler.House house = handler.houses[0];
-        play.Run("HouseHandler.houseList = 0", "HouseHandler.buyHouse", "HouseHandler.ownedHouseList = 0");
+        play.Run("HouseHandler.houseList = 0", "HouseHandler.buyHouse", "press Okay", "LuxuryPageHandler.CloseHousePage", "LuxuryPageHandler.OpenHousePage", "HouseHandler.ownedHouseList = 0");
 
         Assert.Contains("[dialog] " + house.name, play.Run("HouseHandler.viewHouseDetails"));
         Assert.Contains("\"Value: " + house.value.ToString("N0") + "\"", play.Run("show HouseDetails.valueText"));
         Assert.Contains("\"Tax Band: " + house.taxBand + "\"", play.Run("show HouseDetails.taxBandText"));
         play.Run("press Close");
 
-        string party = play.Run("HouseHandler.throwParty");
+        string party = play.Run("HouseHandler.throwParty") + play.Answer();
         Assert.Contains("[dialog] House Party", party);
         Assert.Contains("I had a party in my house.", party);
 
         long before = play.Player.bankBalance;
-        string sold = play.Run("HouseHandler.sellHouse");
+        // The party's events may have shown the events page: back to the house page.
+        string sold = play.Run("MenuHandler.OpenHousePage", "HouseHandler.sellHouse");
         Assert.Contains("I sold a house for " + house.value.ToString("N0") + ".", sold);
         Assert.Equal(before + house.value, play.Player.bankBalance);
         Assert.Empty(handler.ownedHouseList.DataSource);
@@ -160,12 +161,15 @@ public class LuxuryTests
         // Names alike up to "bathroom(s)", as the selection used to cut them.
         int twin = handler.houses.FindIndex(1, h => h.name.StartsWith(first.name.Split('(')[0]) && h.value != first.value);
         HouseHandler.House second = handler.houses[twin];
-        play.Run("HouseHandler.houseList = " + twin, "HouseHandler.buyHouse", "HouseHandler.houseList = 0", "HouseHandler.buyHouse");
+        play.Run("HouseHandler.houseList = " + twin, "HouseHandler.buyHouse", "press Okay", "HouseHandler.houseList = 0", "HouseHandler.buyHouse", "press Okay");
         Assert.Equal(new[] { second.name, first.name }, handler.ownedHouseList.DataSource);
 
-        Assert.Contains(" for " + first.value.ToString("N0") + ".", play.Run("HouseHandler.ownedHouseList = 1", "HouseHandler.sellHouse"));
+        play.Run("LuxuryPageHandler.CloseHousePage", "LuxuryPageHandler.OpenHousePage");
+        Assert.Contains(" for " + first.value.ToString("N0") + ".", play.Run("HouseHandler.ownedHouseList = 1", "HouseHandler.sellHouse", "press Okay"));
+        // The sold row is gone, and with it the choice: a second press sells nothing.
+        Assert.Contains("[dialog] Try Again", play.Run("HouseHandler.sellHouse", "press Okay"));
         Assert.Equal(second.value, play.Player.houses.Single().value);
-        Assert.Equal(new[] { second.name }, handler.ownedHouseList.DataSource);
+        Assert.Contains(": 0: " + second.name + " (selected: -1)", play.Run("show CurrentHouseChecker.ownedHomeList"));
     }
 
     [Fact]
@@ -176,14 +180,14 @@ public class LuxuryTests
         play.Player.bankBalance = value / 5;
         BuyOnMortgage(play, value / 5, 20);
         int monthly = play.Player.houses[0].mortgage.monthlyAmount;
-        play.Run("AgeHandler.Age");
+        play.AgeTo(19);
         HouseHandler.Mortgage mortgage = play.Player.houses[0].mortgage;
         Assert.Equal((19, value / 5 + monthly * 12), (mortgage.repaymentTerm, mortgage.totalPaid));
 
         play.Player.bankBalance = -1000;
         int warnings = mortgage.bankWarnings;
         SeedFor(() => Random.Range(0, 2) == 0);
-        string warned = play.Run("DebtHandler.CheckDebt");
+        string warned = play.Run("DebtHandler.CheckDebt") + play.Answer();
         Assert.Contains("My mortgage lender has given me a warning as I have failed to make a payment on my mortgage.", warned);
         Assert.Equal(warnings + 1, play.Player.houses[0].mortgage.bankWarnings);
 
@@ -229,17 +233,22 @@ public class LuxuryTests
         play.Run("LuxuryPageHandler.OpenCarPage", "CarHandler.carList = 0");
         Assert.StartsWith(handler.selectedCarName, car.name);
 
-        string bought = play.Run("CarHandler.buyCar");
+        string bought = play.Run("CarHandler.buyCar", "press Okay");
         Assert.Contains("I bought a car for " + car.value.ToString("N0") + ".", bought);
+        // The bought row is gone, and with it the choice: a second press buys nothing.
+        Assert.Contains("[dialog] Try Again", play.Run("CarHandler.buyCar", "press Okay"));
         Assert.Equal(100000 - car.value, play.Player.bankBalance);
         Assert.Equal(new[] { car.name }, handler.ownedCarList.DataSource);
-        Assert.Contains("You have not passed your driving test.", play.Run("CarEvents.GoForADriveCheck"));
+        Assert.Contains("You have not passed your driving test.", play.Run("CarEvents.GoForADriveCheck", "press Okay"));
 
         play.Player.drivingLicense = true;
-        Assert.Contains("[dialog] Try Again", play.Run("CarEvents.GoForADriveCheck"));
-        Assert.Contains("I went for a drive in my car.", play.Run("CarHandler.ownedCarList = 0", "CarEvents.GoForADriveCheck"));
+        // Reopened, the panel offers the bought car for sale.
+        play.Run("LuxuryPageHandler.CloseCarPage", "LuxuryPageHandler.OpenCarPage");
+        Assert.Contains("[dialog] Try Again", play.Run("CarEvents.GoForADriveCheck", "press Okay"));
+        Assert.Contains("I went for a drive in my car.", play.Run("CarHandler.ownedCarList = 0", "CarEvents.GoForADriveCheck") + play.Answer());
 
-        string sold = play.Run("CarHandler.sellCar");
+        // Back from the events page a drive may show, the car panel lists the cars afresh, unchosen.
+        string sold = play.Run("MenuHandler.OpenHousePage", "CarHandler.ownedCarList = 0", "CarHandler.sellCar", "press Okay");
         Assert.Contains("I sold a car for " + car.value.ToString("N0") + ".", sold);
         Assert.Equal(100000, play.Player.bankBalance);
         Assert.Empty(handler.ownedCarList.DataSource);
@@ -268,24 +277,24 @@ public class LuxuryTests
     public void TheDrivingTestCostsAndGivesTheLicenceOnAPass()
     {
         using Play play = new Play(3);
-        string year = "";
-        while (play.Player.age < play.Player.CountryLivingIn.drivingAge)
-        {
-            year = play.Run("AgeHandler.Age");
-        }
-        Assert.Contains("[dialog] Vroooooom", year);
+        play.AgeTo(play.Player.CountryLivingIn.drivingAge - 1);
+        Assert.Contains("[dialog] Vroooooom", play.Run("AgeHandler.Age"));
         play.Player.bankBalance = 0;
-        Assert.Contains("You can't afford to do this as it costs: 60.", play.Run("press Yes"));
+        Assert.Contains("You can't afford to do this as it costs: 60.", play.Run("press Yes", "press Okay"));
 
         play.Player.bankBalance = 200;
+        play.Run("MenuHandler.OpenPesonalPage");
         SeedFor(() => Random.Range(0, 99) < 47);
-        Assert.Contains("[dialog] Road Unworthy", play.Run("DrivingHandler.ExaminationButton"));
+        Assert.Contains("[dialog] Road Unworthy", play.Run("DrivingHandler.ExaminationButton", "press Okay"));
         Assert.False(play.Player.drivingLicense);
         SeedFor(() => Random.Range(0, 99) >= 60);
-        string passed = play.Run("DrivingHandler.ExaminationButton");
+        string passed = play.Run("DrivingHandler.ExaminationButton", "press Okay");
         Assert.Contains("You passed your driving test after 2 attempt(s).", passed);
         Assert.True(play.Player.drivingLicense);
         Assert.Equal(200 - 2 * 60, play.Player.bankBalance);
-        Assert.Contains("(interactable: False)", play.Run("show DrivingHandler.drivingTest"));
+        // The page's one driving-test button is off, and the licence is on the CV.
+        Assert.Contains("(interactable: False)", play.Run("show StatsPageHandler.drivingTest"));
+        Assert.Contains("The button for DrivingHandler.ExaminationButton can't be pressed now.", play.Run("DrivingHandler.ExaminationButton"));
+        Assert.Contains("Full driving license.", play.Run("MenuHandler.OpenEducationPage", "show EducationHandler.qualList"));
     }
 }

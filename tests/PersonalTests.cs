@@ -30,23 +30,27 @@ public class PersonalTests
     public void LeisureActivitiesStartAndStopAndTheAgeUpAddsBoostsAndMembershipCosts()
     {
         using Play play = new Play();
-        play.Player.age = 16;
+        play.AgeTo(12);
         play.Player.bankBalance = 1000000;
         play.Run("LeisureHandler.OpenLeisureDashboard");
+        Assert.Contains("The button for LeisureDashboard.gym can't be pressed now.", play.Run("LeisureDashboard.gym"));
         Assert.Contains("I started speaking in public.", play.Run("LeisureDashboard.PublicSpeaking"));
         Assert.Contains("\"Stop Public Speaking\"", play.Run("show LeisureDashboard.publicSpeakingToggle"));
         Assert.Contains("I stopped speaking in public.", play.Run("LeisureDashboard.PublicSpeaking"));
         Assert.Contains("\"Start Public Speaking\"", play.Run("show LeisureDashboard.publicSpeakingToggle"));
         Assert.Contains("I started studying in my free time.", play.Run("LeisureDashboard.Studying"));
         Assert.Contains("I started going to art classes.", play.Run("LeisureDashboard.artClass"));
-        Assert.Contains("I started going to the gym.", play.Run("LeisureDashboard.gym"));
         Assert.Contains("I started having music lessons.", play.Run("LeisureDashboard.musicLessons"));
-        Assert.Contains("\"Stop Gym Membership\"", play.Run("show LeisureDashboard.gymToggle"));
         play.Run("LeisureHandler.CloseLeisureDashboard");
         Assert.Contains("hidden", play.Run("show LeisureHandler.LeisureDashboard"));
 
+        play.AgeTo(16);
+        play.Run("LeisureHandler.OpenLeisureDashboard");
+        Assert.Contains("I started going to the gym.", play.Run("LeisureDashboard.gym"));
+        Assert.Contains("\"Stop Gym Membership\"", play.Run("show LeisureDashboard.gymToggle"));
+        play.Run("LeisureHandler.CloseLeisureDashboard");
         int artistic = play.Player.artistic, musical = play.Player.musical;
-        play.Run("AgeHandler.Age");
+        play.AgeTo(17);
         Assert.InRange(play.Player.artistic - artistic, 1, 4);
         Assert.InRange(play.Player.musical - musical, 1, 4);
         Assert.Equal(60 + 100 + 80, play.Player.monthlyOutgoings);
@@ -78,7 +82,7 @@ public class PersonalTests
     public void JoiningSocialMediaShowsTheCountersAndAMillionFollowersMakeYouFamous()
     {
         using Play play = new Play();
-        play.Player.age = 12;
+        play.AgeTo(12);
         play.Player.CountryLivingIn = Country("United Kingdom");
         play.Run("SocialMediaHandler.OpenSocialDashboard");
         SocialMediaDashboard dashboard = Play.Get<SocialMediaDashboard>();
@@ -90,7 +94,7 @@ public class PersonalTests
         play.Run("SocialMediaHandler.CloseSocialDashboard");
 
         play.Player.socialMediaFollowers = 1000000;
-        Assert.Contains("I've become famous for having over a million followers on social media.", play.Run("AgeHandler.Age"));
+        Assert.Contains("I've become famous for having over a million followers on social media.", play.AgeTo(13));
         Assert.True(play.Player.famous);
         Assert.NotEqual(1000000, play.Player.socialMediaFollowers);
 
@@ -108,13 +112,13 @@ public class PersonalTests
     public void ClubbingPaysForDrinksAndFromFiftyFiveTheBouncersMayRefuse()
     {
         using Play play = new Play();
-        play.Player.age = 18;
-        play.Player.heterosexual = true;
+        play.AgeTo(18);
+        play.Run("RomanceHandler.getSexuality", "press Heterosexual");
         play.Player.bankBalance = 1000;
         string nights = "";
         for (int i = 0; i < 6; i++)
         {
-            string night = play.Run("SocialHandler.ClubbingButton");
+            string night = play.Run("SocialHandler.ClubbingButton") + play.Answer();
             Assert.Contains("I went clubbing.", night);
             nights += night;
         }
@@ -126,7 +130,7 @@ public class PersonalTests
         string door = "";
         for (int i = 0; i < 10 && !door.Contains("too old"); i++)
         {
-            door = play.Run("SocialHandler.ClubbingButton");
+            door = play.Run("SocialHandler.ClubbingButton") + play.Answer();
         }
         Assert.Contains("[dialog] Clubber\nThe bouncers didn't let you in the club because you are too old.", door);
         Assert.DoesNotContain("I went clubbing.", door);
@@ -136,11 +140,11 @@ public class PersonalTests
     public void CosmeticSurgeryChangesLooksForItsPriceOrCannotBeAfforded()
     {
         using Play play = new Play();
-        play.Player.age = 18;
+        play.AgeTo(18);
         play.Player.bankBalance = 3000;
         int appearance = play.Player.appearance, fitness = play.Player.fitness;
         play.Run("CosmeticHandler.OpenCosmeticDashboard");
-        string tuck = play.Run("CosmeticSurgeryDashboard.CosmeticProcedure Tummy Tuck");
+        string tuck = play.Run("CosmeticSurgeryDashboard.CosmeticProcedure Tummy Tuck", "press Okay");
         Assert.Contains("[dialog] Under The Knife\nYou had a tummy tuck.", tuck);
         Assert.Contains("The procedure went well.", tuck);
         Assert.Equal(3000 - 2590, play.Player.bankBalance);
@@ -156,17 +160,17 @@ public class PersonalTests
     public void AHolidayIsPricedBookedAndTakenInItsYear()
     {
         using Play play = new Play(2);
-        play.Player.age = 18;
+        play.AgeTo(10);
+        Assert.Contains("The button for HolidayHandler.BookHolidayDialog can't be pressed now.", play.Run("HolidayHandler.BookHolidayDialog"));
+        play.AgeTo(18);
         play.Player.bankBalance = 1000;
         play.Player.partner = Someone(20);
         Assert.Contains("[dialog] Getaway", play.Run("HolidayHandler.BookHolidayDialog"));
         HolidayBooker booker = Play.Get<HolidayBooker>();
         string place = booker.holidaySelector.options.Last().text;
         AtWar(place);
-        play.Run("HolidayBooker.holidaySelector = " + booker.holidaySelector.options.First().text);
-        Assert.False(booker.warWarning.gameObject.activeSelf);
-        play.Run("HolidayBooker.holidaySelector = " + place);
-        Assert.True(booker.warWarning.gameObject.activeSelf);
+        Assert.Contains("hidden", play.Run("HolidayBooker.holidaySelector = " + booker.holidaySelector.options.First().text, "show HolidayBooker.warWarning"));
+        Assert.Contains("\"This country is at war.\"", play.Run("HolidayBooker.holidaySelector = " + place, "show HolidayBooker.warWarning"));
         Assert.False(booker.InviteChildrenToggle.gameObject.activeSelf);
 
         play.Run("HolidayBooker.classOfTravelSelector = Cruise", "HolidayBooker.daysForCruiseSpin = 2");
@@ -197,7 +201,7 @@ public class PersonalTests
         play.Player.gender = "Female";
         play.Player.pregnant = true;
         play.Player.CountryLivingIn = Country("United Kingdom");
-        string abortion = play.Run("IllnessHandler.VisitClinic", "press Abortion");
+        string abortion = play.Run("IllnessHandler.VisitClinic", "press Abortion", "press Okay");
         Assert.Contains("I went to the clinic.\n\nI had an abortion.", abortion);
         Assert.Contains("You didn't have to pay as your country has free healthcare.", abortion);
         Assert.False(play.Player.pregnant);
@@ -205,12 +209,12 @@ public class PersonalTests
         play.Player.CountryLivingIn = Country("United States");
         play.Player.bankBalance = 5000;
         play.Player.illnesses.Add(IllnessHandler.instance.STDs.First(i => i.name == "chlamydia"));
-        string clinic = play.Run("IllnessHandler.VisitClinic", "press STD Check");
+        string clinic = play.Run("IllnessHandler.VisitClinic", "press STD Check") + play.Answer();
         Assert.Contains("I had to pay 100 to cure my chlamydia.", clinic);
         Assert.Contains("The clinic cured your chlamydia.", clinic);
         Assert.Equal(4900, play.Player.bankBalance);
         Assert.Empty(play.Player.illnesses);
-        Assert.Contains("You have no STDs to cure", play.Run("IllnessHandler.VisitClinic", "press STD Check"));
+        Assert.Contains("You have no STDs to cure", play.Run("IllnessHandler.VisitClinic", "press STD Check", "press Okay"));
         Assert.DoesNotContain("I went", play.Run("IllnessHandler.VisitClinic", "press Leave"));
 
         play.Player.illnesses.Add(IllnessHandler.instance.diseases.First(i => i.name == "pneumonia"));
@@ -234,7 +238,7 @@ public class PersonalTests
         List<IllnessHandler.Illness> stds = IllnessHandler.instance.STDs;
         // An STD after the stand: herpes again, then the draw that replaces it.
         LuxuryTests.SeedFor(() => Random.Range(0, 4) == 0 && stds[Random.Range(0, stds.Count)].name == "herpes" && stds[Random.Range(0, stds.Count)].name == "chlamydia");
-        Assert.Contains("I have contracted chlamydia.", play.Run("press One Night Stand"));
+        Assert.Contains("I have contracted chlamydia.", play.Run("press One Night Stand") + play.Answer());
         Assert.Contains("The clinic cured your chlamydia.", play.Run("IllnessHandler.VisitClinic", "press STD Check"));
     }
 
@@ -242,8 +246,10 @@ public class PersonalTests
     public void ACaughtImmigrantServesTheSentenceThroughARiotAndIsReleased()
     {
         using Play play = new Play(57);
-        play.Player.age = 18;
-        string caught = play.Run("EmigrationHandler.LoadEmigrationDialog", "press Emigrate", "press Yes");
+        play.AgeTo(18);
+        play.Run("EmigrationHandler.LoadEmigrationDialog", "press Emigrate");
+        Random.InitState(107); // caught and jailed, with a riot in the sentence
+        string caught = play.Run("press Yes");
         Assert.Contains("and I was jailed for", caught);
         Assert.True(play.Player.prisoner);
         PrisonHandler.PrisonSentence crime = play.Player.crimes.Single();
@@ -257,7 +263,7 @@ public class PersonalTests
             {
                 Assert.Contains("I was involved in a prison riot.", play.Run("press Join"));
             }
-            years += year;
+            years += year + play.Answer();
         }
         Assert.Contains("[dialog] Riot!\nThere is a riot in the prison.", years);
         Assert.Contains("I finished serving my sentence after " + crime.prisonTime + " year(s).", years);
@@ -268,7 +274,7 @@ public class PersonalTests
     public void EmigratingMovesTheFamilyOrOffersTheIllegalOrDefectorWays()
     {
         using Play play = new Play();
-        play.Player.age = 30;
+        play.AgeTo(18);
         play.Player.CountryLivingIn = Country("Spain");
         play.Player.netWorth = 100000000;
         Person partner = play.Player.partner = Someone(30);
@@ -276,10 +282,9 @@ public class PersonalTests
         Person child = Someone(5);
         play.Player.children.Add(child);
         Assert.Contains("[dialog] Migrate", play.Run("EmigrationHandler.LoadEmigrationDialog"));
-        string place = Play.Get<EmigrationDialog>().emigrateSelector.options.Last(o => o.text != "Spain").text;
+        string place = Play.Get<EmigrationDialog>().emigrateSelector.options.Last(o => o.text != "Spain" && o.text != "North Korea").text;
         AtWar(place);
-        play.Run("EmigrationDialog.emigrateSelector = " + place);
-        Assert.True(Play.Get<EmigrationDialog>().warWarning.gameObject.activeSelf);
+        Assert.Contains("\"This country is at war.\"", play.Run("EmigrationDialog.emigrateSelector = " + place, "show EmigrationDialog.warWarning"));
         string moved = play.Run("press Emigrate");
         Assert.Contains("I emigrated to " + place + ".\n\nMy partner " + partner.firstName + " came with me.", moved);
         Assert.Equal(place, play.Player.CountryLivingIn.countryName);
@@ -294,7 +299,8 @@ public class PersonalTests
 
         play.Player.CountryLivingIn = Country("North Korea");
         Assert.Contains("[dialog] Defector", play.Run("EmigrationHandler.LoadEmigrationDialog"));
-        Assert.Contains("I was jailed for 30 year(s) for defecting.", play.Run("press Defect"));
+        LuxuryTests.SeedFor(() => Random.Range(0, 100) is > 20 and <= 60); // caught
+        Assert.Contains("I was jailed for 18 year(s) for defecting.", play.Run("press Defect"));
         Assert.True(play.Player.prisoner);
     }
 
@@ -303,18 +309,22 @@ public class PersonalTests
     {
         using (Play play = new Play(1))
         {
-            play.Player.age = 18;
+            play.AgeTo(12);
             Assert.Equal("[dialog] Suicide\nAre you sure you want to commit suicide?\n[Yes] [No]\n", play.Run("SuicideHandler.SuicideConfirmation", "press No"));
             Assert.True(play.Player.alive);
-            Assert.Contains("I attempted to commit suicide via overdosing.\n\nI died.", play.Run("SuicideHandler.SuicideConfirmation", "press Yes"));
+            play.Run("SuicideHandler.SuicideConfirmation");
+            LuxuryTests.SeedFor(() => Random.Range(0, 7) == 2 && Random.Range(0, 100) > 40); // overdosing, and it works
+            Assert.Contains("I attempted to commit suicide via overdosing.\n\nI died.", play.Run("press Yes"));
             Assert.False(play.Player.alive);
             Assert.Equal("overdosing", play.Player.causeOfDeath);
             Assert.Contains("shown", play.Run("show AgeHandler.BiographyView"));
         }
         using (Play play = new Play(29))
         {
-            play.Player.age = 18;
-            Assert.Contains("I attempted to commit suicide via overdosing.\n\nI swallowed placebo pills.", play.Run("SuicideHandler.SuicideConfirmation", "press Yes"));
+            play.AgeTo(12);
+            play.Run("SuicideHandler.SuicideConfirmation");
+            LuxuryTests.SeedFor(() => Random.Range(0, 7) == 2 && Random.Range(0, 100) <= 40); // overdosing, and it fails
+            Assert.Contains("I attempted to commit suicide via overdosing.\n\nI swallowed placebo pills.", play.Run("press Yes"));
             Assert.True(play.Player.alive);
         }
     }
