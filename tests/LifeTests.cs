@@ -24,8 +24,10 @@ public class LifeTests
         string printed = "";
         while (play.Player.alive && play.Player.age < age)
         {
+            int before = play.Player.age;
             printed += play.Run("AgeHandler.Age");
             printed += Answer(play);
+            Assert.True(play.Player.age > before || !play.Player.alive, printed);
         }
         return printed;
     }
@@ -59,6 +61,8 @@ public class LifeTests
         play.Run("BiographyGenerator.CloseObituary");
         Assert.Contains("hidden", play.Run("show AgeHandler.BiographyView"));
         Assert.Contains("shown", play.Run("show MenuHandler.eventPage"));
+        Assert.Contains("The button for MenuHandler.OpenEducationPage can't be pressed now.", play.Run("MenuHandler.OpenEducationPage"));
+        Assert.Contains("hidden", play.Run("show MenuHandler.educationPage"));
         Assert.Contains("\"Open Obituary\"", play.Run("show AgeHandler.ageButton"));
         Assert.DoesNotContain("Years Old", play.Run("AgeHandler.Age"));
         Assert.Equal(age, player.age);
@@ -73,6 +77,7 @@ public class LifeTests
         Assert.Contains("(interactable: True)", play.Run("show AgeHandler.walkDownStreetButton"));
         AgeTo(play, 20);
         You player = play.Player;
+        Assert.Contains("The button for PrisonHandler.ViewCrime can't be pressed now.", play.Run("PrisonHandler.ViewCrime"));
 
         int happiness = player.happiness;
         play.Run("SocialHandler.Directions");
@@ -92,12 +97,21 @@ public class LifeTests
         Answer(play);
         Assert.Contains("[dialog] Review?", play.Run("SocialHandler.RestaurantReview"));
         Assert.Contains("I provided a bad online review for the restaurant.", play.Run("press Bad Review"));
-        play.Run("SocialHandler.GovernmentProtest");
-        Assert.Contains("I joined the protest.", play.Run("press Yes"));
-        Answer(play);
         play.Run("SocialHandler.Burglary");
         Assert.Contains("I did not confront the burglars.", play.Run("press Nothing"));
         Assert.Null(Dialog.Newest);
+
+        // The seed makes the protest end in an arrest: the pages close and the convictions open.
+        UnityEngine.Random.InitState(2);
+        play.Run("SocialHandler.GovernmentProtest");
+        string jailed = play.Run("press Yes");
+        Assert.Contains("I joined the protest.", jailed);
+        Assert.Contains("years for protesting against the Government.", jailed);
+        Assert.Contains("The button for MenuHandler.OpenEducationPage can't be pressed now.", play.Run("MenuHandler.OpenEducationPage"));
+        Assert.Contains("hidden", play.Run("show MenuHandler.educationPage"));
+        string convictions = play.Run("PrisonHandler.ViewCrime");
+        Assert.Contains("[dialog] Convictions", convictions);
+        Assert.Contains("year(s) for protesting at age 20.", convictions);
     }
 
     [Fact]
@@ -108,16 +122,18 @@ public class LifeTests
         You player = play.Player;
         player.bankBalance = 10000000;
 
+        (int smoked, int drunk) = (player.timesSmoked, player.timesDrunk);
+
         play.Run("VicesHandler.SmokeOp");
         Assert.Contains("I started smoking", play.Run("press Smoke"));
         play.Run("VicesHandler.DrinkOp");
         Assert.Contains("I started drinking", play.Run("press Yes"));
         play.Run("VicesHandler.DrugOp");
         Assert.Equal("", play.Run("press No"));
-        Assert.Equal((1, 1), (player.timesSmoked, player.timesDrunk));
+        Assert.Equal((smoked + 1, drunk + 1), (player.timesSmoked, player.timesDrunk));
         Assert.Equal(10000000 - 13, player.bankBalance);
 
-        play.Run("HouseHandler.houseList = 0", "HouseHandler.buyHouse");
+        play.Run("MenuHandler.OpenHousePage", "LuxuryPageHandler.OpenHousePage", "HouseHandler.houseList = 0", "HouseHandler.buyHouse");
         Answer(play);
         Assert.Single(player.houses);
         long balance = player.bankBalance;
@@ -152,6 +168,7 @@ public class LifeTests
         player.unemployed = false;
         play.Run("JobsHandler.jobPromotionPlayer");
         Assert.Contains("I have been promoted to", play.Run("press Accept"));
+        Answer(play);
         Assert.Equal(jobs.jobs[0].internalRank + 1, player.currentJob.internalRank);
 
         player.bankBalance = 1000;
@@ -167,7 +184,7 @@ public class LifeTests
     public void DisastersReportWhenOnAndAlwaysTakeTheirDeadFromTheCountry()
     {
         using Play play = new Play(1);
-        play.Run("SettingsHandler.disasterNofitications = true");
+        play.Run("MenuHandler.OpenSettingsPage", "SettingsHandler.disasterNofitications = true");
         int before = Population("South Korea");
         // A flood in South Korea.
         UnityEngine.Random.InitState(127);
@@ -187,7 +204,7 @@ public class LifeTests
     public void AWarIsDeclaredAndItsPeaceTakesTheLossesFromTheCountries()
     {
         using Play play = new Play(1);
-        play.Run("SettingsHandler.warNofitications = true");
+        play.Run("MenuHandler.OpenSettingsPage", "SettingsHandler.warNofitications = true");
         for (int i = 0; i < CountryHandler.instance.country.Count; i++)
         {
             CountryHandler.Country hostile = CountryHandler.instance.country[i];
@@ -199,6 +216,7 @@ public class LifeTests
         string declared = play.Run("WarHandler.warChance");
         Assert.Matches("has declared war on|has descended into civil war", declared);
         Assert.Contains("[dialog] War", declared);
+        Answer(play);
         string[] sides = WarHandler.instance.wars[0].belligerents.Select(c => c.countryName).ToArray();
         int before = sides.Sum(Population);
 
@@ -255,6 +273,7 @@ public class LifeTests
         play.Run("LeisureHandler.CloseLeisureDashboard");
         play.Player.bankBalance = 0;
         Assert.Contains("I stopped going to the gym.", play.Run("AgeHandler.Age"));
+        play.Answer();
         Assert.False(Play.Get<LeisureHandler>().gym);
         play.Run("LeisureHandler.OpenLeisureDashboard");
         Assert.Contains("\"Start Gym Membership\"", play.Run("show LeisureDashboard.gymToggle"));

@@ -1,4 +1,5 @@
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 /// <summary>The start: the scene is built, a life begins, ages, and its pages and commands work.</summary>
@@ -23,6 +24,18 @@ public class StartTests
             Assert.Contains("[dialog] A New Life", again.Started);
             Assert.DoesNotContain("Tutorial", again.Started);
         }
+    }
+
+    [Fact]
+    public void TheFirstStartTutorialBlocksTheAgeButtonUntilItIsAnswered()
+    {
+        using Play play = new Play();
+        // A device that never played: the next life starts with the tutorial again.
+        Application.persistentDataPath = Directory.CreateTempSubdirectory("prefs").FullName;
+        Assert.Contains("[dialog] Tutorial", play.Run("OptionsHandler.NewLife", "press Random"));
+        Assert.Equal("The dialog \"Tutorial\" is open: answer it first.", play.Run("AgeHandler.Age").Trim());
+        Assert.Equal(0, play.Player.age);
+        Assert.Contains("1 Years Old", play.Run("press Okay", "press Okay", "AgeHandler.Age"));
     }
 
     [Fact]
@@ -68,7 +81,9 @@ public class StartTests
         using Play play = new Play();
         Assert.Equal("Unknown class Foo.", play.Run("Foo.Bar").Trim());
         Assert.Equal("Unknown method AgeHandler.Nope.", play.Run("AgeHandler.Nope").Trim());
+        play.Run("OptionsHandler.NewLife");
         Assert.StartsWith("No button \"Nope\" in the dialog", play.Run("press Nope"));
+        play.Run("press No");
         Assert.Equal("Unknown command foo.", play.Run("foo").Trim());
         Assert.Contains("1 Years Old", play.Run("AgeHandler.Age"));
     }
