@@ -6,10 +6,19 @@ using Xunit;
 /// <summary>The music career (acts, records, tours, offers) and the art career (paintings).</summary>
 public class MusicArtTests
 {
-    /// <summary>Opens the music dashboard (CareerHandler shows it) and makes an act through its form.</summary>
+    /// <summary>A player aged to the career's least age, seeded again, who opened its dashboard from the work page.</summary>
+    static Play Career(string career, int seed = 1)
+    {
+        Play play = new Play(seed);
+        play.AgeTo(career == "Music" ? 12 : 10);
+        Random.InitState(seed);
+        play.Run("MenuHandler.OpenWorkPage", "CareerHandler.careerList = " + career, "CareerHandler.OpenDashboard");
+        return play;
+    }
+
+    /// <summary>Makes an act through the form of the open music dashboard.</summary>
     static BandHandler.Artist MakeAct(Play play, string name, string members = "4")
     {
-        Engine.Run(() => Play.Get<CareerHandler>().MusicCareerDashboard.SetActive(true));
         play.Run("BandHandler.CreateArtistButton", "BandCreator.artistNameInput = " + name, members == null ? "" : "BandCreator.amountMembersSpinner = " + members, "press Create");
         return play.Player.bands[play.Player.bands.Count - 1];
     }
@@ -22,8 +31,7 @@ public class MusicArtTests
     [Fact]
     public void AnActIsMadeInItsFormAndAnEmptyNameIsRefused()
     {
-        using Play play = new Play();
-        Engine.Run(() => Play.Get<CareerHandler>().MusicCareerDashboard.SetActive(true));
+        using Play play = Career("Music");
         string form = play.Run("BandHandler.CreateArtistButton", "show BandCreator.genresDropdown");
         Assert.Contains("of Rock | Pop | Jazz", form);
         Assert.Equal("", play.Run("press Create").Trim());
@@ -37,21 +45,22 @@ public class MusicArtTests
     [Fact]
     public void TheChosenActsRecordIsReleasedAfterItsProductionTimeUntilTheStudioIsFull()
     {
-        using Play play = new Play();
+        using Play play = Career("Music");
         MakeAct(play, "The Cats");
         BandHandler.Artist bob = MakeAct(play, "Bob", null);
         play.Run("MusicDashboardController.yourSelectedArtist = Bob", "BandHandler.CreateRecordButton", "RecordCreator.RandomRecord");
         int production = int.Parse(play.Run("show RecordCreator.productionTimeSpinner").Split(' ')[1]);
         play.Run("press Drop Fire", "BandHandler.CreateRecordButton", "RecordCreator.recordNameInput = Second", "press Drop Fire");
         Assert.Contains("[dialog] Studio Time", play.Run("BandHandler.CreateRecordButton"));
+        play.Answer();
         Assert.Empty(play.Player.bands[0].records);
         Assert.Equal(1, bob.members);
         Assert.InRange(production, 1, 10);
-        Assert.Equal(production, bob.records[0].albumReleaseDate);
+        Assert.Equal(12 + production, bob.records[0].albumReleaseDate);
         Assert.False(string.IsNullOrWhiteSpace(bob.records[0].recordName));
         int fans = bob.amountOfFans;
 
-        string year = play.Run("AgeHandler.Age");
+        string year = play.AgeTo(13);
         BandHandler.Record second = bob.records[1];
         Assert.Contains("Bob's new single has been released.", year);
         Assert.Contains(second.numberOfRecordsSold.ToString("N0") + " copies.", year);
@@ -62,11 +71,12 @@ public class MusicArtTests
     [Fact]
     public void AnActToursShowsItsDetailsDisbandsAndReforms()
     {
-        using Play play = new Play();
+        using Play play = Career("Music");
         BandHandler.Artist cats = MakeAct(play, "The Cats");
         play.Run("BandHandler.CreateRecordButton", "RecordCreator.recordNameInput = First", "press Drop Fire");
         Assert.Contains("(interactable: False)", play.Run("show MusicDashboardController.GoOnTour"));
-        play.Run("AgeHandler.Age", "MusicDashboardController.ReselectBand");
+        play.AgeTo(13);
+        play.Run("CareerHandler.CloseMusicDashboard", "CareerHandler.OpenDashboard");
         Assert.Contains("(interactable: True)", play.Run("show MusicDashboardController.GoOnTour"));
         long bank = play.Player.bankBalance;
         int fans = cats.amountOfFans;
@@ -89,12 +99,12 @@ public class MusicArtTests
     }
 
     [Theory]
-    [InlineData(9, "Compilation", "Accept", "Appeared on the compilation ")]
-    [InlineData(12, "Festival Season", "Decline", "Decided not to play ")]
-    [InlineData(17, "Collab", "Accept", "I wrote a song with ")]
+    [InlineData(34, "Compilation", "Accept", "Appeared on the compilation ")]
+    [InlineData(18, "Festival Season", "Decline", "Decided not to play ")]
+    [InlineData(23, "Collab", "Accept", "I wrote a song with ")]
     public void AnAgeUpActsOfferActsOnItsButton(int seed, string offer, string button, string result)
     {
-        using Play play = new Play(seed);
+        using Play play = Career("Music", seed);
         BandHandler.Artist cats = MakeAct(play, "The Cats");
         cats.amountOfFans = 50000;
         cats.records.Add(new BandHandler.Record { recordName = "Old", numberOfRecordsSold = 3000000 });
@@ -121,7 +131,7 @@ public class MusicArtTests
     [Fact]
     public void APaintingIsFinishedListedViewedAndSoldAndAnotherCanBeStarted()
     {
-        using Play play = new Play();
+        using Play play = Career("Artist");
         play.Player.artistic = 60;
         play.Run("ArtistHandler.CreateAPaintingButton", "PaintingCreator.RandomPainting");
         Assert.DoesNotContain("\"\"", play.Run("show PaintingCreator.subjectDropdown", "show PaintingCreator.paintingNameInput"));
@@ -130,7 +140,7 @@ public class MusicArtTests
         Assert.Contains("(interactable: False)", play.Run("show ArtistHandler.CreatePaintingButton"));
         ArtistHandler.Painting pears = play.Player.paintings[0];
 
-        string year = play.Run("AgeHandler.Age", "press Okay");
+        string year = play.AgeTo(11);
         Assert.Contains("[dialog] Pears\n" + pears.description, year);
         Assert.Contains("Value: " + pears.value.ToString("N0"), year);
         Assert.Contains("I finished painting \"Pears\".", year);
@@ -150,10 +160,11 @@ public class MusicArtTests
     [Fact]
     public void TheSelectedPaintingIsSoldNotOneWhoseNameContainsIt()
     {
-        using Play play = new Play();
+        using Play play = Career("Artist");
         foreach (string name in new[] { "Sunset", "Sun" })
         {
-            play.Run("ArtistHandler.CreateAPaintingButton", "PaintingCreator.paintingNameInput = " + name, "press Create Painting", "AgeHandler.Age", "press Okay");
+            play.Run("ArtistHandler.CreateAPaintingButton", "PaintingCreator.paintingNameInput = " + name, "press Create Painting");
+            play.AgeTo(play.Player.age + 1);
         }
         ArtistHandler.Painting sun = play.Player.paintings[1];
         long bank = play.Player.bankBalance;
@@ -166,7 +177,7 @@ public class MusicArtTests
     [Fact]
     public void APerfectPaintingIsWorthDouble()
     {
-        using Play play = new Play();
+        using Play play = Career("Artist");
         play.Player.artistic = 200;
         play.Run("ArtistHandler.CreateAPaintingButton", "PaintingCreator.paintingNameInput = Pears", "press Create Painting");
         // (Perfect 3 + 1 year) times the reputation the first painting seeds from artistic, doubled.
@@ -177,8 +188,9 @@ public class MusicArtTests
     [Fact]
     public void AnOfficeBuysCopiesOfAFinishedPainting()
     {
-        using Play play = new Play(39);
-        play.Run("ArtistHandler.CreateAPaintingButton", "PaintingCreator.paintingNameInput = Pears", "press Create Painting", "AgeHandler.Age", "press Okay");
+        using Play play = Career("Artist", 56);
+        play.Run("ArtistHandler.CreateAPaintingButton", "PaintingCreator.paintingNameInput = Pears", "press Create Painting");
+        play.AgeTo(11);
         play.Player.artistReputation = 30000;
         string offer = play.Run("AgeHandler.Age");
         Assert.Contains("[dialog] Office Art", offer);

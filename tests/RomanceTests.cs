@@ -10,6 +10,7 @@ public class RomanceTests
     {
         Play play = Twenty(seed);
         play.Run("MenuHandler.OpenRomancePage", "RomanceHandler.getSexuality", "press Heterosexual", "RomanceHandler.getPartner", "press Go For A Date");
+        play.Answer();
         Assert.NotNull(play.Player.partner);
         return play;
     }
@@ -44,20 +45,27 @@ public class RomanceTests
     }
 
     [Fact]
-    public void AnUnansweredSexualityIsAskedAgainBeforeAnyoneIsMet()
+    public void NoOneIsMetAtFiveAndAtTwelveFindLoveAsksTheSexualityFirst()
     {
         using Play play = new Play(1);
+        play.AgeTo(5);
+        play.Run("MenuHandler.OpenRomancePage");
+        Assert.Contains("The button for RomanceHandler.getPartner can't be pressed now.", play.Run("RomanceHandler.getPartner"));
+        Assert.Contains("The button for RomanceHandler.propose can't be pressed now.", play.Run("RomanceHandler.propose"));
+        Assert.Null(play.Player.partner);
+
         play.AgeTo(12);
-        play.Run("RomanceHandler.getSexuality");
-        string again = play.Run("RomanceHandler.getPartner");
-        Assert.Contains("[dialog] Feelings", again);
-        Assert.DoesNotContain("Love <3", again);
+        play.Run("MenuHandler.OpenEventsPage", "MenuHandler.OpenRomancePage");
+        Assert.Contains("\"Sexuality\" (interactable: True)", play.Run("show PartnerPageHandler.findLove"));
+        string asked = play.Run("RomanceHandler.getPartner");
+        Assert.Contains("[dialog] Feelings", asked);
+        Assert.DoesNotContain("Love <3", asked);
     }
 
     [Fact]
     public void AClubFlingBeforeAnySexualityIsChosenAsksItFirst()
     {
-        using Play play = Twenty(15);
+        using Play play = Twenty(18);
         string club = play.Run("SocialHandler.ClubbingButton");
         Assert.Contains("[dialog] Feelings", club);
         Assert.DoesNotContain("Drunken Fling", club);
@@ -68,15 +76,18 @@ public class RomanceTests
     {
         using Play play = Dating(1);
         Person partner = play.Player.partner;
-        Assert.Contains("[dialog] Roommates", play.Run("RomanceHandler.InvitePartner"));
+        play.Player.houses.Add(House("Flat", 1000));
+        play.Run("MenuHandler.OpenHousePage", "LuxuryPageHandler.OpenHousePage");
+        Assert.Contains("[dialog] Roommates", play.Run("RomanceHandler.InvitePartner", "press Okay"));
         Assert.True(play.Player.livingWithPartner);
-        Assert.Contains("Your partner is already living with you.", play.Run("RomanceHandler.InvitePartner"));
+        Assert.Contains("The button for RomanceHandler.InvitePartner can't be pressed now.", play.Run("RomanceHandler.InvitePartner"));
 
+        play.Run("MenuHandler.OpenRomancePage");
         Random.InitState(1);
-        Assert.Contains("[dialog] Maybe Next Time", play.Run("RomanceHandler.propose"));
+        Assert.Contains("[dialog] Maybe Next Time", play.Run("RomanceHandler.propose", "press Okay"));
         Assert.Equal(BasePerson.RelationshipStatus.Taken, play.Player.relationshipStatus);
         Random.InitState(0);
-        Assert.Contains("[dialog] Soulmates", play.Run("RomanceHandler.propose"));
+        Assert.Contains("[dialog] Soulmates", play.Run("RomanceHandler.propose", "press Okay"));
         Assert.Equal(BasePerson.RelationshipStatus.Engaged, play.Player.relationshipStatus);
         Assert.Contains("(interactable: True)", play.Run("show PartnerPageHandler.wedding"));
         Assert.Contains("(interactable: False)", play.Run("show PartnerPageHandler.propose"));
@@ -100,7 +111,7 @@ public class RomanceTests
         play.Player.houses.Add(House("Villa", 4000));
         long balance = play.Player.bankBalance;
 
-        play.Run("RomanceHandler.MoveBackToParents", "press Stay");
+        play.Run("MenuHandler.OpenHousePage", "LuxuryPageHandler.OpenHousePage", "RomanceHandler.MoveBackToParents", "press Stay");
         Assert.Equal(3, play.Player.houses.Count);
         play.Run("RomanceHandler.MoveBackToParents");
         Assert.Contains("I moved back to my parents.", play.Run("press Move Back"));
@@ -115,8 +126,7 @@ public class RomanceTests
         using Play play = Dating(1);
         Person partner = play.Player.partner;
         Random.InitState(0);
-        play.Run("RomanceHandler.propose");
-        play.Run("RomanceHandler.PlanWedding");
+        play.Run("RomanceHandler.propose", "press Okay", "RomanceHandler.PlanWedding");
         Assert.Contains("\"Economy\" of Economy | Premium Economy | Business | First Class", play.Run("show WeddingPlanner.classOfTravelSelector"));
         Assert.Contains("Wedding Cost: 587", play.Run("show WeddingPlanner.tweddingCost"));
         play.Run("WeddingPlanner.checkCake = true", "WeddingPlanner.hotelRatingSpin = 4", "WeddingPlanner.classOfTravelSelector = Business");
@@ -125,7 +135,8 @@ public class RomanceTests
         Assert.Contains("You can't afford to do this as it costs: 1,844.", play.Run("press Get Married!"));
         Assert.Equal(BasePerson.RelationshipStatus.Engaged, play.Player.relationshipStatus);
 
-        play.Run("RomanceHandler.PlanWedding", "WeddingPlanner.checkCake = true", "WeddingPlanner.hotelRatingSpin = 4");
+        play.Run("press Okay", "RomanceHandler.PlanWedding", "WeddingPlanner.checkCake = true", "WeddingPlanner.hotelRatingSpin = 4");
+        Assert.Contains("The dialog \"Tying the Knot\" is open: answer it first.", play.Run("MenuHandler.OpenWorkPage"));
         play.Player.bankBalance = 20000;
         string wedding = play.Run("press Get Married!");
         Assert.Contains("I got married to " + partner.fullName + ".", wedding);
@@ -139,6 +150,7 @@ public class RomanceTests
         Assert.Equal(4, record.hotelRating);
         Assert.Contains("\"Divorce\" (interactable: True)", play.Run("show PartnerPageHandler.leavePartner"));
 
+        play.Answer();
         Assert.Contains("[dialog] Divorce Partner", play.Run("RomanceHandler.LeavePartnerButton"));
         Assert.Contains("I filed for divorce.", play.Run("press Yes"));
         Assert.Null(play.Player.partner);
@@ -150,7 +162,7 @@ public class RomanceTests
     {
         using Play play = Dating(1);
         play.Player.relationshipStatus = BasePerson.RelationshipStatus.Married;
-        play.Run("RomanceHandler.LeavePartnerButton", "press Yes");
+        play.Run("RomanceHandler.LeavePartnerButton", "press Yes", "press Okay");
         Assert.Equal(BasePerson.RelationshipStatus.Divorced, play.Player.relationshipStatus);
 
         Random.InitState(1);
@@ -158,10 +170,12 @@ public class RomanceTests
         play.Run("press Leave It", "SocialHandler.GoToHouseParty");
         Random.InitState(14);
         Assert.Contains("[dialog] Drunken Fling", play.Run("press Yes"));
-        play.Run("press Ignore");
+        play.Player.bankBalance = 1000000;
+        play.Run("press Ignore", "MenuHandler.OpenHousePage", "LuxuryPageHandler.OpenHousePage", "HouseHandler.houseList = 0", "HouseHandler.buyHouse");
+        play.Answer();
+        play.Run("LuxuryPageHandler.CloseHousePage", "LuxuryPageHandler.OpenHousePage", "HouseHandler.ownedHouseList = 0");
         Random.InitState(1);
-        Play.Get<SocialHandler>().haveParty(House("Flat", 100));
-        Assert.Contains("[dialog] Love <3", play.Run());
+        Assert.Contains("[dialog] Love <3", play.Run("HouseHandler.throwParty"));
     }
 
     [Fact]
@@ -175,6 +189,8 @@ public class RomanceTests
         Assert.Contains("[Keep] [Adopt] [Abort]", conceived);
         Assert.Contains("We decided to keep the child.", play.Run("press Keep"));
         Assert.True(play.Player.pregnant);
+        Assert.Contains("(interactable: False)", play.Run("show PartnerPageHandler.tryBaby"));
+        Assert.Contains("The button for PregnancyHandler.TryForBaby can't be pressed now.", play.Run("PregnancyHandler.TryForBaby"));
 
         Random.InitState(5);
         Assert.Contains("Name baby #1, it's a Female!", play.Run("AgeHandler.Age"));
@@ -222,8 +238,10 @@ public class RomanceTests
     public void ABabyOrAnAdoptionIsRefusedWithItsReasonAndAnAdoptionIsOffered()
     {
         using Play play = new Play(1);
-        Assert.Contains("You failed to get pregnant.", play.Run("PregnancyHandler.TryForBaby"));
-        Assert.Contains("[dialog] Declined", play.Run("PregnancyHandler.Adopt"));
+        play.AgeTo(21);
+        play.Run("MenuHandler.OpenRomancePage");
+        Assert.Contains("The button for PregnancyHandler.TryForBaby can't be pressed now.", play.Run("PregnancyHandler.TryForBaby"));
+        Assert.Contains("[dialog] Declined", play.Run("PregnancyHandler.Adopt", "press Okay"));
 
         Eligible(play);
         string offer = play.Run("PregnancyHandler.Adopt");
@@ -244,27 +262,28 @@ public class RomanceTests
         using Play play = Dating(1);
         Random.InitState(8);
         play.Run("PregnancyHandler.TryForBaby", "press Keep", "AgeHandler.Age", "BabyNamerDialog.inputBaby = Zoe", "press Select Name");
+        play.Answer();
         Eligible(play);
-        play.Run("PregnancyHandler.Adopt", "press Adopt", "MenuHandler.OpenEventsPage", "MenuHandler.OpenRomancePage");
+        play.Run("MenuHandler.OpenEventsPage", "MenuHandler.OpenRomancePage", "PregnancyHandler.Adopt", "press Adopt", "MenuHandler.OpenEventsPage", "MenuHandler.OpenRomancePage");
         Person zoe = play.Player.children[0];
         Person adopted = play.Player.children[1];
         Assert.Contains("0: Zoe " + zoe.surname + " (Age 0) | 1: " + adopted.fullName, play.Run("show ChildrenPageManager.childrenList"));
 
-        Assert.Contains("You haven't selected a child...", play.Run("ChildrenPageManager.ViewChild"));
+        Assert.Contains("You haven't selected a child...", play.Run("ChildrenPageManager.ViewChild", "press Okay"));
         play.Run("ChildrenPageManager.childrenList = 1");
         Assert.Contains("[dialog] " + adopted.fullName + " (Age " + adopted.age + ")", play.Run("ChildrenPageManager.ViewChild"));
         play.Run("press Close", "ChildrenPageManager.childrenList = 0");
-        Assert.Contains("Zoe is too young to kick out.", play.Run("ChildrenPageManager.KickOutChild"));
+        Assert.Contains("Zoe is too young to kick out.", play.Run("ChildrenPageManager.KickOutChild", "press Okay"));
 
         zoe.age = 16;
         Random.InitState(0);
-        Assert.Contains("Zoe got a new job as a ", play.Run("ChildrenPageManager.PressureChildJob"));
+        Assert.Contains("Zoe got a new job as a ", play.Run("ChildrenPageManager.PressureChildJob", "press Okay"));
         Assert.False(zoe.unemployed);
-        Assert.Contains("Zoe has a job.", play.Run("ChildrenPageManager.PressureChildJob"));
-        Assert.Contains("I kicked Zoe out of the house.", play.Run("ChildrenPageManager.KickOutChild"));
+        Assert.Contains("Zoe has a job.", play.Run("ChildrenPageManager.PressureChildJob", "press Okay"));
+        Assert.Contains("I kicked Zoe out of the house.", play.Run("ChildrenPageManager.KickOutChild", "press Okay"));
         Assert.True(zoe.movedOutOfParents);
-        Assert.Contains("Zoe does not live with you.", play.Run("ChildrenPageManager.KickOutChild"));
-        Assert.Contains("I abandoned Zoe.", play.Run("ChildrenPageManager.AbandonChild"));
+        Assert.Contains("Zoe does not live with you.", play.Run("ChildrenPageManager.KickOutChild", "press Okay"));
+        Assert.Contains("I abandoned Zoe.", play.Run("ChildrenPageManager.AbandonChild", "press Okay"));
         Assert.Equal(new[] { adopted }, play.Player.children);
         Assert.Contains("0: " + adopted.fullName, play.Run("show ChildrenPageManager.childrenList"));
     }
@@ -273,14 +292,16 @@ public class RomanceTests
     public void AnAdultChildWithAJobMovesOutInAnAgeUp()
     {
         using Play play = new Play(1);
+        play.AgeTo(21);
         Eligible(play);
-        play.Run("SettingsHandler.familyNofitications = true", "PregnancyHandler.Adopt", "press Adopt");
+        play.Run("MenuHandler.OpenSettingsPage", "SettingsHandler.familyNofitications = true", "MenuHandler.OpenRomancePage", "PregnancyHandler.Adopt", "press Adopt");
         Person child = play.Player.children[0];
         child.age = 17;
+        Random.InitState(3);
         string years = "";
         for (int year = 0; year < 30 && !child.movedOutOfParents; year++)
         {
-            years += play.Run("AgeHandler.Age");
+            years += play.Run("AgeHandler.Age") + play.Answer();
         }
         Assert.True(child.movedOutOfParents);
         Assert.True(child.age >= 18);
