@@ -12,28 +12,31 @@ public class SettingsTests
     public void SettingsAreReadBackAfterARestartAndLeaveTheirEventsOutOfTheLog()
     {
         string prefs = Directory.CreateTempSubdirectory("prefs").FullName;
-        using (Play play = new Play(66, prefs))
+        string[] toggles = { "analyticsSending", "warNofitications", "disasterNofitications", "familyNofitications" };
+        using (Play play = new Play(92, prefs))
         {
             Assert.Contains("[analytics] birthStats", play.Started);
-            play.Run("SettingsHandler.eventsLogSpeed = 120");
-            Assert.Contains("\"Events Log Speed: 120\"", play.Run("SettingsHandler.ChangeSpeedInHeader", "show SettingsHandler.eventsLogHeader"));
-            play.Run("SettingsHandler.analyticsSending = false", "SettingsHandler.ToggleAnalytics",
-                "SettingsHandler.warNofitications = false", "SettingsHandler.ToggleWarNotifications",
-                "SettingsHandler.disasterNofitications = false", "SettingsHandler.ToggleDisasterNotifications",
-                "SettingsHandler.familyNofitications = false", "SettingsHandler.ToggleFamilyNotifications");
+            // The slider and the toggles call their handlers when set.
+            play.Run("MenuHandler.OpenSettingsPage", "SettingsHandler.eventsLogSpeed = 120");
+            Assert.Contains("\"Events Log Speed: 120\"", play.Run("show SettingsHandler.eventsLogHeader"));
+            play.Run(toggles.Select(toggle => "SettingsHandler." + toggle + " = false").ToArray());
             Assert.Equal(0, PlayerPrefs.GetInt("WarNotifications"));
         }
         string silenced;
-        using (Play again = new Play(66, prefs))
+        using (Play again = new Play(92, prefs))
         {
             Assert.DoesNotContain("[analytics]", again.Started);
             Assert.Contains("\"Events Log Speed: 120\"", again.Run("show SettingsHandler.eventsLogHeader"));
-            Assert.Contains("False", again.Run("show SettingsHandler.familyNofitications"));
-            silenced = again.Run(Enumerable.Repeat("AgeHandler.Age", 14).ToArray());
+            foreach (string toggle in toggles)
+            {
+                Assert.Contains("False", again.Run("show SettingsHandler." + toggle));
+            }
+            Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { "SendingAnalytics", "WarNotifications", "DisasterNotifications", "FamilyNotifications" }.Select(PlayerPrefs.GetInt));
+            silenced = again.AgeTo(14);
         }
-        using (Play loud = new Play(66))
+        using (Play loud = new Play(92))
         {
-            string told = loud.Run(Enumerable.Repeat("AgeHandler.Age", 14).ToArray());
+            string told = loud.AgeTo(14);
             foreach (string news in new[] { "[dialog] War", "have been affected", "My Father" })
             {
                 Assert.Contains(news, told);
@@ -50,7 +53,7 @@ public class SettingsTests
         string chosen = play.Run("ColourSchemeManager.schemeList = InstNight", "ColourSchemeManager.ApplyColourScheme");
         Assert.Contains("The theme 'InstNight' will be applied on your next life.", chosen);
         Assert.Equal("InstNight", PlayerPrefs.GetString("Colour Scheme"));
-        play.Run("OptionsHandler.NewLife", "press Random");
+        play.Run("press Okay", "OptionsHandler.NewLife", "press Random", "press Okay");
         string log = string.Concat(GameObject.FindGameObjectWithTag("EventsLog").GetComponentsInChildren<Text>().Select(t => t.text));
         Assert.Contains("<color=#1E1E28>0 Years Old", log);
     }
@@ -95,12 +98,16 @@ public class SettingsTests
         string paid = play.Run("OptionsHandler.WatchAd");
         Assert.Contains("[dialog] Easy Money", paid);
         Assert.Equal(balance + 25000, play.Player.bankBalance);
-        Assert.Contains("(interactable: False)", play.Run("show AdButtonHandler.watchAd"));
+        Assert.Contains("(interactable: False)", play.Run("press Okay", "show AdButtonHandler.watchAd"));
         int happiness = play.Player.happiness = 50;
         Assert.Contains("I saw a film at the cinema.", play.Run("OptionsHandler.WatchCinemaAd"));
         Assert.Equal(happiness + 25, play.Player.happiness);
+        // The next life's settings page offers the ad again.
+        play.Run("press Okay", "OptionsHandler.NewLife", "press Random", "press Okay");
         play.Player.alive = false;
-        Assert.Contains("Your character is dead, so we can't wire the funds", play.Run("OptionsHandler.WatchAd"));
+        balance = play.Player.bankBalance;
+        Assert.Contains("Your character is dead, so we can't wire the funds", play.Run("MenuHandler.OpenSettingsPage", "OptionsHandler.WatchAd"));
+        Assert.Equal(balance, play.Player.bankBalance);
     }
 
     [Fact]
@@ -125,10 +132,11 @@ public class SettingsTests
     {
         using Play play = new Play();
         Assert.True(Tapjoy.IsConnected);
-        string lives = play.Run("OptionsHandler.NewLife", "press Random", "OptionsHandler.NewLife", "press Random");
+        string[] twoLives = { "OptionsHandler.NewLife", "press Random", "press Okay", "OptionsHandler.NewLife", "press Random", "press Okay" };
+        string lives = play.Run(twoLives);
         Assert.DoesNotContain("[ad] BetweenLives", lives);
         Assert.Equal(3, AdManager.instance.currentLivesCounter);
-        lives = play.Run("OptionsHandler.NewLife", "press Random", "OptionsHandler.NewLife", "press Random");
+        lives = play.Run(twoLives);
         Assert.Contains("[ad] BetweenLives", lives);
         Assert.True(AdManager.instance.currentLivesCounter <= 2);
     }
@@ -141,7 +149,7 @@ public class SettingsTests
         string signedOut = play.Run("SettingsHandler.SignOutGPGS");
         Assert.Contains("[play games] signed out", signedOut);
         Assert.Contains("You have signed out of Google Play Game Services.", signedOut);
-        play.Run("OptionsHandler.WatchCinemaAd");
+        play.Run("press Okay", "OptionsHandler.WatchCinemaAd");
         Assert.Equal("[achievement] CgkI_7LkieQEEAIQHQ 100", Social.Reports.Last());
     }
 

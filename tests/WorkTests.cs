@@ -15,11 +15,13 @@ public class WorkTests
         });
     }
 
-    /// <summary>Applies, qualified, for a listed job on the work page with a roll that passes (72 of 0 to 99).</summary>
+    /// <summary>Applies at 16, qualified, for a listed job on the work page with a roll that passes (72 of 0 to 99).</summary>
     static string Apply(Play play, string title)
     {
         JobsHandler jobs = Play.Get<JobsHandler>();
         List(jobs, title, 20000);
+        // The work page takes applications from 16.
+        play.Player.age = 16;
         play.Player._CVRank += jobs.GetRoleRequirements(title);
         play.Run("MenuHandler.OpenWorkPage", "JobsHandler.jobList = 0");
         Random.InitState(0);
@@ -31,17 +33,20 @@ public class WorkTests
     {
         using Play play = new Play();
         You player = play.Player;
-        player.age = 14;
+        player.age = 13;
         player.inEducation = true;
         player.partner = new GameObject("Partner").AddComponent<Person>();
         player.partner.firstName = "Sam";
         player.partnerPersonality = BasePerson.PartnerPersonalityType.Normal;
-        string quit = play.Run("EducationHandler.QuitSchool");
+        // The age-up at 14 in school enables the button on the education page.
+        play.AgeTo(14);
+        string quit = play.Run("MenuHandler.OpenEducationPage", "EducationHandler.QuitSchool");
         Assert.Contains("I decided to quit school.", quit);
         Assert.Contains("[dialog] Dropout", quit);
         Assert.Contains("Sam and I had an argument because I dropped out of education.", quit);
         Assert.True(player.dropout && player.unemployed && !player.inEducation);
-        Assert.Contains("(interactable: False)", play.Run("show EducationHandler.quitSchool"));
+        Assert.Contains("(interactable: False)", play.Run("press Okay", "show EducationHandler.quitSchool"));
+        Assert.Contains("The button for EducationHandler.QuitSchool can't be pressed now.", play.Run("EducationHandler.QuitSchool"));
     }
 
     [Fact]
@@ -75,8 +80,10 @@ public class WorkTests
         player.age = 16;
         player.GCSEAmount = 5;
         player.GCSEGrade = "B";
-        Assert.Contains("[dialog] Going Away To College", play.Run("EducationHandler.Educate"));
+        // The offer relabels the dropout button, which the education page shows.
+        Assert.Contains("[dialog] Going Away To College", play.Run("MenuHandler.OpenEducationPage", "EducationHandler.Educate"));
         Assert.Contains("I started college.", play.Run("press Yes"));
+        Assert.Contains("\"Dropout (College)\"", play.Run("show EducationHandler.quitSchool"));
         Assert.True(player.college && player.inEducation);
 
         player.age = 18;
@@ -133,6 +140,14 @@ public class WorkTests
     public void ThePlayersJobShowsAsksForARaiseAndIsQuit()
     {
         using Play play = new Play();
+        // Without a job the page's job buttons stay disabled.
+        play.AgeTo(2);
+        play.Run("MenuHandler.OpenWorkPage");
+        foreach (string button in new[] { "JobsHandler.retireButtonFunction", "JobsHandler.QuitJobButton", "JobsHandler.viewCompanyDetails" })
+        {
+            Assert.Contains("The button for " + button + " can't be pressed now.", play.Run(button));
+        }
+        play.Run("MenuHandler.OpenEventsPage");
         Apply(play, "Junior Retail Cashier");
         string company = play.Player.currentJob.company.name;
         play.Run("MenuHandler.OpenWorkPage");
@@ -159,7 +174,7 @@ public class WorkTests
         JobsHandler.Company company = jobs.companies[0];
         company.CEO = null;
         jobs.companies[0] = company;
-        Assert.Contains(", has become CEO of " + company.name + ".", play.AgeTo(5));
+        Assert.Contains(", has become CEO of " + company.name + ".", play.AgeTo(21));
         play.Run("MenuHandler.OpenWorkPage", "JobsHandler.viewCompanyDetails");
         Assert.Contains("CEO: " + jobs.companies[0].CEO.fullName, play.Run("show CurrentCompanyDetails.CEOText"));
     }
@@ -304,15 +319,21 @@ public class WorkTests
     {
         using Play play = new Play();
         You player = play.Player;
+        // Each age-up from 18 enables the button on the personal page for one ticket.
+        player.age = 17;
+        play.AgeTo(18);
+        play.Run("MenuHandler.OpenPesonalPage");
         player.bankBalance = 10;
         Random.InitState(35);
         Assert.Contains("[dialog] Jackpot!", play.Run("LotteryHandler.BuyLotteryTicket", "press Okay"));
         Assert.True(player.bankBalance > 250000);
         Assert.Contains("(interactable: False)", play.Run("show AgeHandler.lotteryButton"));
+        play.AgeTo(19);
         player.bankBalance = 10;
         Random.InitState(0);
         Assert.Contains("[dialog] Bad Luck", play.Run("LotteryHandler.BuyLotteryTicket", "press Okay"));
         Assert.Equal(9, player.bankBalance);
+        play.AgeTo(20);
         player.bankBalance = 0;
         Assert.Contains("You can't afford to do this as it costs: 1.", play.Run("LotteryHandler.BuyLotteryTicket"));
     }
