@@ -297,7 +297,7 @@ public class RomanceTests
         play.Run("MenuHandler.OpenSettingsPage", "SettingsHandler.familyNofitications = true", "MenuHandler.OpenRomancePage", "PregnancyHandler.Adopt", "press Adopt");
         Person child = play.Player.children[0];
         child.age = 17;
-        Random.InitState(3);
+        Random.InitState(7);
         string years = "";
         for (int year = 0; year < 30 && !child.movedOutOfParents; year++)
         {
