@@ -8,30 +8,6 @@ using Xunit;
 /// <summary>A whole life: the yearly simulation from birth to death, its dialogs and the world.</summary>
 public class LifeTests
 {
-    /// <summary>Answers the dialogs the last command opened with their first button, as a hurried player.</summary>
-    static string Answer(Play play)
-    {
-        string printed = "";
-        for (int i = 0; i < 20 && Dialog.Newest != null; i++)
-        {
-            printed += play.Run("press " + Dialog.Newest.actions.First().Key);
-        }
-        return printed;
-    }
-
-    static string AgeTo(Play play, int age)
-    {
-        string printed = "";
-        while (play.Player.alive && play.Player.age < age)
-        {
-            int before = play.Player.age;
-            printed += play.Run("AgeHandler.Age");
-            printed += Answer(play);
-            Assert.True(play.Player.age > before || !play.Player.alive, printed);
-        }
-        return printed;
-    }
-
     static int Population(string name)
     {
         return CountryHandler.instance.country.Where(c => c.countryName == name).Sum(c => c.population);
@@ -49,7 +25,7 @@ public class LifeTests
     public void ALifeAgesToDeathAndTheObituaryStays(int seed)
     {
         using Play play = new Play(seed);
-        string life = AgeTo(play, 150);
+        string life = play.AgeTo(150, hurried: true);
         You player = play.Player;
         Assert.False(player.alive);
         Assert.Contains("I died.", life);
@@ -73,9 +49,9 @@ public class LifeTests
     public void StreetEncountersDoWhatTheirButtonsSay()
     {
         using Play play = new Play(4);
-        AgeTo(play, 12);
+        play.AgeTo(12, hurried: true);
         Assert.Contains("(interactable: True)", play.Run("show AgeHandler.walkDownStreetButton"));
-        AgeTo(play, 20);
+        play.AgeTo(20, hurried: true);
         You player = play.Player;
         Assert.Contains("The button for PrisonHandler.ViewCrime can't be pressed now.", play.Run("PrisonHandler.ViewCrime"));
 
@@ -90,11 +66,11 @@ public class LifeTests
         long balance = player.bankBalance;
         Assert.Contains("I kept a", play.Run("press Take"));
         Assert.True(player.bankBalance > balance);
-        Answer(play);
+        play.Answer(hurried: true);
 
         Assert.Contains("[dialog] Detective", play.Run("SocialHandler.CrimeScene"));
         Assert.Contains("I tried to investigate a crime scene.", play.Run("press Yes"));
-        Answer(play);
+        play.Answer(hurried: true);
         Assert.Contains("[dialog] Review?", play.Run("SocialHandler.RestaurantReview"));
         Assert.Contains("I provided a bad online review for the restaurant.", play.Run("press Bad Review"));
         play.Run("SocialHandler.Burglary");
@@ -118,7 +94,7 @@ public class LifeTests
     public void VicesOffersAndHomeEmergenciesTakeTheirToll()
     {
         using Play play = new Play(5);
-        AgeTo(play, 20);
+        play.AgeTo(20, hurried: true);
         You player = play.Player;
         player.bankBalance = 10000000;
 
@@ -134,7 +110,7 @@ public class LifeTests
         Assert.Equal(10000000 - 13, player.bankBalance);
 
         play.Run("MenuHandler.OpenHousePage", "LuxuryPageHandler.OpenHousePage", "HouseHandler.houseList = 0", "HouseHandler.buyHouse");
-        Answer(play);
+        play.Answer(hurried: true);
         Assert.Single(player.houses);
         long balance = player.bankBalance;
         play.Run("HouseEvents.houseFire");
@@ -157,7 +133,7 @@ public class LifeTests
     public void SchoolOffersPromotionAndRetirementAreTaken()
     {
         using Play play = new Play(7);
-        string youth = AgeTo(play, 19);
+        string youth = play.AgeTo(19, hurried: true);
         Assert.Contains("I started college.", youth);
         Assert.Contains("I started University.", youth);
         You player = play.Player;
@@ -168,7 +144,7 @@ public class LifeTests
         player.unemployed = false;
         play.Run("JobsHandler.jobPromotionPlayer");
         Assert.Contains("I have been promoted to", play.Run("press Accept"));
-        Answer(play);
+        play.Answer(hurried: true);
         Assert.Equal(jobs.jobs[0].internalRank + 1, player.currentJob.internalRank);
 
         player.bankBalance = 1000;
@@ -216,7 +192,7 @@ public class LifeTests
         string declared = play.Run("WarHandler.warChance");
         Assert.Matches("has declared war on|has descended into civil war", declared);
         Assert.Contains("[dialog] War", declared);
-        Answer(play);
+        play.Answer(hurried: true);
         string[] sides = WarHandler.instance.wars[0].belligerents.Select(c => c.countryName).ToArray();
         int before = sides.Sum(Population);
 
@@ -232,7 +208,7 @@ public class LifeTests
     public void ARetiringCEOLeavesTheCompanyWithoutOne()
     {
         using Play play = new Play(7);
-        AgeTo(play, 2);
+        play.AgeTo(2, hurried: true);
         JobsHandler jobs = Play.Get<JobsHandler>();
         Person father = play.Player.father;
         JobsHandler.Company company = jobs.companies[0];
@@ -253,7 +229,7 @@ public class LifeTests
     public void ACruiseDisasterWithAPartnerWhoHasLeftDrownsOnlyThePlayer()
     {
         using Play play = new Play(8);
-        AgeTo(play, 20);
+        play.AgeTo(20, hurried: true);
         Assert.Null(play.Player.partner);
         HolidayHandler holidays = Play.Get<HolidayHandler>();
         // The booking plays out at once; the seed makes it the cruise disaster.
@@ -267,7 +243,7 @@ public class LifeTests
     public void AMembershipEndedInDebtAtAgeUpIsRelabelledWhileTheDashboardIsClosed()
     {
         using Play play = new Play(10);
-        AgeTo(play, 16);
+        play.AgeTo(16, hurried: true);
         play.Run("LeisureHandler.OpenLeisureDashboard");
         Assert.Contains("I started going to the gym.", play.Run("LeisureDashboard.gym"));
         play.Run("LeisureHandler.CloseLeisureDashboard");
@@ -283,7 +259,7 @@ public class LifeTests
     public void AnAnsweredSexualityQuestionRelabelsTheClosedRomancePage()
     {
         using Play play = new Play(10);
-        AgeTo(play, 12);
+        play.AgeTo(12, hurried: true);
         play.Run("RomanceHandler.getSexuality");
         Assert.Contains("I am heterosexual.", play.Run("press Heterosexual"));
         Assert.Null(Dialog.Newest);
@@ -294,7 +270,7 @@ public class LifeTests
     public void AnArrestedBurglarAtCollegeAgeLeavesThePlayersCollegeAlone()
     {
         using Play play = new Play(11);
-        AgeTo(play, 18);
+        play.AgeTo(18, hurried: true);
         play.Player.college = true;
         Person burglar = new GameObject().AddComponent<Person>();
         burglar.age = 17;

@@ -37,25 +37,28 @@ public sealed class Play : IDisposable
     }
 
     /// <summary>Presses the age button until the player is the given age (or has died), answering each dialog.</summary>
-    public string AgeTo(int age)
+    public string AgeTo(int age, bool hurried = false)
     {
         string printed = "";
         while (Player.alive && Player.age < age)
         {
             int before = Player.age;
-            printed += Run("AgeHandler.Age") + Answer();
+            printed += Run("AgeHandler.Age") + Answer(hurried);
             Assert.True(Player.age > before || !Player.alive, printed);
         }
         return printed;
     }
 
-    /// <summary>Answers the open dialogs with their last button, as a cautious player, until none is open.</summary>
-    public string Answer()
+    /// <summary>
+    /// Answers the open dialogs until none is open: with their last button, as a cautious player, or
+    /// when hurried with their first.
+    /// </summary>
+    public string Answer(bool hurried = false)
     {
         string printed = "";
         for (int i = 0; i < 20 && Dialog.Newest != null; i++)
         {
-            printed += Run("press " + Dialog.Newest.actions.Last().Key);
+            printed += Run("press " + (hurried ? Dialog.Newest.actions.First() : Dialog.Newest.actions.Last()).Key);
         }
         return printed;
     }
