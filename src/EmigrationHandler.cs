@@ -109,7 +109,7 @@ public class EmigrationHandler : MonoBehaviour {
 			if (player.children.Count > 0)
 			{
 				string childrenString = "Your children:\n";
-				// Under 18 always come; adults stay if moved out or employed, judged by a null job
+				// Under 18 always come; adults stay if moved out or employed, judged by an empty job
 				// title.
 				foreach (Person kid in player.children) 
 				{
@@ -124,13 +124,13 @@ public class EmigrationHandler : MonoBehaviour {
 						childrenString += kid.firstName + " is <b>not</b> coming with you\n";
 					}
 
-					else if (kid.age >= 18 && kid.currentJob.jobTitle == null && kid.movedOutOfParents == false) 
+					else if (kid.age >= 18 && string.IsNullOrEmpty(kid.currentJob.jobTitle) && kid.movedOutOfParents == false) 
 					{
 						childrenString += kid.firstName + " is coming with you\n";
 						kid.CountryLivingIn = country;
 					}
 
-					else if (kid.age >= 18 && kid.currentJob.jobTitle != null) 
+					else if (kid.age >= 18 && !string.IsNullOrEmpty(kid.currentJob.jobTitle)) 
 					{
 						childrenString += kid.firstName + " is <b>not</b> coming with you\n";
 					}
@@ -261,13 +261,13 @@ public class EmigrationHandler : MonoBehaviour {
 					childrenString += kid.firstName + " is <b>not</b> coming with you\n";
 				}
 
-				else if (kid.age >= 18 && kid.currentJob.jobTitle == null && kid.movedOutOfParents == false) 
+				else if (kid.age >= 18 && string.IsNullOrEmpty(kid.currentJob.jobTitle) && kid.movedOutOfParents == false) 
 				{
 					childrenString += kid.firstName + " is coming with you\n";
 					kid.CountryLivingIn = country;
 				}
 
-				else if (kid.age >= 18 && kid.currentJob.jobTitle != null) 
+				else if (kid.age >= 18 && !string.IsNullOrEmpty(kid.currentJob.jobTitle)) 
 				{
 					childrenString += kid.firstName + " is <b>not</b> coming with you\n";
 				}

@@ -281,6 +281,8 @@ public class PersonalTests
         play.Player.relationshipStability = 100;
         Person child = Someone(5);
         play.Player.children.Add(child);
+        Person grown = Someone(20); // at home, never had a job
+        play.Player.children.Add(grown);
         Assert.Contains("[dialog] Migrate", play.Run("EmigrationHandler.LoadEmigrationDialog"));
         string place = Play.Get<EmigrationDialog>().emigrateSelector.options.Last(o => o.text != "Spain" && o.text != "North Korea").text;
         AtWar(place);
@@ -290,6 +292,7 @@ public class PersonalTests
         Assert.Equal(place, play.Player.CountryLivingIn.countryName);
         Assert.Equal(place, partner.CountryLivingIn.countryName);
         Assert.Equal(place, child.CountryLivingIn.countryName);
+        Assert.Equal(place, grown.CountryLivingIn.countryName);
 
         play.Player.netWorth = 0;
         string refused = play.Run("EmigrationHandler.LoadEmigrationDialog", "press Emigrate");
