@@ -28,13 +28,13 @@ public class AppVersion : MonoBehaviour
         WWW www = new WWW(fileVersionURL);
         yield return www;
 
-        newVersion = www.text;
+        newVersion = www.text.Trim();
 
         string currentVersion = Application.version;
         appVersionText.text = "Version " + currentVersion.ToString();
 
-        // Any difference at all, including a trailing newline in the downloaded text, counts as a
-        // new version.
+        // Any difference in the downloaded text, trimmed of surrounding whitespace, counts as a new
+        // version.
         if(currentVersion != newVersion)
         {
             appVersionText.color = Color.red;

@@ -1006,7 +1006,7 @@ public class BandHandler : MonoBehaviour
     void SongWritingEvent()
     {
         // The Person built here is replaced immediately by a component on a new GameObject, which
-        // is never destroyed here.
+        // is destroyed once the dialog is shown, as only its name is read later.
         Person songwriter = new Person();
 
         GameObject o = new GameObject();
@@ -1029,6 +1029,7 @@ public class BandHandler : MonoBehaviour
                     null,
                     new Color(0, 0, 0, 0.8f)
                 );
+        Destroy(o);
     }
 
     bool AcceptSongWriting(string writerFullname)

@@ -92,6 +92,11 @@ public class BiographyGenerator : MonoBehaviour
             finalText += hisHer + " parents\n";
             noParents = true;
         }
+        else if (player.mother != null && player.mother.alive || player.father != null && player.father.alive)
+        {
+            finalText += hisHer + (player.mother != null && player.mother.alive ? " mother\n" : " father\n");
+            noParents = true;
+        }
 
         //Partner
         if (player.partner != null)
@@ -104,7 +109,7 @@ public class BiographyGenerator : MonoBehaviour
         if (player.children.Count >= 0)
         {
             // A single dead child falls through to the counting branch, which counts zero and adds
-            // nothing.
+            // nothing; one living child among several is listed as a child.
             if (player.children.Count == 1 && player.children [0].alive)
             {
                 finalText += hisHer + " child\n";
@@ -119,11 +124,14 @@ public class BiographyGenerator : MonoBehaviour
                         HowManyChildren++;
                 }
 
-                // Exactly one living child among several is not listed, since only counts of two
-                // or more reach this line.
                 if (HowManyChildren >= 2)
                 {
                     finalText += hisHer + " children\n";
+                    noParents = true;
+                }
+                else if (HowManyChildren == 1)
+                {
+                    finalText += hisHer + " child\n";
                     noParents = true;
                 }
             }

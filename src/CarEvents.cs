@@ -198,13 +198,13 @@ public class CarEvents : MonoBehaviour
         _streetPerson.age = Random.Range(18, 60);
         _streetPerson.CompleteGeneration(); //To Generate all values required such as completename, etc.
 
-        // The list is sampled again for the dialog, so the logged action and the one shown may
-        // differ.
-        EventHandler.instance.GenericEvent("\nI saw someone " + admireOrLaughList[Random.Range(0, admireOrLaughList.Length)] + " my sports car.", false);
+        // The list is sampled once, so the logged action and the one shown are the same.
+        string action = admireOrLaughList[Random.Range(0, admireOrLaughList.Length)];
+        EventHandler.instance.GenericEvent("\nI saw someone " + action + " my sports car.", false);
 
         carAdmireLaughDialog.Template().Show(
             "Your Biggest Fan",
-            "You see someone " + admireOrLaughList[Random.Range(0, admireOrLaughList.Length)] + " your sports car, what will you do?",
+            "You see someone " + action + " your sports car, what will you do?",
             new DialogActions
             {
                     {"Argue", () => socialH.ArgueWithThem(_streetPerson) },

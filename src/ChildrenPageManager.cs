@@ -137,8 +137,8 @@ public class ChildrenPageManager : MonoBehaviour
             } else
             {
                 int RandomElement = Random.Range(0, jobH.jobs.Count);
-                // Assigns the shared job object from the jobs list and sets its company on that
-                // same object.
+                // Job is a struct, so the child gets a copy of the listed job and its company is
+                // set on that copy alone.
                 child.currentJob = jobH.jobs[RandomElement];
                 child.currentJob.company = jobH.companies[Random.Range(0, jobH.companies.Count)];
                 child.unemployed = false;

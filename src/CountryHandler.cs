@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.IO;
 using System.Xml;
@@ -205,10 +206,9 @@ public class CountryHandler : MonoBehaviour
             tempCountry.hasStorms = Convert.ToBoolean(hasStorms.InnerText);
             tempCountry.hasTornadoes = Convert.ToBoolean(hasTornadoes.InnerText);
             tempCountry.hasHurricanes = Convert.ToBoolean(hasHurricanes.InnerText);
-            // float.Parse uses the current culture. Under a locale with a comma decimal separator,
-            // "7.5" is read differently or fails.
-            tempCountry.maximumRichterScale = float.Parse(maximumRichterScale.InnerText);
-            tempCountry.activeArmyPerCapita = float.Parse(activeArmyPerCapita.InnerText);
+            // The data writes decimals with a point, so they are read the same under every locale.
+            tempCountry.maximumRichterScale = float.Parse(maximumRichterScale.InnerText, CultureInfo.InvariantCulture);
+            tempCountry.activeArmyPerCapita = float.Parse(activeArmyPerCapita.InnerText, CultureInfo.InvariantCulture);
             // The population is divided by 1000 first, in integers, so the per-capita value is
             // applied per thousand people: 5.2 * (10,000,000 / 1000) = 52,000.
             tempCountry.armySize = (int)(tempCountry.activeArmyPerCapita * (tempCountry.population / 1000));

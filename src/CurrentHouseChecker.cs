@@ -71,6 +71,7 @@ public class CurrentHouseChecker : MonoBehaviour
         ownedHomeList.gameObject.SetActive(false);
 
         viewDetails.interactable = false;
+        throwHouseParty.interactable = false;
         sellHouse.interactable = false;
         invitePartner.interactable = false;
         moveBackToParents.interactable = false;

@@ -33,10 +33,12 @@ public class CurrentJobHandler : MonoBehaviour
         {
             HidePanel();
             noJobText.text = "You are in prison!";
+            ButtonCheck();
         } else if (player.unemployed)
         {
             HidePanel();
             noJobText.text = "You have no job!";
+            ButtonCheck();
         }
         else
         {
@@ -67,6 +69,12 @@ public class CurrentJobHandler : MonoBehaviour
 
     public void ButtonCheck()
     {
+        // A working player can quit and view the company; the raise comes back with each age-up.
+        if (!player.unemployed && !player.retired)
+        {
+            quitJobButton.interactable = true;
+            ViewCompanyButton.interactable = true;
+        }
         // The retirement button is only enabled here and is never disabled for a working player
         // under 65.
         if (player.age >= 65 && !player.unemployed && !player.retired)

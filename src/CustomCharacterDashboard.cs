@@ -16,11 +16,12 @@ public class CustomCharacterDashboard : MonoBehaviour
 
 
     /// <summary>
-    /// Options are added on every enable without clearing first, so enabling the panel again adds
-    /// the names a second time.
+    /// The names and options are cleared first, so enabling the panel again lists each country once.
     /// </summary>
     void OnEnable()
     {
+        countryNames.Clear();
+        countryOfBirth.options.Clear();
         //Populate countries into the dropdown
         for (int i = 0; i < CountryHandler.instance.country.Count; i++)
         {

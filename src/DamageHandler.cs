@@ -214,8 +214,8 @@ public class DamageHandler : MonoBehaviour {
 			}
 
 			// Only the attack-them branch lowers person.health. For BeAssaulted, this reads the
-			// person passed in, not the player.
-			if (person.health <= 0){
+			// person passed in, not the player. Someone a hit already killed is not killed again.
+			if (person.health <= 0 && person.alive){
 
 				person.death(person, "injuries from a " + situation);
 
@@ -270,7 +270,7 @@ public class DamageHandler : MonoBehaviour {
 
 		int littleDamageNum = UnityEngine.Random.Range(0, 2);
 
-		// Holds the cause text for death cases; nothing after this reads it.
+		// Holds the cause text for death cases, passed to death once the hit is assessed.
 		string deathByWhat = string.Empty;
 
 		if(person.alive){
@@ -431,13 +431,19 @@ public class DamageHandler : MonoBehaviour {
 
 					EventHandler.instance.GenericEvent("\nThe person I assaulted died from their injuries.", false);
 
-					GameObject.Find ("Handlers").GetComponent<PrisonHandler>().Arrested (player, "murder");
+					GameObject.Find ("Handlers").GetComponent<PrisonHandler>().Arrested (player, selfDefense ? "manslaughter" : "murder");
 
 					return;
 
 				}
 
 			}
+
+		}
+
+		if (deathByWhat != string.Empty){
+
+			person.death(person, deathByWhat);
 
 		}
 

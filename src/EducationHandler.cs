@@ -331,11 +331,16 @@ public class EducationHandler : MonoBehaviour {
 	bool SelectDegree()
 	{
 		EventHandler.instance.GenericEvent ("\nI am studying " + player.degree + ".", false);
-		// A first degree ends at 21, or three years on when begun at 21 or later; a later one
-		// takes three years from the current age, so starting at 30 means leaving at 33.
+		// A first degree ends at 21 (20 for a bright player who starts before 20), or three years
+		// on when begun at 21 or later; a later one takes three years from the current age, so
+		// starting at 30 means leaving at 33.
 		if (uniFirstTime == true) 
 		{
 			uniLeavingAge = player.age < 21 ? 21 : player.age + 3;
+			if (player.intelligence >= 95 && player.age < 20) 
+			{
+				uniLeavingAge = 20;
+			}
 
 		} 
 		else if (uniFirstTime == false) 
@@ -481,19 +486,19 @@ public class EducationHandler : MonoBehaviour {
 
 	public void QuitSchool()
 	{
-		// The stage quit is judged only by age: under 16 is school, 16 to 20 is college, 21 or
-		// more is university.
+		// The stage quit is judged by age: under 16 is school, 16 to 20 is college, 21 or more is
+		// university, as is any age for a university student.
 		if (player.age < 16) 
 		{
 			EventHandler.instance.GenericEvent ("I decided to quit school.", false);
 		}
 
-		else if (player.age >= 16 && player.age < 21) 
+		else if (player.age >= 16 && player.age < 21 && !player.university) 
 		{
 			EventHandler.instance.GenericEvent ("\nI decided to quit college.", false);
 		}
 
-		else if (player.age >= 21) 
+		else if (player.age >= 21 || player.university) 
 		{
 			EventHandler.instance.GenericEvent ("\nI decided to quit university.", false);
 			player.degree = string.Empty;

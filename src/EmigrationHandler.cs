@@ -141,6 +141,7 @@ public class EmigrationHandler : MonoBehaviour {
 						kid.CountryLivingIn = country;
 					}
 				}
+				EventHandler.instance.GeneralAlert (country.countryName, childrenString);
 
 			}
 
@@ -278,6 +279,7 @@ public class EmigrationHandler : MonoBehaviour {
 					kid.CountryLivingIn = country;
 				}
 			}
+			EventHandler.instance.GeneralAlert (country.countryName, childrenString);
 
 		}
 

@@ -67,9 +67,11 @@ public class EventHandler : MonoBehaviour
     void OnEnable()
     {
         Canvas.ForceUpdateCanvases();
-        // Applies the scroll velocity banked while the scroll view was disabled. The canvases are
-        // rebuilt on both sides so the content size is current when the velocity takes effect.
+        // Applies the scroll velocity banked while the scroll view was disabled, once. The
+        // canvases are rebuilt on both sides so the content size is current when the velocity
+        // takes effect.
         eventsScroll.velocity += storedEventVelocity;
+        storedEventVelocity = new Vector2(0f, 0f);
         Canvas.ForceUpdateCanvases();
     }
 

@@ -182,12 +182,12 @@ public class HolidayBooker : MonoBehaviour
 
         if (childrenGoing)
         {
-            y += (x * player.children.Count);
+            y += (x * player.children.FindAll(c => c.alive).Count);
         }
 
-        // The hotel charge is added even for a cruise, where the rating spinner is hidden but
-        // keeps its last value.
-        int z = 87 * hotelRatingSpin.Value;
+        // No hotel is charged for a cruise, where the rating spinner is hidden but keeps its last
+        // value.
+        int z = classOfTravelSelector.captionText.text == "Cruise" ? 0 : 87 * hotelRatingSpin.Value;
 
         y += z;
 

@@ -514,14 +514,14 @@ public class IllnessHandler : MonoBehaviour
 
     private void ClinicSTD()
     {
-        // Counts STDs other than herpes, so the player is told there is nothing to cure when
-        // herpes is the only STD.
+        // Counts curable STDs other than herpes, so the player is told there is nothing to cure
+        // when only herpes or incurable ones are left.
         int i = 0;
         for (int j = 0; j < player.illnesses.Count; j++)
         {
             if (player.illnesses[j].illnessType == Illness.IllnessType.STD)
             {
-                if (!player.illnesses[j].name.Contains("herpes"))
+                if (!player.illnesses[j].name.Contains("herpes") && player.illnesses[j].curable)
                 {
                     i++;
                 }
@@ -578,12 +578,12 @@ public class IllnessHandler : MonoBehaviour
 
     private bool GoToHospital()
     {
-        // Counts diseases, viruses and special illnesses whether or not they are curable, so a
-        // visit with only incurable ones gives no message at all.
+        // Counts curable diseases, viruses and special illnesses, so a visit with only incurable
+        // ones is told there is nothing to cure.
         int i = 0;
         for (int j = 0; j < player.illnesses.Count; j++)
         {
-            if (player.illnesses[j].illnessType == Illness.IllnessType.Disease || player.illnesses[j].illnessType == Illness.IllnessType.Virus || player.illnesses[j].illnessType == Illness.IllnessType.Special)
+            if (player.illnesses[j].curable && (player.illnesses[j].illnessType == Illness.IllnessType.Disease || player.illnesses[j].illnessType == Illness.IllnessType.Virus || player.illnesses[j].illnessType == Illness.IllnessType.Special))
             {
                 i++;
             }

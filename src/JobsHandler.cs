@@ -335,8 +335,8 @@ public class JobsHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Checks run in order and the first match wins, so "SVP" and "EVP" both contain "VP" and get
-    /// rank 4; the branches for 5 and 6 are never reached through a title.
+    /// Checks run in order and the first match wins, so "SVP" and "EVP" are tested before the "VP"
+    /// they contain.
     /// </summary>
     public int getInternalRank(string keyword)
     {
@@ -350,15 +350,15 @@ public class JobsHandler : MonoBehaviour
         } else if (keyword.Contains("Director"))
         {
             internalRank = 3;
-        } else if (keyword.Contains("VP"))
-        {
-            internalRank = 4;
         } else if (keyword.Contains("SVP"))
         {
             internalRank = 5;
         } else if (keyword.Contains("EVP"))
         {
             internalRank = 6;
+        } else if (keyword.Contains("VP"))
+        {
+            internalRank = 4;
         } else if (keyword.Contains("CEO"))
         {
             internalRank = 7;
@@ -1200,9 +1200,8 @@ public class JobsHandler : MonoBehaviour
             // Substring(0, 1) throw.
             _company.stockTicker += word.Substring(0, 1);
         }
-        // Strings are immutable and the result of ToUpper is not assigned, so the ticker keeps the
-        // case of the name's letters.
-        _company.stockTicker.ToUpper();
+        // Strings are immutable, so the upper-cased ticker is assigned back.
+        _company.stockTicker = _company.stockTicker.ToUpper();
 
         // Example: 200 employees times a multiplier of 10 gives 2000; the next line then draws
         // from [2000, 4000) and subtracts 2000, so shares land in [0, 2000).
@@ -1763,9 +1762,8 @@ public class JobsHandler : MonoBehaviour
 
                 _temp.sharePrice = tempCheckRaiseOrFall;
 
-                // Value is computed from companies[i], which still holds last year's shares and
-                // price, not from the _temp just updated.
-                _temp.value = companies[i].sharesOutstanding * (int)companies[i].sharePrice;
+                // Value is computed from this year's shares and price, just updated on _temp.
+                _temp.value = _temp.sharesOutstanding * (int)_temp.sharePrice;
             }
             // Writes the edited copy back; without this the whole yearly update is discarded.
             companies[i] = _temp;

@@ -52,10 +52,9 @@ public class LeisureHandler : MonoBehaviour {
       if (gym) {
          int randomBoost = Random.Range (1, 5);
          player.fitness += randomBoost;
-         // Appearance gains 0 or 1; the health roll below has an exclusive max of 1, so it always
-         // adds 0.
+         // Appearance and health each gain 0 or 1, as the int maximum is excluded.
          player.appearance += Random.Range (0, 2);
-         player.health += Random.Range (0, 1);
+         player.health += Random.Range (0, 2);
       }
       if (musicLessons) {
          int randomBoost = Random.Range (1, 5);

@@ -28,13 +28,13 @@ public class PaintingCreator : MonoBehaviour {
         // Style options are rebuilt from artistH.artStyles on every enable, so changes to that
         // array appear without editing the dropdown in the scene.
         artStyleDropdown.options.Clear();
-        // The caption is blanked so no style counts as chosen until the user picks one; Validate
-        // then treats the empty caption as missing.
-        artStyleDropdown.captionText.text = string.Empty;
         for(int i = 0; i < artistH.artStyles.Length; i++) {
             artStyleDropdown.options.Add(new Dropdown.OptionData() { text = artistH.artStyles[i] });
         }
         artStyleDropdown.RefreshShownValue();
+        // The caption is blanked after the refresh, so no style counts as chosen until the user
+        // picks one; Validate then treats the empty caption as missing.
+        artStyleDropdown.captionText.text = string.Empty;
         
         // The year count always restarts at one when the form opens.
         yearsToSpendPaintingSpinner.Value = 1;

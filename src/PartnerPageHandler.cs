@@ -137,14 +137,14 @@ public class PartnerPageHandler : MonoBehaviour
             {
                 tryBaby.interactable = true;
             }
-            // A heterosexual player is re-enabled regardless of the age check above.
-            if (player.heterosexual == true)
+            // A heterosexual player from 14 is enabled here.
+            if (player.heterosexual == true && player.age >= 14)
             {
                 tryBaby.interactable = true;
             }
             // && binds tighter than ||, so each side requires bisexual on its own. Only bisexual
-            // players with an opposite-gender partner are enabled here.
-            if (player.bisexual == true && (player.gender == "Male" && player.partner.gender == "Female") || (player.bisexual == true && player.gender == "Female" && player.partner.gender == "Male"))
+            // players from 14 with an opposite-gender partner are enabled here.
+            if (player.bisexual == true && player.age >= 14 && (player.gender == "Male" && player.partner.gender == "Female") || (player.bisexual == true && player.age >= 14 && player.gender == "Female" && player.partner.gender == "Male"))
             {
                 tryBaby.interactable = true;
             }
@@ -204,11 +204,11 @@ public class PartnerPageHandler : MonoBehaviour
         {
             tryBaby.interactable = true;
         }
-        if (player.heterosexual == true)
+        if (player.heterosexual == true && player.age >= 14)
         {
             tryBaby.interactable = true;
         }
-        if (player.bisexual == true && (player.gender == "Male" && player.partner.gender == "Female" || (player.bisexual == true && player.gender == "Female" && player.partner.gender == "Male")))
+        if (player.bisexual == true && player.age >= 14 && (player.gender == "Male" && player.partner.gender == "Female" || (player.bisexual == true && player.gender == "Female" && player.partner.gender == "Male")))
         {
             tryBaby.interactable = true;
         }
@@ -250,13 +250,13 @@ public class PartnerPageHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// The buttons are reset to the single state first, then ButtonCheck can re-enable Find Love
-    /// when the age and prison rules allow it.
+    /// The buttons are reset to the single state first, with Find Love enabled only when the age
+    /// and prison rules allow it.
     /// </summary>
     public void LosePartner()
     {
         partnerHeader.text = "Partner's Stats";
-        findLove.interactable = true;
+        findLove.interactable = player.age >= 12 && !player.prisoner;
         leavePartner.interactable = false;
         leavePartner.GetComponentInChildren<Text>(true).text = "Leave Partner";
         propose.interactable = false;

@@ -3,8 +3,8 @@ using UnityEngine;
 public class Person : BasePerson
 {
     /// <summary>
-    /// Fills in schooling for a generated adult. Under 16 nothing is set; ages exactly 16, 18 and
-    /// 21 drop to the final branch, which grants every stage whose grade threshold is met.
+    /// Fills in schooling for a generated adult. Under 16 nothing is set; from 18 without four
+    /// GCSEs, and from 21, the final branch grants every stage whose grade threshold is met.
     /// </summary>
     public void EducationUpToSpeed(Person person)
     {
@@ -12,12 +12,12 @@ public class Person : BasePerson
         {
             return;
         }
-        else if (person.age > 16 && person.age < 18)
+        else if (person.age >= 16 && person.age < 18)
         {
             person.secondarySchool = true;
             GameObject.FindGameObjectWithTag("Handlers").GetComponent<WorldHandler>().GetGrades(person);
         }
-        else if (person.age > 18 && person.age < 21 && person.GCSEAmount >= 4)
+        else if (person.age >= 18 && person.age < 21 && person.GCSEAmount >= 4)
         {
             person.college = true;
             GameObject.FindGameObjectWithTag("Handlers").GetComponent<WorldHandler>().GetGrades(person);

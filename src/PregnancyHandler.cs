@@ -57,8 +57,7 @@ public class PregnancyHandler : MonoBehaviour
                     {
                         if (player.partner.pregnant == false && player.partner.infertile == false && player.infertile == false)
                         {
-                            // Set before GetPregnant because Keep stores this field as the
-                            // pregnancy's mother, and the dialog callback runs later.
+                            // The last mother-to-be; Keep records the pregnant person itself.
                             mother = player.partner;
                             GetPregnant(player.partner);
                             // Set here as well as in Keep, so a second chance roll cannot start
@@ -372,9 +371,8 @@ public class PregnancyHandler : MonoBehaviour
         Pregnancy pregnancy = new Pregnancy();
         pregnancy.agePregnant = person.age;
         pregnancy.dueDate = person.age + 1;
-        // Uses the class field, not the argument, so whoever last set mother becomes the recorded
-        // mother.
-        pregnancy.mother = mother;
+        // The pregnant person, who is the mother, is recorded.
+        pregnancy.mother = person;
 
         // r is 1 to 99; only 96 to 99 (4 in 99) lead to a second roll, which can still give a
         // single baby.
@@ -478,13 +476,13 @@ public class PregnancyHandler : MonoBehaviour
 
 
     /// <summary>
-    /// Each dialog shows the next child number (existing children plus one), so two dialogs open
-    /// together show the same number.
+    /// Each dialog shows its own child number (existing children plus the baby's place in the
+    /// birth), so twins opened together show consecutive numbers.
     /// </summary>
     void NameBaby(Person person, Pregnancy pregnancy, string gender, int babyNumber)
     {
         babyNumber = babyNumber + 1;
-        int childrenCount = player.children.Count + 1;
+        int childrenCount = player.children.Count + babyNumber;
 
         Dialog babyNamerDialog = babyNamer.Template();
         // The name is read from the dialog's component when the button is pressed, not when the
@@ -512,10 +510,9 @@ public class PregnancyHandler : MonoBehaviour
         GameObject gameObject = new GameObject();
         gameObject.AddComponent<Person>();
         Person child = gameObject.GetComponent<Person>();
-        // Country is taken from the mother field, not from parent, so it depends on whoever last
-        // set mother.
-        child.CountryLivingIn = mother.CountryLivingIn;
-        child.countryOfBirth = mother.CountryLivingIn;
+        // The child is born where the parent giving birth lives.
+        child.CountryLivingIn = parent.CountryLivingIn;
+        child.countryOfBirth = parent.CountryLivingIn;
         // In reversedName countries the given name goes into surname and the family name into
         // firstName, so fullName still reads family name first.
         if (child.countryOfBirth.reversedName != true)
@@ -584,10 +581,10 @@ public class PregnancyHandler : MonoBehaviour
         {
             if (player.partner != null)
             {
-                // The message uses the pregnancy's mother, but the flag is cleared on the current
-                // partner, even when the mother is a fling or former partner.
+                // The flag is cleared on the pregnancy's mother, who may be a fling or former
+                // partner, so the current partner's own pregnancy is left alone.
                 EventHandler.instance.GenericEvent("\n" + pregnancy.mother.firstName + " gave birth to " + child.firstName + ".", false);
-                player.partner.pregnant = false;
+                pregnancy.mother.pregnant = false;
             }
             else
             {
@@ -657,7 +654,7 @@ public class PregnancyHandler : MonoBehaviour
         GameObject gameObject = new GameObject();
         gameObject.AddComponent<Person>();
         Person adoptedChild = gameObject.GetComponent<Person>();
-        // The child is built before the player decides; on Leave its GameObject is not destroyed.
+        // The child is built before the player decides; on Leave its GameObject is destroyed.
         adoptedChild.countryOfBirth = CountryHandler.instance.country[Random.Range(0, CountryHandler.instance.country.Count)];
         adoptedChild.CountryLivingIn = player.CountryLivingIn;
         adoptedChild.AssignGender();
@@ -687,7 +684,7 @@ public class PregnancyHandler : MonoBehaviour
 
         adoptionWindow.Template().Show("Accepted", "You have been put forward to adopt a " + gender + " called " + adoptedChild.firstName + ", age " + adoptedChild.age.ToString() + ". \n\nWhat will you do?", new DialogActions{
             {"Adopt", () => adoptChild(adoptedChild)},
-            {"Leave", Dialog.Close},
+            {"Leave", () => { Destroy(adoptedChild.gameObject); return true; }},
         }, "Adopt", null, null, true, null, new Color(0f, 0f, 0f, 0.8f), null);
     }
 

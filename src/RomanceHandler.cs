@@ -245,6 +245,7 @@ public class RomanceHandler : MonoBehaviour
         }
 
         tempPartner = cheatingPartner;
+        marriageRejections = 0;
         player.partner = tempPartner;
         player.relationshipStatus = BasePerson.RelationshipStatus.Taken;
         tempPartner.partner = player;
@@ -654,11 +655,12 @@ public class RomanceHandler : MonoBehaviour
                 argument("I keep proposing");
             }
             // On the third rejection the player breaks up, but the counter is not reset here. It
-            // goes back to zero only when a new relationship is accepted.
+            // goes back to zero only when a new relationship begins.
             if (marriageRejections == 3)
             {
                 EventHandler.instance.GenericEvent("\nI broke up with " + player.partner.name + ".", false);
-                // Unlike youLeave, this breakup does not add the partner to previousPartners.
+                // As in youLeave, the partner is added to previousPartners.
+                player.previousPartners.Add(player.partner);
                 player.MakeSingle(player, false);
                 PPH.LosePartner();
             }

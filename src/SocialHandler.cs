@@ -374,7 +374,8 @@ public class SocialHandler : MonoBehaviour
     /// </summary>
     bool GiveDirections(string intent)
     {
-        // An arguer is generated even for good directions, where it is never used.
+        // An arguer is generated even for good directions, where it is never used and so
+        // destroyed.
         int randomArgument = UnityEngine.Random.Range(1, 10);
 
         Person arguer;
@@ -401,6 +402,7 @@ public class SocialHandler : MonoBehaviour
         {
             EventHandler.instance.GenericEvent("\nI provided the right directions.");
             player.happiness += 5;
+            Destroy(arguerObject);
         }
 
         return true;
@@ -468,6 +470,9 @@ public class SocialHandler : MonoBehaviour
             player.happiness += 5;
         }
 
+        // The reviewer is never used.
+        Destroy(reviewerObject);
+
         return true;
     }
 
@@ -524,6 +529,9 @@ public class SocialHandler : MonoBehaviour
 
             player.happiness += 5;
         }
+
+        // The reviewer is never used.
+        Destroy(reviewerObject);
 
         return true;
     }
@@ -994,9 +1002,9 @@ public class SocialHandler : MonoBehaviour
     public void Burglary()
     {
         // The float overload is used, so the take is between 0 and 10% of the balance, truncated;
-        // with a balance of 5,000 it is 0..499. It is rolled before the dialog, so every outcome
-        // refers to the same amount.
-        long stolenMoney = (long)UnityEngine.Random.Range(0f, player.bankBalance * 0.1f);
+        // with a balance of 5,000 it is 0..499, and a balance below zero gives 0. It is rolled
+        // before the dialog, so every outcome refers to the same amount.
+        long stolenMoney = (long)UnityEngine.Random.Range(0f, Math.Max(0, player.bankBalance) * 0.1f);
 
         GameObject burglarObject = new GameObject();
         burglarObject.AddComponent<Person>();
@@ -2028,15 +2036,15 @@ public class SocialHandler : MonoBehaviour
         _prostitute.age = UnityEngine.Random.Range(18, 65);
         _prostitute.CompleteGeneration();
 
-        // The place is rolled separately for the log and for the dialog, so the two can name
-        // different places.
-        EventHandler.instance.GenericEvent("\nI saw a prostitute " + prossyWork[UnityEngine.Random.Range(0, prossyWork.Length)] + ".");
+        // The place is rolled once, so the log and the dialog name the same place.
+        string place = prossyWork[UnityEngine.Random.Range(0, prossyWork.Length)];
+        EventHandler.instance.GenericEvent("\nI saw a prostitute " + place + ".");
 
         var dialog = streetEncounterDialog.Template();
 
         dialog.Show(
             caption: "( ͡° ͜ʖ ͡°)",
-            message: "You see a " + _prostitute.age + " year old " + _prostitute.gender.ToLower() + " prostitute " + prossyWork[UnityEngine.Random.Range(0, prossyWork.Length)] + ", what will you do?",
+            message: "You see a " + _prostitute.age + " year old " + _prostitute.gender.ToLower() + " prostitute " + place + ", what will you do?",
             actions: new DialogActions
                 {
                     { "Solicit", () => SolicitProstitute(_prostitute) },

@@ -45,7 +45,8 @@ public class StatsPageHandler : MonoBehaviour
         }
 
         // The loop stops at the first matching illness, leaving the button enabled. With no
-        // illnesses the button keeps its previous state.
+        // illnesses the button stays disabled.
+        transitionButton.interactable = false;
         foreach (IllnessHandler.Illness illness in player.illnesses)
         {
             if (illness.name == "gender dysphoria" && player.age >= 18)

@@ -121,9 +121,8 @@ public class VicesHandler : MonoBehaviour
             // 10 to 19, and equal bounds give that exact value.
             tempDrug.streetPrice = Random.Range(int.Parse(priceStartNode.InnerText), int.Parse(priceEndNode.InnerText));
             tempDrug.healthEffect = Random.Range(int.Parse(healthNodeStart.InnerText), int.Parse(healthNodeEnd.InnerText));
-            // Parsing depends on the current culture, so the XML needs a decimal format the device
-            // culture accepts.
-            tempDrug.fatality = (float)double.Parse(fatalityNode.InnerText);
+            // Read with a point for decimals under every locale, as the XML writes them.
+            tempDrug.fatality = (float)double.Parse(fatalityNode.InnerText, System.Globalization.CultureInfo.InvariantCulture);
             // Accepts only "true" or "false", ignoring case. Any other text throws.
             tempDrug.detectable = System.Convert.ToBoolean(detectableNode.InnerText);
             drugs.Add(tempDrug);

@@ -333,7 +333,7 @@ public class WarHandler : MonoBehaviour
                 {
                     CountryHandler.Country country = CountryHandler.instance.country[i];
 
-                    country.internationalRelationIndex = UnityEngine.Random.Range(10, 30);
+                    country.internationalRelationIndex = Math.Max(country.internationalRelationIndex, UnityEngine.Random.Range(10, 30));
 
                     CountryHandler.instance.country[i] = country;
                 }
@@ -384,17 +384,16 @@ public class WarHandler : MonoBehaviour
         }
     }
     /// <summary>
-    /// A country already in any war, ended or ongoing, is never added, because the check does not
-    /// look at status.
+    /// A country already in an ongoing war is never added; ended wars do not count.
     /// </summary>
     void Intervention(CountryHandler.Country newCountry, War war)        // Join war, and add newCountry to war
     {
-        // check newCountry is not in ANY war!
+        // check newCountry is not in ANY ongoing war!
         for (int i = 0; i < instance.wars.Count; i++)
         {
             for (int j = 0; j < instance.wars[i].belligerents.Count; j++)
             {
-                if (instance.wars[i].belligerents[j].countryName == newCountry.countryName)
+                if (instance.wars[i].status == War.warStatus.Ongoing && instance.wars[i].belligerents[j].countryName == newCountry.countryName)
                 {
                     return;
                 }

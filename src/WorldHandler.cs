@@ -280,8 +280,8 @@ public class WorldHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Company updates run inside this per-person method, so they happen once for every living
-    /// person each year, not once per year.
+    /// The companies are updated with the player's turn, so once a year and not once for every
+    /// living person.
     /// </summary>
     void updateWork(Person person)
     {
@@ -289,8 +289,8 @@ public class WorldHandler : MonoBehaviour
         if (person == player)
         {
             jobH.UpdatePlayerCompany();
+            jobH.UpdateAllCompanies();
         }
-        jobH.UpdateAllCompanies();
 
         // Values 0 to 21; the job change below fires only on 5, a 1 in 22 chance each year.
         int fired_or_promoted = Random.Range(0, 22);
@@ -831,13 +831,12 @@ public class WorldHandler : MonoBehaviour
                     // Interest is charged on top of the monthly amount: 1000 at a rate of 3 adds
                     // 30.
                     person.monthlyOutgoings += person.houses[i].mortgage.monthlyAmount * house.mortgage.interestRate / 100;
-                    // In the last year the remaining balance is taken from the bank in one sum.
-                    // Only the player's house is marked owned; for others the term of 0 stops
-                    // further mortgage charges through the check above.
+                    // In the last year the monthly amount above pays off the remaining balance,
+                    // which is then counted as paid. Only the player's house is marked owned; for
+                    // others the term of 0 stops further mortgage charges through the check above.
                     if (house.mortgage.repaymentTerm == 0)
                     {
                         //they've finally paid it off
-                        person.bankBalance -= house.mortgage.mortgageLeft;
                         house.mortgage.totalPaid += house.mortgage.mortgageLeft;
                         person.houses[i] = house;
 
@@ -862,17 +861,16 @@ public class WorldHandler : MonoBehaviour
             }
         }
 
-        // These flags come from the shared LeisureHandler, not from person, so they are charged to
-        // every person this runs for.
-        if (leisureH.artClass)
+        // These flags are the player's memberships in LeisureHandler, so only the player pays them.
+        if (leisureH.artClass && person.name == "Player")
         {
             person.monthlyOutgoings += 60;
         }
-        if (leisureH.gym)
+        if (leisureH.gym && person.name == "Player")
         {
             person.monthlyOutgoings += 100;
         }
-        if (leisureH.musicLessons)
+        if (leisureH.musicLessons && person.name == "Player")
         {
             person.monthlyOutgoings += 80;
         }

@@ -165,7 +165,7 @@ public class You : Person {
 
     /// <summary>
     /// Like GeneratePlayer but takes every detail from CustomCharacterHandler. It never calls
-    /// AssignGender, so the icon sprite is left unchanged.
+    /// AssignGender, so the icon sprite is set here from the chosen gender.
     /// </summary>
     void GenerateCustomCharacter()
     {
@@ -177,6 +177,7 @@ public class You : Person {
         CountryLivingIn = CustomCharacterHandler.instance.countryOfBirth;
         nationality = CustomCharacterHandler.instance.nationality;
         gender = CustomCharacterHandler.instance.gender;
+        personalIcon.sprite = gender == "Male" ? maleIcon : femaleIcon;
         firstName = CustomCharacterHandler.instance.firstname;
         surname = CustomCharacterHandler.instance.surname;
         fullName = firstName + " " + surname;

@@ -20,8 +20,8 @@ public class LifeTests
 
     [Theory]
     [InlineData(1)]
-    [InlineData(2)]
-    [InlineData(3)]
+    [InlineData(7)]
+    [InlineData(10)]
     public void ALifeAgesToDeathAndTheObituaryStays(int seed)
     {
         using Play play = new Play(seed);
@@ -76,6 +76,15 @@ public class LifeTests
         play.Run("SocialHandler.Burglary");
         Assert.Contains("I did not confront the burglars.", play.Run("press Nothing"));
         Assert.Null(Dialog.Newest);
+        // Burglars take nothing from a balance below zero.
+        player.bankBalance = -1000;
+        string burgled = "";
+        for (int i = 0; i < 20 && !burgled.Contains("The burglars stole"); i++)
+        {
+            burgled += play.Run("SocialHandler.Burglary", "press Nothing");
+        }
+        Assert.Contains("The burglars stole 0 worth of items from me.", burgled);
+        Assert.Equal(-1000, player.bankBalance);
 
         // The seed makes the protest end in an arrest: the pages close and the convictions open.
         UnityEngine.Random.InitState(2);
@@ -264,6 +273,44 @@ public class LifeTests
         Assert.Contains("I am heterosexual.", play.Run("press Heterosexual"));
         Assert.Null(Dialog.Newest);
         Assert.Contains("hidden", play.Run("show MenuHandler.romancePage"));
+    }
+
+    [Fact]
+    public void AGeneratedSixteenYearOldHasOnlyJustLeftSecondarySchool()
+    {
+        using Play play = new Play();
+        for (int i = 0; i < 3; i++)
+        {
+            Person teen = new GameObject().AddComponent<Person>();
+            teen.age = 16;
+            teen.CompleteGeneration();
+            Engine.Frame();
+            Assert.True(teen.secondarySchool);
+            Assert.False(teen.college || teen.university);
+        }
+    }
+
+    [Fact]
+    public void AnAssaultThatKillsIsADeathWithItsCauseAndInSelfDefenceManslaughter()
+    {
+        using Play play = new Play(11);
+        play.AgeTo(18, hurried: true);
+        Person victim = new GameObject().AddComponent<Person>();
+        victim.age = 30;
+        victim.CompleteGeneration();
+        Engine.Frame();
+        Engine.Run(() => DamageHandler.instance.injuryAssessment(victim, "brain", "crushed", "AssaultThem", "fight", false));
+        Assert.False(victim.alive);
+        Assert.Equal("traumatic brain injury from a fight", victim.causeOfDeath);
+        Assert.Equal("murder", play.Player.crimes.Last().crime);
+
+        Person attacker = new GameObject().AddComponent<Person>();
+        attacker.age = 30;
+        attacker.CompleteGeneration();
+        Engine.Frame();
+        attacker.health = 0;
+        Engine.Run(() => DamageHandler.instance.injuryAssessment(attacker, "arm", "bruised", "AssaultThem", "fight", true));
+        Assert.Equal("manslaughter", play.Player.crimes.Last().crime);
     }
 
     [Fact]

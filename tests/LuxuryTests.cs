@@ -150,6 +150,8 @@ public class LuxuryTests
         Assert.Equal(before + house.value, play.Player.bankBalance);
         Assert.Empty(handler.ownedHouseList.DataSource);
         Assert.Empty(play.Player.houses);
+        // With the house gone the panel offers no party.
+        Assert.Contains("The button for HouseHandler.throwParty can't be pressed now.", play.Run("press Okay", "LuxuryPageHandler.CloseHousePage", "LuxuryPageHandler.OpenHousePage", "HouseHandler.throwParty"));
     }
 
     [Fact]
@@ -202,6 +204,24 @@ public class LuxuryTests
         Assert.Contains("I am now homeless.", evicted);
         Assert.Empty(play.Player.houses);
         Assert.Empty(Play.Get<HouseHandler>().ownedHouseList.DataSource);
+    }
+
+    [Fact]
+    public void TheLastMortgageYearPaysOnlyWhatIsLeft()
+    {
+        using Play play = Adult(0);
+        int value = Play.Get<HouseHandler>().houses[0].value;
+        play.Player.bankBalance = value / 5;
+        BuyOnMortgage(play, value / 5, 20);
+        HouseHandler.House house = play.Player.houses[0];
+        house.mortgage.repaymentTerm = 1;
+        play.Player.houses[0] = house;
+        play.Player.bankBalance = 10000000;
+
+        Assert.Contains("I've paid off my mortgage for the house", play.Run("WorldHandler.worldSim"));
+        Assert.Equal(value, play.Player.houses[0].mortgage.totalPaid);
+        // The year's bills, whose mortgage part is what was left, and nothing on top.
+        Assert.Equal(10000000 - play.Player.monthlyOutgoings * 12, play.Player.bankBalance);
     }
 
     [Fact]

@@ -99,9 +99,9 @@ public class MusicArtTests
     }
 
     [Theory]
-    [InlineData(34, "Compilation", "Accept", "Appeared on the compilation ")]
-    [InlineData(18, "Festival Season", "Decline", "Decided not to play ")]
-    [InlineData(23, "Collab", "Accept", "I wrote a song with ")]
+    [InlineData(2, "Compilation", "Accept", "Appeared on the compilation ")]
+    [InlineData(10, "Festival Season", "Decline", "Decided not to play ")]
+    [InlineData(6, "Collab", "Accept", "I wrote a song with ")]
     public void AnAgeUpActsOfferActsOnItsButton(int seed, string offer, string button, string result)
     {
         using Play play = Career("Music", seed);
@@ -133,7 +133,11 @@ public class MusicArtTests
     {
         using Play play = Career("Artist");
         play.Player.artistic = 60;
-        play.Run("ArtistHandler.CreateAPaintingButton", "PaintingCreator.RandomPainting");
+        // No style counts as chosen until one is picked.
+        play.Run("ArtistHandler.CreateAPaintingButton", "PaintingCreator.paintingNameInput = Pears");
+        Assert.Equal("", play.Run("press Create Painting").Trim());
+        Assert.Empty(play.Player.paintings);
+        play.Run("PaintingCreator.RandomPainting");
         Assert.DoesNotContain("\"\"", play.Run("show PaintingCreator.subjectDropdown", "show PaintingCreator.paintingNameInput"));
         play.Run("PaintingCreator.paintingNameInput = Pears", "PaintingCreator.subjectDropdown = Fruit", "PaintingCreator.artStyleDropdown = Cubist", "PaintingCreator.yearsToSpendPaintingSpinner = 1");
         Assert.Contains("I started painting \"Pears\".", play.Run("press Create Painting"));
@@ -163,7 +167,7 @@ public class MusicArtTests
         using Play play = Career("Artist");
         foreach (string name in new[] { "Sunset", "Sun" })
         {
-            play.Run("ArtistHandler.CreateAPaintingButton", "PaintingCreator.paintingNameInput = " + name, "press Create Painting");
+            play.Run("ArtistHandler.CreateAPaintingButton", "PaintingCreator.paintingNameInput = " + name, "PaintingCreator.artStyleDropdown = Cubist", "press Create Painting");
             play.AgeTo(play.Player.age + 1);
         }
         ArtistHandler.Painting sun = play.Player.paintings[1];
@@ -179,7 +183,7 @@ public class MusicArtTests
     {
         using Play play = Career("Artist");
         play.Player.artistic = 200;
-        play.Run("ArtistHandler.CreateAPaintingButton", "PaintingCreator.paintingNameInput = Pears", "press Create Painting");
+        play.Run("ArtistHandler.CreateAPaintingButton", "PaintingCreator.paintingNameInput = Pears", "PaintingCreator.artStyleDropdown = Cubist", "press Create Painting");
         // (Perfect 3 + 1 year) times the reputation the first painting seeds from artistic, doubled.
         Assert.Equal(ArtistHandler.Painting.paintingQuality.Perfect, play.Player.paintings[0].quality);
         Assert.Equal(1600, play.Player.paintings[0].value);
@@ -188,8 +192,8 @@ public class MusicArtTests
     [Fact]
     public void AnOfficeBuysCopiesOfAFinishedPainting()
     {
-        using Play play = Career("Artist", 56);
-        play.Run("ArtistHandler.CreateAPaintingButton", "PaintingCreator.paintingNameInput = Pears", "press Create Painting");
+        using Play play = Career("Artist", 7);
+        play.Run("ArtistHandler.CreateAPaintingButton", "PaintingCreator.paintingNameInput = Pears", "PaintingCreator.artStyleDropdown = Cubist", "press Create Painting");
         play.AgeTo(11);
         play.Player.artistReputation = 30000;
         string offer = play.Run("AgeHandler.Age");

@@ -50,10 +50,15 @@ public class PersonalTests
         Assert.Contains("\"Stop Gym Membership\"", play.Run("show LeisureDashboard.gymToggle"));
         play.Run("LeisureHandler.CloseLeisureDashboard");
         int artistic = play.Player.artistic, musical = play.Player.musical;
+        // Someone with no job, partner, child or house pays nothing: the memberships are the player's.
+        Person neighbour = Someone(30);
+        Engine.Frame();
+        neighbour.unemployed = true;
         play.AgeTo(17);
         Assert.InRange(play.Player.artistic - artistic, 1, 4);
         Assert.InRange(play.Player.musical - musical, 1, 4);
         Assert.Equal(60 + 100 + 80, play.Player.monthlyOutgoings);
+        Assert.Equal(0, neighbour.monthlyOutgoings);
     }
 
     [Fact]
@@ -111,7 +116,7 @@ public class PersonalTests
     [Fact]
     public void ClubbingPaysForDrinksAndFromFiftyFiveTheBouncersMayRefuse()
     {
-        using Play play = new Play();
+        using Play play = new Play(0);
         play.AgeTo(18);
         play.Run("RomanceHandler.getSexuality", "press Heterosexual");
         play.Player.bankBalance = 1000;
@@ -175,7 +180,7 @@ public class PersonalTests
 
         play.Run("HolidayBooker.classOfTravelSelector = Cruise", "HolidayBooker.daysForCruiseSpin = 2");
         Assert.True(booker.durationSpinner.activeSelf);
-        Assert.Contains("\"Holiday Cost: 463\"", play.Run("show HolidayBooker.holidayCost"));
+        Assert.Contains("\"Holiday Cost: 376\"", play.Run("show HolidayBooker.holidayCost"));
         play.Run("HolidayBooker.classOfTravelSelector = Business", "HolidayBooker.hotelRatingSpin = 3", "HolidayBooker.YearToGoSpin = 1", "HolidayBooker.InvitePartnerToggle = true");
         Assert.False(booker.durationSpinner.activeSelf);
         Assert.Contains("\"Holiday Cost: 1,461\"", play.Run("show HolidayBooker.holidayCost"));
@@ -248,7 +253,7 @@ public class PersonalTests
         using Play play = new Play(57);
         play.AgeTo(18);
         play.Run("EmigrationHandler.LoadEmigrationDialog", "press Emigrate");
-        Random.InitState(107); // caught and jailed, with a riot in the sentence
+        Random.InitState(126); // caught and jailed, with a riot in the sentence
         string caught = play.Run("press Yes");
         Assert.Contains("and I was jailed for", caught);
         Assert.True(play.Player.prisoner);
@@ -256,7 +261,7 @@ public class PersonalTests
         Assert.Contains("[dialog] Convictions\nServed " + crime.prisonTime + " year(s) for immigration at age 18.", play.Run("PrisonHandler.ViewCrime", "press Close"));
 
         string years = "";
-        while (play.Player.prisoner && play.Player.age < crime.releaseAge)
+        while (play.Player.alive && play.Player.prisoner && play.Player.age < crime.releaseAge)
         {
             string year = play.Run("AgeHandler.Age");
             if (year.Contains("[dialog] Riot!"))
@@ -287,7 +292,7 @@ public class PersonalTests
         string place = Play.Get<EmigrationDialog>().emigrateSelector.options.Last(o => o.text != "Spain" && o.text != "North Korea").text;
         AtWar(place);
         Assert.Contains("\"This country is at war.\"", play.Run("EmigrationDialog.emigrateSelector = " + place, "show EmigrationDialog.warWarning"));
-        string moved = play.Run("press Emigrate");
+        string moved = play.Run("press Emigrate") + play.Run("press Okay");
         Assert.Contains("I emigrated to " + place + ".\n\nMy partner " + partner.firstName + " came with me.", moved);
         Assert.Equal(place, play.Player.CountryLivingIn.countryName);
         Assert.Equal(place, partner.CountryLivingIn.countryName);

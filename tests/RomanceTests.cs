@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using UIWidgets;
 using UnityEngine;
 using Xunit;
 
@@ -60,12 +62,19 @@ public class RomanceTests
         string asked = play.Run("RomanceHandler.getPartner");
         Assert.Contains("[dialog] Feelings", asked);
         Assert.DoesNotContain("Love <3", asked);
+
+        // A partner at twelve: no baby before fourteen, on finding them or on opening the page.
+        play.Run("press Heterosexual", "RomanceHandler.getPartner", "press Go For A Date");
+        play.Answer();
+        Assert.NotNull(play.Player.partner);
+        Assert.Contains("(interactable: False)", play.Run("show PartnerPageHandler.tryBaby"));
+        Assert.Contains("(interactable: False)", play.Run("MenuHandler.OpenEventsPage", "MenuHandler.OpenRomancePage", "show PartnerPageHandler.tryBaby"));
     }
 
     [Fact]
     public void AClubFlingBeforeAnySexualityIsChosenAsksItFirst()
     {
-        using Play play = Twenty(18);
+        using Play play = Twenty(25);
         string club = play.Run("SocialHandler.ClubbingButton");
         Assert.Contains("[dialog] Feelings", club);
         Assert.DoesNotContain("Drunken Fling", club);
@@ -192,7 +201,7 @@ public class RomanceTests
         Assert.Contains("(interactable: False)", play.Run("show PartnerPageHandler.tryBaby"));
         Assert.Contains("The button for PregnancyHandler.TryForBaby can't be pressed now.", play.Run("PregnancyHandler.TryForBaby"));
 
-        Random.InitState(5);
+        Random.InitState(0);
         Assert.Contains("Name baby #1, it's a Female!", play.Run("AgeHandler.Age"));
         play.Run("press Select Name");
         Assert.Empty(play.Player.children);
@@ -209,7 +218,7 @@ public class RomanceTests
     [Fact]
     public void AbortingOrAdoptingAFlingsBabyLeavesThePartnersPregnancy()
     {
-        using Play play = Dating(3);
+        using Play play = Dating(0);
         Random.InitState(8);
         play.Run("PregnancyHandler.TryForBaby", "press Keep");
         Assert.True(play.Player.partner.pregnant);
@@ -219,6 +228,32 @@ public class RomanceTests
         Assert.True(play.Player.partner.pregnant);
         play.Run("RomanceHandler.LeavePartnerButton", "press Yes");
         Assert.Contains("We decided to have an abortion.", Fling(play, "Abort"));
+    }
+
+    [Fact]
+    public void TwoPregnanciesAnsweredTogetherKeepTheirOwnMothers()
+    {
+        using Play play = Dating(0);
+        Person partner = play.Player.partner;
+        play.Run("RomanceHandler.generateCheatingPartner");
+        Person fling = Play.Get<RomanceHandler>().cheatingPartner;
+        fling.CountryLivingIn = CountryHandler.instance.country.First(c => c.countryName != partner.CountryLivingIn.countryName);
+        Random.InitState(8);
+        play.Run("PregnancyHandler.TryForBaby");
+        // The fling's news comes while the partner's is still open, and is answered first.
+        Play.Get<PregnancyHandler>().GetCheatingPregnant(fling);
+        play.Run("press Keep", "press Keep");
+        Assert.Same(partner, partner.pregnancies.Single().mother);
+
+        string births = play.Run("AgeHandler.Age");
+        for (int i = 0; i < 10 && Dialog.Newest != null; i++)
+        {
+            births += Dialog.Newest.title == "Pregnant!" ? play.Run("BabyNamerDialog.inputBaby = Kid" + i, "press Select Name") : play.Run("press " + Dialog.Newest.actions.Last().Key);
+        }
+        Assert.Contains(partner.firstName + " gave birth to ", births);
+        Assert.Contains(fling.firstName + " gave birth to ", births);
+        // Each child is born where its own mother lives.
+        Assert.Equal(new[] { fling.CountryLivingIn.countryName, partner.CountryLivingIn.countryName }, play.Player.children.Select(c => c.countryOfBirth.countryName));
     }
 
     /// <summary>A male player's one-night stand who became pregnant, and his choice (seeded so his partner agrees).</summary>
@@ -297,7 +332,7 @@ public class RomanceTests
         play.Run("MenuHandler.OpenSettingsPage", "SettingsHandler.familyNofitications = true", "MenuHandler.OpenRomancePage", "PregnancyHandler.Adopt", "press Adopt");
         Person child = play.Player.children[0];
         child.age = 17;
-        Random.InitState(7);
+        Random.InitState(0);
         string years = "";
         for (int year = 0; year < 30 && !child.movedOutOfParents; year++)
         {

@@ -13,7 +13,7 @@ public class SettingsTests
     {
         string prefs = Directory.CreateTempSubdirectory("prefs").FullName;
         string[] toggles = { "analyticsSending", "warNofitications", "disasterNofitications", "familyNofitications" };
-        using (Play play = new Play(92, prefs))
+        using (Play play = new Play(240, prefs))
         {
             Assert.Contains("[analytics] birthStats", play.Started);
             // The slider and the toggles call their handlers when set.
@@ -23,7 +23,7 @@ public class SettingsTests
             Assert.Equal(0, PlayerPrefs.GetInt("WarNotifications"));
         }
         string silenced;
-        using (Play again = new Play(92, prefs))
+        using (Play again = new Play(240, prefs))
         {
             Assert.DoesNotContain("[analytics]", again.Started);
             Assert.Contains("\"Events Log Speed: 120\"", again.Run("show SettingsHandler.eventsLogHeader"));
@@ -34,7 +34,7 @@ public class SettingsTests
             Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { "SendingAnalytics", "WarNotifications", "DisasterNotifications", "FamilyNotifications" }.Select(PlayerPrefs.GetInt));
             silenced = again.AgeTo(14);
         }
-        using (Play loud = new Play(92))
+        using (Play loud = new Play(240))
         {
             string told = loud.AgeTo(14);
             foreach (string news in new[] { "[dialog] War", "have been affected", "My Father" })

@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -73,6 +75,24 @@ public class StartTests
         string reborn = play.Run("OptionsHandler.NewLife", "press Random");
         Assert.NotSame(first, play.Player);
         Assert.Contains("Your name is " + play.Player.fullName + ".", reborn);
+    }
+
+    [Fact]
+    public void TheCountriesReadTheSameUnderACommaDecimalLocale()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            using Play play = new Play();
+            CountryHandler.Country japan = CountryHandler.instance.country.First(c => c.countryName == "Japan");
+            Assert.Equal(9.1f, japan.maximumRichterScale);
+            Assert.Equal((int)(1.9f * (japan.population / 1000)), japan.armySize);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System.Linq;
+using UIWidgets;
 using UnityEngine;
 using Xunit;
 
@@ -69,6 +70,33 @@ public class WorkTests
         Assert.Contains("(interactable: False)", play.Run("show EducationHandler.GoBackToUniversityButton"));
         Assert.DoesNotContain("I graduated from University", play.AgeTo(24));
         Assert.Contains("I graduated from University with a ", play.AgeTo(25));
+        Assert.False(player.inEducation);
+    }
+
+    [Fact]
+    public void ABrightStudentAtUniversityFromSeventeenGraduatesAtTwenty()
+    {
+        using Play play = new Play();
+        You player = play.Player;
+        // Out of college a year early, as a bright player is.
+        player.age = 17;
+        player.intelligence = 95;
+        player.college = true;
+        player.ALevelAmount = 3;
+        player.ALevelGrade = "A";
+        Play.Get<EducationHandler>().qualList.text += "\n\n3 qualification(s) from Higher Education at A grade.";
+        Assert.Contains("[dialog] Party Time", play.Run("MenuHandler.OpenEducationPage", "EducationHandler.Educate"));
+        Assert.Contains("I started University.", play.Run("press Yes"));
+        player.age = 18;
+        string year = play.Run("EducationHandler.Educate");
+        Assert.Contains("[dialog] Degree Selector", year);
+        while (Dialog.Newest.title != "Degree Selector")
+        {
+            play.Run("press " + Dialog.Newest.actions.Last().Key);
+        }
+        string degree = Play.Get<DegreeSelectorHelper>().degreeList.options.Last().text;
+        Assert.Contains("I am studying " + degree + ".", play.Run("DegreeSelectorHelper.degreeList = " + degree, "press Select"));
+        Assert.Contains("I graduated from University with a ", play.AgeTo(20));
         Assert.False(player.inEducation);
     }
 
@@ -163,6 +191,40 @@ public class WorkTests
         Assert.Contains("I left my job working as a Junior Retail Cashier.", play.Run("press Yes"));
         Assert.True(play.Player.unemployed);
         Assert.Contains("(interactable: False)", play.Run("press Okay", "show CurrentJobHandler.quitJobButton"));
+    }
+
+    [Fact]
+    public void TheJobButtonsFollowWhetherThePlayerWorksWhenThePageOpens()
+    {
+        using Play play = new Play();
+        Apply(play, "Junior Retail Cashier");
+        You player = play.Player;
+        // A detained burglar with a job is fired; the player's job stays, and so do its buttons.
+        Person burglar = new GameObject().AddComponent<Person>();
+        burglar.age = 30;
+        burglar.CompleteGeneration();
+        burglar.unemployed = false;
+        Engine.Run(() => Play.Get<PrisonHandler>().Arrested(burglar, "burglary", "burglary"));
+        string working = play.Run("MenuHandler.OpenWorkPage", "show CurrentJobHandler.quitJobButton", "show CurrentJobHandler.ViewCompanyButton");
+        Assert.DoesNotContain("(interactable: False)", working);
+
+        // A CEO forced out by their health has no job: the page offers none of its buttons.
+        player.currentJob.internalRank = 7;
+        Engine.Run(() => Play.Get<JobsHandler>().CEOHealthResign(player));
+        string jobless = play.Run("MenuHandler.OpenEventsPage", "MenuHandler.OpenWorkPage", "show CurrentJobHandler.quitJobButton", "show CurrentJobHandler.ViewCompanyButton");
+        Assert.DoesNotContain("(interactable: True)", jobless);
+    }
+
+    [Fact]
+    public void ASmallCompanyGrowsByAThirdOnceAYear()
+    {
+        using Play play = new Play();
+        JobsHandler jobs = Play.Get<JobsHandler>();
+        JobsHandler.Company company = jobs.companies[0];
+        company.amountOfEmployees = 30;
+        jobs.companies[0] = company;
+        play.Run("AgeHandler.Age");
+        Assert.Equal(40, jobs.companies[0].amountOfEmployees);
     }
 
     [Fact]
