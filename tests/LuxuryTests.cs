@@ -33,6 +33,16 @@ public class LuxuryTests
             "MortgageDialog.deposit = " + deposit, "MortgageDialog.repaymentTerm = " + term, "show MortgageDialog.monthlyCost", "press Buy Property");
     }
 
+    /// <summary>An adult who bought the first house for sale with a fifth down over 20 years, and no money left.</summary>
+    static Play Mortgaged(out int value)
+    {
+        Play play = Adult(0);
+        value = Play.Get<HouseHandler>().houses[0].value;
+        play.Player.bankBalance = value / 5;
+        BuyOnMortgage(play, value / 5, 20);
+        return play;
+    }
+
     [Fact]
     public void ThePagesOpenAndCloseAndTheirButtonsFollowWhatThePlayerOwns()
     {
@@ -177,10 +187,7 @@ public class LuxuryTests
     [Fact]
     public void MortgagePaymentsRunInAgeUpsAndDebtWarnsThenEvicts()
     {
-        using Play play = Adult(0);
-        int value = Play.Get<HouseHandler>().houses[0].value;
-        play.Player.bankBalance = value / 5;
-        BuyOnMortgage(play, value / 5, 20);
+        using Play play = Mortgaged(out int value);
         int monthly = play.Player.houses[0].mortgage.monthlyAmount;
         play.AgeTo(19);
         HouseHandler.Mortgage mortgage = play.Player.houses[0].mortgage;
@@ -209,10 +216,7 @@ public class LuxuryTests
     [Fact]
     public void TheLastMortgageYearPaysOnlyWhatIsLeft()
     {
-        using Play play = Adult(0);
-        int value = Play.Get<HouseHandler>().houses[0].value;
-        play.Player.bankBalance = value / 5;
-        BuyOnMortgage(play, value / 5, 20);
+        using Play play = Mortgaged(out int value);
         HouseHandler.House house = play.Player.houses[0];
         house.mortgage.repaymentTerm = 1;
         play.Player.houses[0] = house;
@@ -227,10 +231,7 @@ public class LuxuryTests
     [Fact]
     public void TheCourtsNewTermsStayWithTheHouse()
     {
-        using Play play = Adult(0);
-        int value = Play.Get<HouseHandler>().houses[0].value;
-        play.Player.bankBalance = value / 5;
-        BuyOnMortgage(play, value / 5, 20);
+        using Play play = Mortgaged(out int value);
         HouseHandler.House house = play.Player.houses[0];
         house.mortgage.bankWarnings = 3;
         play.Player.houses[0] = house;
