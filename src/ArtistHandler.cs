@@ -94,8 +94,8 @@ public class ArtistHandler : MonoBehaviour
 
         // A 1 in 15 roll on each call, made whether or not the player is alive. The office offer
         // also needs reputation of at least 25000 and at least one painting.
-        int documentaryChanceApply = UnityEngine.Random.Range(0, 15);
-        if(documentaryChanceApply == 0)
+        int officeOfferRoll = UnityEngine.Random.Range(0, 15);
+        if(officeOfferRoll == 0)
         {
             if(player.artistReputation >= 25000)
             {
@@ -139,7 +139,7 @@ public class ArtistHandler : MonoBehaviour
             {"Create Painting", () => ValidatePainting(paintingCreator.GetComponent<PaintingCreator>(), paintingCreator.GetComponent<PaintingCreator>().paintingName, paintingCreator.GetComponent<PaintingCreator>().artStyle, paintingCreator.GetComponent<PaintingCreator>().subject, paintingCreator.GetComponent<PaintingCreator>().yearsToSpendPainting)},
             {"Back Out", Dialog.Close},
         }
-        , "Create Painting", null, null, true, null, (Color?)new Color(0f, 0f, 0f, 0.8f), null);
+        , "Create Painting", null, null, true, null, new Color(0f, 0f, 0f, 0.8f), null);
         // Always returns true; validation happens in the dialog's button action.
         return true;
     }
@@ -929,14 +929,14 @@ public class ArtistHandler : MonoBehaviour
         int tempCopies = UnityEngine.Random.Range(0, 200);
         int tempPricePerCopy = UnityEngine.Random.Range(5, 150);
         int tempPrice = tempCopies * tempPricePerCopy;
-        var d2 = dialogTemplate.Template();
+        var offerDialog = dialogTemplate.Template();
         // The dialog shows the total deal, so it must match the product recomputed when selling.
-        d2.Show("Office Art", tempCompany.name + " has offered to buy " + tempCopies.ToString("N0") + " copies of your painting \"" + tempPainting.paintingName + "\", for " + tempPricePerCopy.ToString("N0") + " each, to put up in their office. \n\n Will you sell? \n\n <b>Deal Value:</b> " + tempPrice.ToString("N0"), new DialogActions
+        offerDialog.Show("Office Art", tempCompany.name + " has offered to buy " + tempCopies.ToString("N0") + " copies of your painting \"" + tempPainting.paintingName + "\", for " + tempPricePerCopy.ToString("N0") + " each, to put up in their office. \n\n Will you sell? \n\n <b>Deal Value:</b> " + tempPrice.ToString("N0"), new DialogActions
         {
             {"Sell Copies", () => SellArtToCompanyYes(tempCompany, tempPainting, tempCopies, tempPricePerCopy)},
             {"Back Out", Dialog.Close},
         }
-        , "Sell Copies", null, null, true, null, (Color?)new Color(0f, 0f, 0f, 0.8f), null);        
+        , "Sell Copies", null, null, true, null, new Color(0f, 0f, 0f, 0.8f), null);
     }
     /// <summary>
     /// Returns true so the dialog action reports success. Money and reputation change only when the

@@ -13,7 +13,7 @@ public class BandHandler : MonoBehaviour
     public You player;
 
     public UIWidgets.Dialog BandCreator;
-    public UnityEngine.UI.Button createBand;
+    public Button createBand;
 
     public UIWidgets.Dialog RecordCreator_;
 
@@ -109,9 +109,7 @@ public class BandHandler : MonoBehaviour
             festivalText2 = festivalNames2.text.Split('\n');
         }
 
-        string festName = festivalText1[UnityEngine.Random.Range(0, festivalText1.Length)] + " " + festivalText2[UnityEngine.Random.Range(0, festivalText2.Length)];
-
-        return festName;
+        return festivalText1[UnityEngine.Random.Range(0, festivalText1.Length)] + " " + festivalText2[UnityEngine.Random.Range(0, festivalText2.Length)];
     }
 
     public void CreateArtistButton()
@@ -310,9 +308,9 @@ public class BandHandler : MonoBehaviour
 
         // The record goes to whichever band is selected in the dashboard dropdown, so the dropdown
         // index has to match the order of player.bands.
-        Artist selectedXRecord = player.bands[MDC.yourSelectedArtist.value];
+        Artist selectedArtist = player.bands[MDC.yourSelectedArtist.value];
 
-        selectedXRecord.records.Add(record);
+        selectedArtist.records.Add(record);
 
         return true;
     }

@@ -90,7 +90,7 @@ public class CarHandler : MonoBehaviour
 
 
         // The float Range includes both ends, so rounding to one decimal gives 1.0 to 2.1.
-        tempCar.engineSize = (float)System.Math.Round((float)Random.Range(1f, 2.1f), 1);
+        tempCar.engineSize = (float)Math.Round(Random.Range(1f, 2.1f), 1);
         // Casting an int index to the enum depends on the declared order Diesel, Electric, Petrol;
         // reordering the enum changes these odds and meanings.
         tempCar._fuelType = (Car.fuelType)Random.Range(0, 3);
@@ -129,8 +129,8 @@ public class CarHandler : MonoBehaviour
         tempCar.value = baseValue + doorsValue + enginetypeValue;
         cars.Add(tempCar);
         // Integer division truncates: a value of 7999 shows as "7k".
-        int clearedNumber = tempCar.value / 1000;
-        carList.DataSource.Add(tempCar.name + " (" + clearedNumber + "k)"); //show the car in the carList
+        int valueInThousands = tempCar.value / 1000;
+        carList.DataSource.Add(tempCar.name + " (" + valueInThousands + "k)"); //show the car in the carList
     }
 
     void generateSportsCar()
@@ -139,7 +139,7 @@ public class CarHandler : MonoBehaviour
 
         tempCar.numberOfDoors = 2; //always likely to be 2 door for a sports car
 
-        tempCar.engineSize = (float)System.Math.Round((float)Random.Range(5f, 8.1f), 1); //more engine power
+        tempCar.engineSize = (float)Math.Round(Random.Range(5f, 8.1f), 1); //more engine power
         tempCar._fuelType = (Car.fuelType)Random.Range(0, 3);
         tempCar._gearbox = (Car.gearbox)Random.Range(0, 2);
         tempCar.vehicleType = "Sports Car";
@@ -173,8 +173,8 @@ public class CarHandler : MonoBehaviour
 
         tempCar.value = baseValue + doorsValue + enginetypeValue;
         cars.Add(tempCar);
-        int clearedNumber = tempCar.value / 1000;
-        carList.DataSource.Add(tempCar.name + " (" + clearedNumber + "k)");  //show the car in the carList
+        int valueInThousands = tempCar.value / 1000;
+        carList.DataSource.Add(tempCar.name + " (" + valueInThousands + "k)");  //show the car in the carList
     }
 
     public void SelectCar()
@@ -185,7 +185,7 @@ public class CarHandler : MonoBehaviour
         // If there is no "(" the full text is used.
         int i = selectedCarName.IndexOf("(");
         if (i > 0)
-            selectedCarName = selectedCarName.Substring(0, i).Trim(); ;
+            selectedCarName = selectedCarName.Substring(0, i).Trim();
     }
 
     public void SelectOwnedCar()
@@ -194,7 +194,7 @@ public class CarHandler : MonoBehaviour
         selectedCarName = ownedCarList.DataSource[ownedCarList.SelectedIndex];
         int i = selectedCarName.IndexOf("(");
         if (i > 0)
-            selectedCarName = selectedCarName.Substring(0, i).Trim(); ;
+            selectedCarName = selectedCarName.Substring(0, i).Trim();
     }
 
     public void buyCar()
@@ -221,20 +221,20 @@ public class CarHandler : MonoBehaviour
 
     public void GetCar(Car tempCar)
     {
-        string letter = string.Empty;
+        string article = string.Empty;
         // Picks "a" or "an" from the first letter of the vehicle type only, so "Car" and "Sports
         // Car" both get "a".
         if (vowels.Contains(tempCar.vehicleType.ToLower()[0]))
         {
-            letter = "an ";
+            article = "an ";
         } else
         {
-            letter = "a ";
+            article = "a ";
         }
 
         EventHandler.instance.GeneralAlert("Congratulations!", "You bought the " + tempCar.vehicleType.ToLower() + " for " + tempCar.value.ToString("N0"));
         
-        EventHandler.instance.GenericEvent("\nI bought " + letter + tempCar.vehicleType.ToLower() + " for " + tempCar.value.ToString("N0") + ".", false);
+        EventHandler.instance.GenericEvent("\nI bought " + article + tempCar.vehicleType.ToLower() + " for " + tempCar.value.ToString("N0") + ".", false);
         player.bankBalance = player.bankBalance - tempCar.value;
 
         //Platform
@@ -269,19 +269,19 @@ public class CarHandler : MonoBehaviour
 
     public void CarSold(Car tempCar)
     {
-        string letter = string.Empty;
+        string article = string.Empty;
         if (vowels.Contains(tempCar.vehicleType.ToLower()[0]))
         {
-            letter = "an ";
+            article = "an ";
         }
         else
         {
-            letter = "a ";
+            article = "a ";
         }
 
         EventHandler.instance.GeneralAlert("Congratulations!", "You sold the " + tempCar.vehicleType.ToLower() + " for " + tempCar.value.ToString("N0"));
         
-        EventHandler.instance.GenericEvent("\nI sold " + letter + tempCar.vehicleType.ToLower() + " for " + tempCar.value.ToString("N0") + ".", false);
+        EventHandler.instance.GenericEvent("\nI sold " + article + tempCar.vehicleType.ToLower() + " for " + tempCar.value.ToString("N0") + ".", false);
         player.bankBalance = player.bankBalance + tempCar.value;
 
         // Remove on a struct list matches by field values and takes out the first equal car.

@@ -105,7 +105,7 @@ public class RomanceHandler : MonoBehaviour
             { "Heterosexual", () => setSexuality("heterosexual")},
             { "Bisexual", () => setSexuality("bisexual")},
             { "Homosexual", () => setSexuality("homosexual")}
-        }, "Heterosexual", default(Vector3?), null, true, null, new Color(0f, 0f, 0f, 0.8f), null);
+        }, "Heterosexual", null, null, true, null, new Color(0f, 0f, 0f, 0.8f), null);
     }
 
     /// <summary>
@@ -152,7 +152,7 @@ public class RomanceHandler : MonoBehaviour
             create.Show("Love <3", "You have met a " + tempPartner.gender.ToLower() +" called " + tempPartner.fullName + ".\n\nAge: " + tempPartner.age + ".\nNationality: " + tempPartner.nationality + ".\n\nAppearance: " + promisedAttraction + ".", new DialogActions{
                 { "Go For A Date", YesToRelationship},
                 { "Leave It", NoToRelationship}
-            }, "Go For A Date", default(Vector3?), null, true, null, new Color(0f, 0f, 0f, 0.8f), null);
+            }, "Go For A Date", null, null, true, null, new Color(0f, 0f, 0f, 0.8f), null);
         }
         else
         {
@@ -251,7 +251,7 @@ public class RomanceHandler : MonoBehaviour
         tempPartner.partner = player;
         tempPartner.relationshipStatus = BasePerson.RelationshipStatus.Taken;
         player.livingWithPartner = false;
-        player.happiness = player.happiness = player.happiness + 25;
+        player.happiness += 25;
         EventHandler.instance.GenericEvent("\nI'm now in a relationship with " + player.partner.firstName + ".", false);
         events.GeneralAlert("True Love", "You are in a relationship with " + player.partner.firstName + ".");
         Person p = player.partner;
@@ -322,8 +322,8 @@ public class RomanceHandler : MonoBehaviour
         GameObject newObject = new GameObject();
         newObject.AddComponent<Person>();
         cheatingPartner = newObject.GetComponent<Person>();
-        int rand1 = UnityEngine.Random.Range(0, 100);
-        if (rand1 < 90)
+        int birthCountryRoll = UnityEngine.Random.Range(0, 100);
+        if (birthCountryRoll < 90)
         {
             cheatingPartner.countryOfBirth = player.CountryLivingIn;
         }
@@ -331,8 +331,8 @@ public class RomanceHandler : MonoBehaviour
         {
             // The exclusive upper bound makes Count a valid limit. An empty country list would
             // throw on the index.
-            int rand2 = UnityEngine.Random.Range(0, CountryHandler.instance.country.Count);
-            cheatingPartner.countryOfBirth = CountryHandler.instance.country[rand2];
+            int countryIndex = UnityEngine.Random.Range(0, CountryHandler.instance.country.Count);
+            cheatingPartner.countryOfBirth = CountryHandler.instance.country[countryIndex];
         }
         cheatingPartner.nationality = cheatingPartner.countryOfBirth.nationality;
 
@@ -351,13 +351,13 @@ public class RomanceHandler : MonoBehaviour
         {
             // Random.Range with int bounds excludes the upper bound, so this roll is only 0 or 1
             // and one of the two genders is always chosen.
-            int rand12 = UnityEngine.Random.Range(0, 2);
-            Debug.Log(rand12);
-            if (rand12 == 0)
+            int genderRoll = UnityEngine.Random.Range(0, 2);
+            Debug.Log(genderRoll);
+            if (genderRoll == 0)
             {
                 cheatingPartner.gender = "Male";
             }
-            else if (rand12 == 1)
+            else if (genderRoll == 1)
             {
                 cheatingPartner.gender = "Female";
             }
@@ -449,15 +449,15 @@ public class RomanceHandler : MonoBehaviour
         GameObject newObject = new GameObject();
         newObject.AddComponent<Person>();
         tempPartner = newObject.GetComponent<Person>();
-        int rand1 = UnityEngine.Random.Range(0, 100);
-        if (rand1 < 90)
+        int birthCountryRoll = UnityEngine.Random.Range(0, 100);
+        if (birthCountryRoll < 90)
         {
             tempPartner.countryOfBirth = player.CountryLivingIn;
         }
         else
         {
-            int rand2 = UnityEngine.Random.Range(0, CountryHandler.instance.country.Count);
-            tempPartner.countryOfBirth = CountryHandler.instance.country[rand2];
+            int countryIndex = UnityEngine.Random.Range(0, CountryHandler.instance.country.Count);
+            tempPartner.countryOfBirth = CountryHandler.instance.country[countryIndex];
         }
         tempPartner.nationality = tempPartner.countryOfBirth.nationality;
 
@@ -474,12 +474,12 @@ public class RomanceHandler : MonoBehaviour
         }
         else if (player.bisexual)
         {
-            int rand2 = UnityEngine.Random.Range(0, 2);
-            if (rand2 == 0)
+            int genderRoll = UnityEngine.Random.Range(0, 2);
+            if (genderRoll == 0)
             {
                 tempPartner.gender = "Male";
             }
-            else if (rand2 == 1)
+            else if (genderRoll == 1)
             {
                 tempPartner.gender = "Female";
             }
@@ -608,7 +608,7 @@ public class RomanceHandler : MonoBehaviour
         create.Show(breakupType + " Partner", "Are you sure you want to " + breakupType.ToLower() + " " + player.partner.firstName + " ?", new DialogActions{
                 { "Yes", YesToLeave},
                 { "No", Dialog.Close}
-        }, "Yes", default(Vector3?), null, true, null, new Color(0f, 0f, 0f, 0.8f), null);
+        }, "Yes", null, null, true, null, new Color(0f, 0f, 0f, 0.8f), null);
     }
 
     bool YesToLeave()
@@ -683,7 +683,7 @@ public class RomanceHandler : MonoBehaviour
         create.Show("Love <3", "Your partner, " + player.partner.firstName + " has proposed.", new DialogActions{
                 { "Accept", acceptPropose},
                 { "Decline", declinePropose}
-            }, "Accept", default(Vector3?), null, true, null, new Color(0f, 0f, 0f, 0.8f), null);
+            }, "Accept", null, null, true, null, new Color(0f, 0f, 0f, 0.8f), null);
     }
 
     bool acceptPropose()
@@ -736,7 +736,7 @@ public class RomanceHandler : MonoBehaviour
 
                     { "Cancel!", Dialog.Close}
 
-            }, "Get Married!", default(Vector3?), null, true, null, new Color(0f, 0f, 0f, 0.8f), null);
+            }, "Get Married!", null, null, true, null, new Color(0f, 0f, 0f, 0.8f), null);
     }
 
     /// <summary>
@@ -874,7 +874,7 @@ public class RomanceHandler : MonoBehaviour
             // A zero or negative balance loses nothing. For 1001 the integer division takes 500.
             if (player.bankBalance > 0)
             {
-                moneyToLose = (long)player.bankBalance / 2;
+                moneyToLose = player.bankBalance / 2;
             }
             EventHandler.instance.GenericEvent("\n" + player.partner.firstName + " was entitled to " + moneyToLose.ToString("N0") + ".", false);
             player.bankBalance -= moneyToLose;
@@ -908,7 +908,7 @@ public class RomanceHandler : MonoBehaviour
         create.Show("Move Back Home", "Do you really want to move back to your parents?\n\nThis will sell all your houses.", new DialogActions{
                 { "Move Back", MoveToParents},
                 { "Stay", Dialog.Close}
-            }, "Move Back", default(Vector3?), null, true, null, new Color(0f, 0f, 0f, 0.8f), null);
+            }, "Move Back", null, null, true, null, new Color(0f, 0f, 0f, 0.8f), null);
     }
 
     bool MoveToParents()
