@@ -19,7 +19,7 @@ public class AppVersion : MonoBehaviour
         // Shows Application.version only. GetLatestVersion is never started here.
         string currentVersion = Application.version;
 
-        appVersionText.text = "Version " + currentVersion.ToString();
+        appVersionText.text = "Version " + currentVersion;
 
     }
 
@@ -31,7 +31,7 @@ public class AppVersion : MonoBehaviour
         newVersion = www.text.Trim();
 
         string currentVersion = Application.version;
-        appVersionText.text = "Version " + currentVersion.ToString();
+        appVersionText.text = "Version " + currentVersion;
 
         // Any difference in the downloaded text, trimmed of surrounding whitespace, counts as a new
         // version.

@@ -29,12 +29,12 @@ public class BabyNamerDialog : MonoBehaviour
     {
         // Whitespace alone does not count as a name, and focus goes back to the field so it can be
         // typed in.
-        var r = inputBaby.text.Trim().Length > 0;
-        if (!r)
+        var hasName = inputBaby.text.Trim().Length > 0;
+        if (!hasName)
         {
             inputBaby.Select();
         }
-        return r;
+        return hasName;
     }
 
     public void RandomBabyName()

@@ -33,10 +33,10 @@ public class Changelog : MonoBehaviour
     {
         // Height is lines times font size, e.g. 40 lines at size 20 gives 400; line spacing is not
         // counted.
-        int addition = (totalLines.Length * changelogLocation.fontSize);
+        int height = totalLines.Length * changelogLocation.fontSize;
 
 
-        changelogLocation.rectTransform.sizeDelta = new Vector2 (0, addition);
+        changelogLocation.rectTransform.sizeDelta = new Vector2 (0, height);
         // Pins the top edge to the parent's top so the enlarged text grows downward.
         changelogLocation.rectTransform.offsetMax = new Vector2 (changelogLocation.rectTransform.offsetMax.x, 0);
     }

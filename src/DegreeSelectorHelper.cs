@@ -29,8 +29,8 @@ public class DegreeSelectorHelper : MonoBehaviour
         for (int i = 0; i < 10; i++)
         {
             // Needs a non-empty dialogLines array, since the index range would otherwise be empty.
-            int x = UnityEngine.Random.Range(0, EH.dialogLines.Length);
-            randomDegrees.Add(EH.dialogLines[x]);
+            int randomIndex = UnityEngine.Random.Range(0, EH.dialogLines.Length);
+            randomDegrees.Add(EH.dialogLines[randomIndex]);
         }
         unique_items = new HashSet<string>(randomDegrees);
 

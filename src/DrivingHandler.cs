@@ -98,10 +98,10 @@ public class DrivingHandler : MonoBehaviour
                 EventHandler.instance.GenericEvent("\nI failed my driving test.");
                 if (player.partner != null)
                 {
-                    if((int)player.partnerPersonality == 0)
+                    if (player.partnerPersonality == BasePerson.PartnerPersonalityType.Crazy)
                     {
-                        // Personality 0 starts an argument on 0 to 50, which is 51 of 100 values.
-                        // Every other personality does so on 0 to 5, which is 6 of 100.
+                        // A Crazy partner starts an argument on 0 to 50, which is 51 of 100 values.
+                        // Any other partner does so on 0 to 5, which is 6 of 100.
                         if (Random.Range(0,100) <= 50)
                         {
                             romanceH.argument("I failed my driving test");

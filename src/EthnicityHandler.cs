@@ -17,7 +17,6 @@ public class EthnicityHandler : MonoBehaviour {
 			dialogLines = (Ethnicities.text.Split('\n'));
 		}
 
-		string randomEthnicity = dialogLines [Random.Range (0, dialogLines.Length)];
-		return randomEthnicity;
+		return dialogLines [Random.Range (0, dialogLines.Length)];
 	}
 }

@@ -82,30 +82,30 @@ public class EventHandler : MonoBehaviour
     public void AgeHeader(string eventMessage, string age)
     {
         //Create new field if past size
-        GameObject sectionEmpty = EventLogTextObjects.Where(obj => obj.name == "Page " + section).SingleOrDefault();
-        if (sectionEmpty != null)
+        GameObject currentPage = EventLogTextObjects.Where(obj => obj.name == "Page " + section).SingleOrDefault();
+        if (currentPage != null)
         {
             // A page is closed once it holds 2900 characters or more, counting colour markup. The
             // message that crosses the limit still goes on the old page, and only the next one
             // opens "Page section+1".
-            if (sectionEmpty.GetComponentInChildren<Text>().text.Length >= 2900)
+            if (currentPage.GetComponentInChildren<Text>().text.Length >= 2900)
             {
                 section++;
             }
         }
 
         //See if there's one already assigned
-        GameObject sectionNew = EventLogTextObjects.Where(obj => obj.name == "Page " + section).SingleOrDefault();
-        if (sectionNew != null)
+        GameObject targetPage = EventLogTextObjects.Where(obj => obj.name == "Page " + section).SingleOrDefault();
+        if (targetPage != null)
         {
             //Assign text value
-            sectionNew.GetComponent<Text>().text += eventMessage;
+            targetPage.GetComponent<Text>().text += eventMessage;
         }
         else
         {
             // There is no page for this section yet, so a new one is made from the template and
             // parented under the log text.
-            GameObject textUI = Instantiate(textTemplate) as GameObject;
+            GameObject textUI = Instantiate(textTemplate);
             textUI.name = "Page " + section;
             textUI.GetComponent<Text>().text = eventMessage;
             textUI.transform.SetParent(events.transform);
@@ -122,23 +122,23 @@ public class EventHandler : MonoBehaviour
     public void GenericEvent(string eventMessage, bool birth = false)
     {
         //Create new field if past size
-        GameObject sectionEmpty = EventLogTextObjects.Where(obj => obj.name == "Page " + section).SingleOrDefault();
-        if (sectionEmpty != null)
+        GameObject currentPage = EventLogTextObjects.Where(obj => obj.name == "Page " + section).SingleOrDefault();
+        if (currentPage != null)
         {
             // Same 2900-character page limit as AgeHeader, checked before this message is added. A
             // page can therefore end up somewhat longer than 2900.
-            if (sectionEmpty.GetComponentInChildren<Text>().text.Length >= 2900)
+            if (currentPage.GetComponentInChildren<Text>().text.Length >= 2900)
             {
                 section++;
             }
         }
 
         //See if there's one already assigned
-        GameObject sectionNew = EventLogTextObjects.Where(obj => obj.name == "Page " + section).SingleOrDefault();
-        if (sectionNew != null)
+        GameObject targetPage = EventLogTextObjects.Where(obj => obj.name == "Page " + section).SingleOrDefault();
+        if (targetPage != null)
         {
             //Assign text value
-            Text textBox = sectionNew.GetComponent<Text>();
+            Text textBox = targetPage.GetComponent<Text>();
             string tempString = textBox.text;
             // Each entry starts on a new line and is wrapped in the scheme's text colour. The
             // colour is the one read in Awake, so a scheme change made later does not reach it.
@@ -146,7 +146,7 @@ public class EventHandler : MonoBehaviour
         }
         else
         {
-            GameObject textUI = Instantiate(textTemplate) as GameObject;
+            GameObject textUI = Instantiate(textTemplate);
             textUI.name = "Page " + section;
             textUI.GetComponent<Text>().text = "\n" + "<color=#" + eventsTextColour + ">" + eventMessage + "</color>";
             textUI.transform.SetParent(events.transform);

@@ -20,17 +20,17 @@ public class FamilyManager : MonoBehaviour
         int chance = UnityEngine.Random.Range(0, 10);
         if (chance == 0)
         {
-            foreach (Person j in player.children)
+            foreach (Person child in player.children)
             {
-                if (j.age >= 18 && !string.IsNullOrEmpty(j.currentJob.jobTitle) && !j.movedOutOfParents && j.alive)
+                if (child.age >= 18 && !string.IsNullOrEmpty(child.currentJob.jobTitle) && !child.movedOutOfParents && child.alive)
                 {
                     if (SettingsHandler.instance.familyNofitications.isOn)
                     {
-                        EventHandler.instance.GenericEvent("\n" + j.firstName + " has moved out.", false);
+                        EventHandler.instance.GenericEvent("\n" + child.firstName + " has moved out.", false);
                     }
                     // The child is marked as moved out even when family notifications are off. The
                     // setting only hides the message.
-                    j.movedOutOfParents = true;
+                    child.movedOutOfParents = true;
                     break; //Only one child moves out at a time
                 }
             }

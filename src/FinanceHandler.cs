@@ -52,8 +52,7 @@ public class FinanceHandler : MonoBehaviour
         monthlyOutgoings.text = player.monthlyOutgoings.ToString("N0");
         taxRate.text = player.taxRate.ToString("N0") + "%";
         netWorth.text = player.netWorth.ToString("N0");
-        int CountryAvg = player.CountryLivingIn.avgCountryIncome;
-        countryAvg.text = CountryAvg.ToString("N0");
+        countryAvg.text = player.CountryLivingIn.avgCountryIncome.ToString("N0");
         CalcWorldSal();
 
     }

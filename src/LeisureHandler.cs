@@ -92,11 +92,11 @@ public class LeisureHandler : MonoBehaviour {
       player.happiness = 100;
 
       //Transition To Female
-      if (player.gender == ("Male")) {
+      if (player.gender == "Male") {
          player.gender = "Female";
          You.instance.personalIcon.sprite = You.instance.femaleIcon;
       } //Transition To Male
-      else if (player.gender == ("Female")) {
+      else if (player.gender == "Female") {
          player.gender = "Male";
          You.instance.personalIcon.sprite = You.instance.maleIcon;
       }

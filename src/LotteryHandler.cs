@@ -10,8 +10,6 @@ public class LotteryHandler : MonoBehaviour
     int prizeMoney;
     private EventHandler events;
     public Button lotteryButton;
-    static Action<bool> aio;
-    static Action<bool> aip;
 
     public void Start()
     {

@@ -16,23 +16,20 @@ public class NameHandler : MonoBehaviour {
 		}
 		// If the asset is null, the lines left from the previous call, from any list, are reused;
 		// trailing newlines can yield an empty pick.
-		var MaleName = dialogLines[Random.Range (0, dialogLines.Length)];
-		return MaleName.Trim ();
+		return dialogLines[Random.Range (0, dialogLines.Length)].Trim ();
 	}
 
 	public string GetFemaleNames () {
 		if (FemaleNames != null) {
 			dialogLines = (FemaleNames.text.Split ('\n'));
 		}
-		var FemaleName = dialogLines[Random.Range (0, dialogLines.Length)];
-		return FemaleName.Trim ();
+		return dialogLines[Random.Range (0, dialogLines.Length)].Trim ();
 	}
 
 	public string GetSurnames () {
 		if (Surnames != null) {
 			dialogLines = (Surnames.text.Split ('\n'));
 		}
-		var Surname = dialogLines[Random.Range (0, dialogLines.Length)];
-		return Surname.Trim ();
+		return dialogLines[Random.Range (0, dialogLines.Length)].Trim ();
 	}
 }

@@ -86,21 +86,21 @@ public class PaintingCreator : MonoBehaviour {
     /// 3-5 an adjective plus noun (30%), 6-9 "X of Y" (40%).
     /// </summary>
     public void RandomPainting() {
-        string myString = string.Empty;
+        string title = string.Empty;
 
         // Random.Range with int arguments excludes the upper bound, so this yields 0 to 9.
-        int randomElement = Random.Range(0, 10);
+        int titleShape = Random.Range(0, 10);
         
-        if(randomElement < 6) {
+        if(titleShape < 6) {
             // Drawn before the inner split because both shorter title shapes end in a names2 word,
             // e.g. "Ancient Mirror".
             int secondRandomElement = Random.Range(0, names2.Length);
-            if(randomElement < 3) {
-                myString = names2[secondRandomElement];
+            if(titleShape < 3) {
+                title = names2[secondRandomElement];
             }
             else {
                 int firstRandomElement = Random.Range(0, names1.Length);
-                myString = names1[firstRandomElement] + " " + names2[secondRandomElement];
+                title = names1[firstRandomElement] + " " + names2[secondRandomElement];
             }
         }
         else {
@@ -108,10 +108,10 @@ public class PaintingCreator : MonoBehaviour {
             int fourthRandomElement = Random.Range(0, names4.Length);
 
             // Example: "Shadows of Time", from names3 and names4.
-            myString = names3[thirdRandomElement] + " of " + names4[fourthRandomElement];
+            title = names3[thirdRandomElement] + " of " + names4[fourthRandomElement];
         }
 
-        paintingNameInput.text = myString;
+        paintingNameInput.text = title;
         // Sets only the caption, leaving the dropdown's value unchanged; throws if the dropdown
         // has no options.
         subjectDropdown.captionText.text = subjectDropdown.options[Random.Range(0, subjectDropdown.options.Count)].text;

@@ -160,10 +160,10 @@ public class RecordCreator : MonoBehaviour
         }
 
         recordNameInput.text = randomString;
-        // The float Range includes both ends and the cast truncates, so Max comes up very rarely;
-        // with Min 1 and Max 10, nearly every result is 1 to 9.
-        amountOfTracksSpinner.Value = (int)UnityEngine.Random.Range(amountOfTracksSpinner.Min, amountOfTracksSpinner.Max);
-        productionTimeSpinner.Value = (int)UnityEngine.Random.Range(productionTimeSpinner.Min, productionTimeSpinner.Max);
+        // The int overload excludes Max, so the spinner's maximum itself is never picked; with Min
+        // 1 and Max 10 the result is 1 to 9.
+        amountOfTracksSpinner.Value = UnityEngine.Random.Range(amountOfTracksSpinner.Min, amountOfTracksSpinner.Max);
+        productionTimeSpinner.Value = UnityEngine.Random.Range(productionTimeSpinner.Min, productionTimeSpinner.Max);
     }
     #endregion
 }

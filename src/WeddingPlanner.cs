@@ -99,7 +99,7 @@ public class WeddingPlanner : MonoBehaviour
     {
         int ticketPrice = 0;
 
-        int totalTicketCost = 0;
+        int totalCost = 0;
 
         // Matches the dropdown caption text exactly; any other caption leaves the ticket price at
         // 0.
@@ -110,41 +110,41 @@ public class WeddingPlanner : MonoBehaviour
 
         if (catering == true)
         {
-            totalTicketCost = totalTicketCost + 3063;
+            totalCost = totalCost + 3063;
         }
 
         if (cake == true)
         {
-            totalTicketCost = totalTicketCost + 296;
+            totalCost = totalCost + 296;
         }
 
         if (entertainment == true)
         {
-            totalTicketCost = totalTicketCost + 682;
+            totalCost = totalCost + 682;
         }
 
         if (flowers == true)
         {
-            totalTicketCost = totalTicketCost + 560;
+            totalCost = totalCost + 560;
         }
 
         if (photographer == true)
         {
-            totalTicketCost = totalTicketCost + 1399;
+            totalCost = totalCost + 1399;
         }
 
         if (stationary == true)
         {
-            totalTicketCost = totalTicketCost + 240;
+            totalCost = totalCost + 240;
         }
 
         // Two tickets, one per partner.
-        totalTicketCost = totalTicketCost + (ticketPrice * 2);
+        totalCost = totalCost + (ticketPrice * 2);
 
         int hotelCost = 87 * hotelRatingSpin.Value;
-        totalTicketCost = totalTicketCost + hotelCost;
+        totalCost = totalCost + hotelCost;
 
-        weddingCost = totalTicketCost;
+        weddingCost = totalCost;
     }
 
     public void getCountry()
