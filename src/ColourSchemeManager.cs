@@ -262,8 +262,7 @@ public class ColourSchemeManager : MonoBehaviour {
     /// </summary>
     public static string colorToHex(Color32 color)
     {
-        string hex = color.r.ToString("X2") + color.g.ToString("X2") + color.b.ToString("X2");
-        return hex;
+        return color.r.ToString("X2") + color.g.ToString("X2") + color.b.ToString("X2");
     }
 
     [System.Serializable]

@@ -171,26 +171,26 @@ public class EmigrationHandler : MonoBehaviour {
 	bool ImmigrateYes(CountryHandler.Country country)
 	{
 		// Four equal outcomes at 25% each: success, deportation, arrest, or death.
-		int wasCaught = UnityEngine.Random.Range (0, 4);
-		if (wasCaught == 0) 
+		int randomOutcome = UnityEngine.Random.Range (0, 4);
+		if (randomOutcome == 0) 
 		{
 			EventHandler.instance.GenericEvent("\nI immigrated to " + country.countryName + ".",false);
 			Emigrate (country, true);
             MH.OpenEventsPage();
         }
-		else if(wasCaught == 1)
+		else if(randomOutcome == 1)
 		{
 			EventHandler.instance.GenericEvent ("\nI was caught trying to immigrate to " + country.countryName + " and I was deported.", false);
 			MH.OpenEventsPage ();
 		}
-		else if(wasCaught == 2)
+		else if(randomOutcome == 2)
 		{
 			// The country name is stored so the prison handler can refer to where the player was
 			// heading.
 			immigrationCountry = country.countryName;
 			prisonH.Arrested (player, "immigration", string.Empty);
 		}
-		else if(wasCaught == 3)
+		else if(randomOutcome == 3)
 		{
 			// The country is set before death so the death is recorded in the destination.
 			player.CountryLivingIn = country;
@@ -297,8 +297,7 @@ public class EmigrationHandler : MonoBehaviour {
 	bool defection()
 	{
 		int defectionRandom = Random.Range (0, 100);
-		CountryHandler.Country country;
-		country = new CountryHandler.Country();
+		CountryHandler.Country country = new CountryHandler.Country();
 		for (int i = 0; i < CountryHandler.instance.country.Count; i++) 
 		{
 			if(CountryHandler.instance.country[i].countryName == "South Korea")

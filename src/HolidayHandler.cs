@@ -70,8 +70,7 @@ public class HolidayHandler : MonoBehaviour
         Array.Resize<Holiday>(ref player.holidays, size + 1);
 
         //Get proper country object
-        CountryHandler.Country tempCountry;
-        tempCountry = new CountryHandler.Country();
+        CountryHandler.Country tempCountry = new CountryHandler.Country();
         for (int i = 0; i < CountryHandler.instance.country.Count; ++i)
         {
             // If no country name matches, destination stays a default Country. When several match,

@@ -593,7 +593,7 @@ public class SocialHandler : MonoBehaviour
     bool CompanyOutingYes(string outingType)
     {
         // On 4..6 out of 1..9, a restaurant outing also opens the review dialog.
-        int outingInjury = UnityEngine.Random.Range(1, 10);
+        int randomReview = UnityEngine.Random.Range(1, 10);
 
         // Branch order matters because Contains is a substring test; a phrase matching more than
         // one key takes the first branch.
@@ -601,7 +601,7 @@ public class SocialHandler : MonoBehaviour
         {
             EventHandler.instance.GenericEvent("\nI went to a restaurant with my work colleagues.");
 
-            if (outingInjury >= 4 && outingInjury < 7)
+            if (randomReview >= 4 && randomReview < 7)
             {
                 RestaurantReview();
             }
@@ -659,8 +659,8 @@ public class SocialHandler : MonoBehaviour
             EventHandler.instance.GenericEvent("\nI bowled awkwardly.");
 
             // Range(1, 3) yields 1 or 2 damage.
-            int health2 = UnityEngine.Random.Range(1, 3);
-            damage.getDamage(player, health2, "BeAssaulted", "game of bowling");
+            int damageAmount = UnityEngine.Random.Range(1, 3);
+            damage.getDamage(player, damageAmount, "BeAssaulted", "game of bowling");
             return;
         }
     }
@@ -713,15 +713,15 @@ public class SocialHandler : MonoBehaviour
         int chance = UnityEngine.Random.Range(0, 20);
         int health = 0;
         // Rolled up front for the gang branch: 4..9 damage.
-        int friendHealth = UnityEngine.Random.Range(4, 10);
+        int gangDamage = UnityEngine.Random.Range(4, 10);
         // Used only in the light branch, where 1..4 is taken from health directly without going
         // through DamageHandler.
-        int health2 = UnityEngine.Random.Range(1, 5);
+        int lightDamage = UnityEngine.Random.Range(1, 5);
 
         if (chance < 5)
         {
             EventHandler.instance.GenericEvent("\nI have been assaulted, but have no serious injuries.");
-            player.health -= health2;
+            player.health -= lightDamage;
         }
         else if (chance >= 5 & chance < 10)
         {
@@ -752,7 +752,7 @@ public class SocialHandler : MonoBehaviour
         else if (chance >= 15 & chance < 20)
         {
             EventHandler.instance.GenericEvent("\nI have been assaulted by a gang of people.");
-            damage.getDamage(player, friendHealth, "BeAssaulted", "fight");
+            damage.getDamage(player, gangDamage, "BeAssaulted", "fight");
         }
 
         // The counter-attack prompt only appears if the player survived, and it always counts as
@@ -776,12 +776,12 @@ public class SocialHandler : MonoBehaviour
     {
         // chance 0..2 (three in ten) is a light hit, 3..9 a full hit through DamageHandler.
         int chance = UnityEngine.Random.Range(0, 10);
-        // chance2 of 0 or 1 out of 0..4 gives a two-in-five arrest chance, only when the victim is
-        // still alive and it wasn't self-defence.
-        int chance2 = UnityEngine.Random.Range(0, 5);
+        // arrestChance of 0 or 1 out of 0..4 gives a two-in-five arrest chance, only when the victim
+        // is still alive and it wasn't self-defence.
+        int arrestChance = UnityEngine.Random.Range(0, 5);
 
         int health = UnityEngine.Random.Range(1, 5);
-        int health2 = UnityEngine.Random.Range(1, 5);
+        int lightDamage = UnityEngine.Random.Range(1, 5);
 
         if (selfDefense)
         {
@@ -792,7 +792,7 @@ public class SocialHandler : MonoBehaviour
         {
             EventHandler.instance.GenericEvent("\nI assaulted them, but they have no serious injuries.");
             // The light hit takes 1..4 health off the person directly, not through DamageHandler.
-            person.health -= health2;
+            person.health -= lightDamage;
         }
         else if (chance >= 3 & chance < 10)
         {
@@ -800,7 +800,7 @@ public class SocialHandler : MonoBehaviour
             damage.getDamage(person, health, "AssaultThem", "fight", selfDefense);
         }
 
-        if (chance2 <= 1 && person.alive && !selfDefense)
+        if (arrestChance <= 1 && person.alive && !selfDefense)
         {
             arrestReason = "assault";
             prison.Arrested(player, arrestReason);
@@ -877,9 +877,7 @@ public class SocialHandler : MonoBehaviour
             streetPerformers = streetPerformersData.text.Split('\n');
         }
 
-        string performerNameString = streetPerformers[UnityEngine.Random.Range(0, streetPerformers.Length)];
-
-        return performerNameString;
+        return streetPerformers[UnityEngine.Random.Range(0, streetPerformers.Length)];
     }
 
     public void Beggar()
@@ -893,9 +891,7 @@ public class SocialHandler : MonoBehaviour
             // The donation is 1..4, charged only if the player chooses Donate.
             int beggarMoney = UnityEngine.Random.Range(1, 5);
 
-            string beggingType = string.Empty;
-
-            beggingType = GetPerformer();
+            string beggingType = GetPerformer();
 
             GameObject streetObject = new GameObject();
             streetObject.AddComponent<Person>();
@@ -1175,7 +1171,7 @@ public class SocialHandler : MonoBehaviour
     bool GoClubbing()
     {
         int clubDrinksCost = UnityEngine.Random.Range(20, 100);
-        int clubbingArgument = UnityEngine.Random.Range(1, 5);
+        int clubbingOutcome = UnityEngine.Random.Range(1, 5);
 
         Person clubbingPerson;
         GameObject clubbingObject = new GameObject();
@@ -1191,15 +1187,15 @@ public class SocialHandler : MonoBehaviour
 
         player.happiness += 5;
 
-        if (clubbingArgument == 1)
+        if (clubbingOutcome == 1)
         {
             // Single, widowed, separated and divorced players count as unattached; any other
             // status takes the branch that reads player.partner.
             if (player.relationshipStatus == BasePerson.RelationshipStatus.Single || player.relationshipStatus == BasePerson.RelationshipStatus.Widowed || player.relationshipStatus == BasePerson.RelationshipStatus.Separated || player.relationshipStatus == BasePerson.RelationshipStatus.Divorced)
             {
-                int randomAbstract = UnityEngine.Random.Range(0, 2);
+                int randomEncounter = UnityEngine.Random.Range(0, 2);
 
-                if (randomAbstract == 0 || !player.heterosexual && !player.bisexual && !player.homosexual)
+                if (randomEncounter == 0 || !player.heterosexual && !player.bisexual && !player.homosexual)
                 {
                     romance.getPartner();
                 }
@@ -1268,11 +1264,11 @@ public class SocialHandler : MonoBehaviour
                 );
             }
         }
-        else if (clubbingArgument == 2)
+        else if (clubbingOutcome == 2)
         {
             FindMoneyItem();
         }
-        else if (clubbingArgument == 3)
+        else if (clubbingOutcome == 3)
         {
             // Range(0, 10) gives 0..9, but 0 has no branch, so one in ten of these rolls brings no
             // argument.
@@ -1315,7 +1311,7 @@ public class SocialHandler : MonoBehaviour
                 Argument(clubbingPerson, "slipped on a beer bottle");
             }
         }
-        else if (clubbingArgument == 4)
+        else if (clubbingOutcome == 4)
         {
             // Like the street encounter, an ex who is dead or abroad gives no event.
             if (player.previousPartners.Count > 0)
@@ -1562,9 +1558,9 @@ public class SocialHandler : MonoBehaviour
         {
             if (player.relationshipStatus == BasePerson.RelationshipStatus.Single || player.relationshipStatus == BasePerson.RelationshipStatus.Widowed || player.relationshipStatus == BasePerson.RelationshipStatus.Separated || player.relationshipStatus == BasePerson.RelationshipStatus.Divorced)
             {
-                int randomAbstract = UnityEngine.Random.Range(0, 2);
+                int randomEncounter = UnityEngine.Random.Range(0, 2);
 
-                if (randomAbstract == 0 || !player.heterosexual && !player.bisexual && !player.homosexual)
+                if (randomEncounter == 0 || !player.heterosexual && !player.bisexual && !player.homosexual)
                 {
                     romance.getPartner();
                 }
@@ -1715,9 +1711,9 @@ public class SocialHandler : MonoBehaviour
 
         // 5 or 6 out of 0..9, a one-in-five chance, and only for players on social media: photos
         // are posted, costing 10 happiness.
-        int socialMediaFlag = UnityEngine.Random.Range(0, 10);
+        int picturesChance = UnityEngine.Random.Range(0, 10);
 
-        if (socialMediaFlag >= 5 && socialMediaFlag < 7 && player.onSocialMedia)
+        if (picturesChance >= 5 && picturesChance < 7 && player.onSocialMedia)
         {
             EventHandler.instance.GeneralAlert("Uh Oh", "Pictures of you at the house party have been posted on social media... And you've been tagged!");
             EventHandler.instance.GenericEvent("\nPictures of me at the house party have been posted on social media.");
@@ -1756,11 +1752,11 @@ public class SocialHandler : MonoBehaviour
 
     }
 
-    bool GoOnCruiseYes(int amountOfDays, int cost)
+    bool GoOnCruiseYes(int amountOfNights, int cost)
     {
         int randomChance = UnityEngine.Random.Range(0, 100);
 
-        EventHandler.instance.GenericEvent("\nI went on a cruise for " + amountOfDays.ToString("N0") + " nights.");
+        EventHandler.instance.GenericEvent("\nI went on a cruise for " + amountOfNights.ToString("N0") + " nights.");
 
         // The cost is taken without a balance check; the event only needs a positive balance to be
         // offered.
@@ -1812,9 +1808,9 @@ public class SocialHandler : MonoBehaviour
         {
             if (player.relationshipStatus == BasePerson.RelationshipStatus.Single || player.relationshipStatus == BasePerson.RelationshipStatus.Widowed || player.relationshipStatus == BasePerson.RelationshipStatus.Separated || player.relationshipStatus == BasePerson.RelationshipStatus.Divorced)
             {
-                int randomAbstract = UnityEngine.Random.Range(0, 2);
+                int randomEncounter = UnityEngine.Random.Range(0, 2);
 
-                if (randomAbstract == 0 || !player.heterosexual && !player.bisexual && !player.homosexual)
+                if (randomEncounter == 0 || !player.heterosexual && !player.bisexual && !player.homosexual)
                 {
                     romance.getPartner();
                 }
@@ -1881,11 +1877,11 @@ public class SocialHandler : MonoBehaviour
         {
             string[] argumentType = { "stealing drinks", "being sick", "shouting at furniture", "punching holes in the walls" };
 
-            string randomArguement = "caught them " + argumentType[UnityEngine.Random.Range(0, argumentType.Length)];
+            string argumentReason = "caught them " + argumentType[UnityEngine.Random.Range(0, argumentType.Length)];
 
-            EventHandler.instance.GenericEvent("\nI got into an argument because I " + randomArguement + ".");
+            EventHandler.instance.GenericEvent("\nI got into an argument because I " + argumentReason + ".");
 
-            ArgueDialog(populator, "Someone is arguing with you because you " + randomArguement);
+            ArgueDialog(populator, "Someone is arguing with you because you " + argumentReason);
 
         }
         else if (randomPop == 3)
@@ -1900,17 +1896,17 @@ public class SocialHandler : MonoBehaviour
 
             // After the shutdown, a 5 or 6 out of 0..9 (one in five) also brings a noise-complaint
             // warning.
-            int randomFlag = UnityEngine.Random.Range(0, 10);
+            int warningChance = UnityEngine.Random.Range(0, 10);
 
-            if (randomFlag >= 5 && randomFlag < 7)
+            if (warningChance >= 5 && warningChance < 7)
             {
                 prison.PoliceWarning(player, "noise complaint", "house party");
             }
         }
 
-        int socialMediaFlag = UnityEngine.Random.Range(0, 10);
+        int picturesChance = UnityEngine.Random.Range(0, 10);
 
-        if (socialMediaFlag >= 5 && socialMediaFlag < 7 && player.onSocialMedia)
+        if (picturesChance >= 5 && picturesChance < 7 && player.onSocialMedia)
         {
             EventHandler.instance.GeneralAlert("Uh Oh", "Pictures of you at the house party have been posted on social media... And you've been tagged!");
             EventHandler.instance.GenericEvent("\nPictures of me at the house party have been posted on social media.");
