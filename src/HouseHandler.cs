@@ -88,8 +88,7 @@ public class HouseHandler : MonoBehaviour {
         for (int i = 0; i < 8; i++)
         {
 
-            House house;
-            house = new House();
+            House house = new House();
             house.numberOfBedrooms = Random.Range (1, 6);
             {
                 var bathrooms = house.numberOfBathrooms = Random.Range (1, 3);
@@ -166,8 +165,7 @@ public class HouseHandler : MonoBehaviour {
     }
 
     private void generateHouse () {
-        House house;
-        house = new House ();
+        House house = new House ();
         house.numberOfBedrooms = Random.Range (1, 5);
 
         {
@@ -207,8 +205,7 @@ public class HouseHandler : MonoBehaviour {
     }
 
     private void generateApartment() {
-        House apartment;
-        apartment = new House();
+        House apartment = new House();
         apartment.numberOfBedrooms = Random.Range(1, 3);
 
         {
@@ -249,8 +246,7 @@ public class HouseHandler : MonoBehaviour {
     }
 
     private void generateMansion() {
-        House mansion;
-        mansion = new House();
+        House mansion = new House();
         // 6 to 9 bedrooms and 2 to 4 bathrooms, always with garden and parking.
         mansion.numberOfBedrooms = Random.Range(6, 10);
 
@@ -407,7 +403,7 @@ public class HouseHandler : MonoBehaviour {
                 GetHouse (tempHouse);
             } else if (player.bankBalance >= minimumDeposit) {
                 // Beginning of mortgage evaluation
-                int interest = UnityEngine.Random.Range (1, 10);
+                int interest = Random.Range (1, 10);
 
                 Dialog dialog = dialogBox.Template();
                 dialog.Show (
@@ -578,13 +574,13 @@ public class HouseHandler : MonoBehaviour {
         if(ownedHouseList.SelectedIndex == -1) {
             events.GeneralAlert("Try Again", "You haven't selected a property...");
         } else {
-            HouseHandler.House tempHouse = player.houses[ownedHouseList.SelectedIndex];
+            House tempHouse = player.houses[ownedHouseList.SelectedIndex];
 
             HouseSold(tempHouse);
         }
     }
 
-    public void HouseSold (HouseHandler.House tempHouse) {
+    public void HouseSold (House tempHouse) {
         // A non-zero repaymentTerm marks a mortgaged property. If the value does not exceed
         // mortgageLeft, nothing is sold or removed. Example: 200,000 - 180,000 gives 20,000 paid
         // to the player.
@@ -652,7 +648,7 @@ public class HouseHandler : MonoBehaviour {
         if(ownedHouseList.SelectedIndex == -1) {
             events.GeneralAlert("Try Again", "You haven't selected a property to have a party in.");
         } else {
-            HouseHandler.House tempHouse = player.houses[ownedHouseList.SelectedIndex];
+            House tempHouse = player.houses[ownedHouseList.SelectedIndex];
 
             GameObject.Find("Handlers").GetComponent<SocialHandler>().haveParty(tempHouse);
         }

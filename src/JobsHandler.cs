@@ -134,14 +134,12 @@ public class JobsHandler : MonoBehaviour
             {
                 Debug.Log("Repicking " + SecondPart.GetValue(SecondPartInt));
                 SecondPartInt = Random.Range(0, SecondPart.Length);
-                SecondPart.GetValue(SecondPartInt);
             }
 
             if (Equals(ThirdPart.GetValue(ThirdPartInt), SecondPart.GetValue(SecondPartInt))) // Check for duplicates
             {
                 Debug.Log("Repicking " + ThirdPart.GetValue(ThirdPartInt));
                 ThirdPartInt = Random.Range(0, ThirdPart.Length);
-                ThirdPart.GetValue(ThirdPartInt);
             }
 
             string combineTitle;
@@ -217,13 +215,11 @@ public class JobsHandler : MonoBehaviour
             if (Equals(SecondPart.GetValue(SecondPartInt), FirstPart.GetValue(FirstPartInt))) // Check for duplicates
             {
                 SecondPartInt = Random.Range(0, SecondPart.Length);
-                SecondPart.GetValue(SecondPartInt);
             }
 
             if (Equals(ThirdPart.GetValue(ThirdPartInt), SecondPart.GetValue(SecondPartInt))) // Check for duplicates
             {
                 ThirdPartInt = Random.Range(0, ThirdPart.Length);
-                ThirdPart.GetValue(ThirdPartInt);
             }
 
             string combineTitle;
@@ -498,8 +494,8 @@ public class JobsHandler : MonoBehaviour
     /// </summary>
     public string GetCompanyName()
     {
-        int CompaniesListCount = Random.Range(0, companies.Count);
-        string companyName = companies[CompaniesListCount].name;
+        int companyIndex = Random.Range(0, companies.Count);
+        string companyName = companies[companyIndex].name;
         return companyName.Trim();
     }
 
@@ -508,120 +504,120 @@ public class JobsHandler : MonoBehaviour
     /// </summary>
     public Job.Role GetJobRole(string keyword)
     {
-        Job.Role jobRequirements = Job.Role.Non_Specific;
+        Job.Role jobRole = Job.Role.Non_Specific;
         if (keyword.Contains("Administrator"))
         {
-            jobRequirements = Job.Role.Non_Specific;
+            jobRole = Job.Role.Non_Specific;
         }
         if (keyword.Contains("Aid"))
         {
-            jobRequirements = Job.Role.Medical_Practice;
+            jobRole = Job.Role.Medical_Practice;
         }
         if (keyword.Contains("Agent"))
         {
-            jobRequirements = Job.Role.Non_Specific;
+            jobRole = Job.Role.Non_Specific;
         }
         if (keyword.Contains("Analyst"))
         {
-            jobRequirements = Job.Role.Information_Technology;
+            jobRole = Job.Role.Information_Technology;
         }
         if (keyword.Contains("Cashier"))
         {
-            jobRequirements = Job.Role.Retail;
+            jobRole = Job.Role.Retail;
         }
         if (keyword.Contains("Counselor"))
         {
-            jobRequirements = Job.Role.Medical_Practice;
+            jobRole = Job.Role.Medical_Practice;
         }
         if (keyword.Contains("Director"))
         {
-            jobRequirements = Job.Role.Management;
+            jobRole = Job.Role.Management;
         }
         if (keyword.Contains("Doctor"))
         {
-            jobRequirements = Job.Role.Medical_Practice;
+            jobRole = Job.Role.Medical_Practice;
         }
         if (keyword.Contains("Engineer"))
         {
-            jobRequirements = Job.Role.Non_Specific;
+            jobRole = Job.Role.Non_Specific;
         }
         if (keyword.Contains("Graduate"))
         {
-            jobRequirements = Job.Role.Non_Specific;
+            jobRole = Job.Role.Non_Specific;
         }
         if (keyword.Contains("Inspector"))
         {
-            jobRequirements = Job.Role.Manufacturing;
+            jobRole = Job.Role.Manufacturing;
         }
         if (keyword.Contains("Intern"))
         {
-            jobRequirements = Job.Role.Non_Specific;
+            jobRole = Job.Role.Non_Specific;
         }
         if (keyword.Contains("Manager"))
         {
-            jobRequirements = Job.Role.Management;
+            jobRole = Job.Role.Management;
         }
         if (keyword.Contains("Operator") || keyword.Contains("Controller") || keyword.Contains("Monitor"))
         {
-            jobRequirements = Job.Role.Machinery;
+            jobRole = Job.Role.Machinery;
         }
         if (keyword.Contains("Packer"))
         {
-            jobRequirements = Job.Role.Manufacturing;
+            jobRole = Job.Role.Manufacturing;
         }
         if (keyword.Contains("Practitioner"))
         {
-            jobRequirements = Job.Role.Medical_Practice;
+            jobRole = Job.Role.Medical_Practice;
         }
         if (keyword.Contains("Professor"))
         {
-            jobRequirements = Job.Role.Education;
+            jobRole = Job.Role.Education;
         }
         if (keyword.Contains("VP"))
         {
-            jobRequirements = Job.Role.Management;
+            jobRole = Job.Role.Management;
         }
         if (keyword.Contains("Programmer") || keyword.Contains("Developer"))
         {
-            jobRequirements = Job.Role.Information_Technology;
+            jobRole = Job.Role.Information_Technology;
         }
         if (keyword.Contains("Representative"))
         {
-            jobRequirements = Job.Role.Non_Specific;
+            jobRole = Job.Role.Non_Specific;
         }
         if (keyword.Contains("Salesperson"))
         {
-            jobRequirements = Job.Role.Non_Specific;
+            jobRole = Job.Role.Non_Specific;
         }
         if (keyword.Contains("Scientist") || keyword.Contains("Biologist"))
         {
-            jobRequirements = Job.Role.Science;
+            jobRole = Job.Role.Science;
         }
         if (keyword.Contains("Specialist"))
         {
-            jobRequirements = Job.Role.Non_Specific;
+            jobRole = Job.Role.Non_Specific;
         }
         if (keyword.Contains("Technician"))
         {
-            jobRequirements = Job.Role.Non_Specific;
+            jobRole = Job.Role.Non_Specific;
         }
         if (keyword.Contains("Teacher"))
         {
-            jobRequirements = Job.Role.Education;
+            jobRole = Job.Role.Education;
         }
         if (keyword.Contains("Team Leader"))
         {
-            jobRequirements = Job.Role.Management;
+            jobRole = Job.Role.Management;
         }
         if (keyword.Contains("Transporter"))
         {
-            jobRequirements = Job.Role.Transportation;
+            jobRole = Job.Role.Transportation;
         }
         if (keyword.Contains("Worker"))
         {
-            jobRequirements = Job.Role.Non_Specific;
+            jobRole = Job.Role.Non_Specific;
         }
-        return jobRequirements;
+        return jobRole;
     }
 
     /// <summary>
@@ -784,7 +780,7 @@ public class JobsHandler : MonoBehaviour
         {
             // Draws one of the first 11 enum values; the exclusive upper bound means Retail,
             // Science and Transportation are never picked at random.
-            companyIndustry = (Company.Industry)Enum.ToObject(typeof(Company.Industry), Random.Range(0, 11));
+            companyIndustry = (Company.Industry)Random.Range(0, 11);
         }
         return companyIndustry;
     }
@@ -982,9 +978,9 @@ public class JobsHandler : MonoBehaviour
     /// </summary>
     public void jobPromotionPlayer()
     {
-        int statLoc = player.currentJob.internalRank + 1;
-        string modJobName = player.currentJob.jobTitle.Replace(player.currentJob.jobTitle.Substring(player.currentJob.jobTitle.LastIndexOf(' ') + 1).Trim(), promotionList[statLoc - 1]).Trim();
-        if (statLoc == 3)
+        int nextRank = player.currentJob.internalRank + 1;
+        string modJobName = player.currentJob.jobTitle.Replace(player.currentJob.jobTitle.Substring(player.currentJob.jobTitle.LastIndexOf(' ') + 1).Trim(), promotionList[nextRank - 1]).Trim();
+        if (nextRank == 3)
         {
             modJobName = modJobName.Replace("Team", null).Trim();
         }
@@ -1514,53 +1510,53 @@ public class JobsHandler : MonoBehaviour
 
     private string ResignReason(Person person)
     {
-        int _temp = Random.Range(1, 5);
+        int reasonRoll = Random.Range(1, 5);
         string resignReason = string.Empty;
 
-        string gender = string.Empty;
+        string pronoun = string.Empty;
         if (person.name != "Player")
         {
             if (person.gender == "Male")
             {
-                gender = "he";
+                pronoun = "he";
             } else if (person.gender == "Female")
             {
-                gender = "she";
+                pronoun = "she";
             }
 
-            if (_temp == 1 && person.age >= 55)
+            if (reasonRoll == 1 && person.age >= 55)
             {
-                resignReason = gender + " is too old";
-            } else if (_temp == 2 && person.crimes.Count > 0)
+                resignReason = pronoun + " is too old";
+            } else if (reasonRoll == 2 && person.crimes.Count > 0)
             {
-                resignReason = gender + " has a criminal record";
-            } else if (_temp == 3 && person.illnesses.Count > 0)
+                resignReason = pronoun + " has a criminal record";
+            } else if (reasonRoll == 3 && person.illnesses.Count > 0)
             {
-                resignReason = gender + " is ill";
-            } else if (_temp == 4)
+                resignReason = pronoun + " is ill";
+            } else if (reasonRoll == 4)
             {
                 resignReason = " of personal reasons";
             } else
             {
-                resignReason = gender + " is not the right person for the job";
+                resignReason = pronoun + " is not the right person for the job";
             }
         } else
         {
-            if (_temp == 1 && person.age >= 55)
+            if (reasonRoll == 1 && person.age >= 55)
             {
                 resignReason = "I am too old";
-            } else if (_temp == 2 && person.crimes.Count > 0)
+            } else if (reasonRoll == 2 && person.crimes.Count > 0)
             {
                 resignReason = "I have a criminal record";
-            } else if (_temp == 3 && person.illnesses.Count > 0)
+            } else if (reasonRoll == 3 && person.illnesses.Count > 0)
             {
                 resignReason = "I am ill";
-            } else if (_temp == 4)
+            } else if (reasonRoll == 4)
             {
                 resignReason = " of personal reasons";
             } else
             {
-                resignReason = gender + " I am not the right person for the job";
+                resignReason = pronoun + " I am not the right person for the job";
             }
         }
         return resignReason;
@@ -1575,14 +1571,14 @@ public class JobsHandler : MonoBehaviour
         GameObject newPersonGO = new GameObject();
         _CEO = newPersonGO.AddComponent<Person>();
 
-        int Country = Random.Range(0, CountryHandler.instance.country.Count);
-        _CEO.countryOfBirth = CountryHandler.instance.country[Country];
+        int countryIndex = Random.Range(0, CountryHandler.instance.country.Count);
+        _CEO.countryOfBirth = CountryHandler.instance.country[countryIndex];
         _CEO.CountryLivingIn = player.CountryLivingIn;
-        int Gender = Random.Range(0, 2);
-        if (Gender == 0)
+        int genderRoll = Random.Range(0, 2);
+        if (genderRoll == 0)
         {
             _CEO.gender = "Male";
-        } else if (Gender == 1)
+        } else if (genderRoll == 1)
         {
             _CEO.gender = "Female";
         }
@@ -1728,39 +1724,39 @@ public class JobsHandler : MonoBehaviour
                 _temp.amountOfEmployees += amountOfEmployeesIncrease;
             } else
             {
-                int staffDecreaseCheck = Convert.ToInt32(_temp.amountOfEmployees * 0.02);
+                int staffDrift = Convert.ToInt32(_temp.amountOfEmployees * 0.02);
                 // The int Random.Range excludes its upper bound, so the drift leans slightly
                 // downward: 1000 staff gives a range of 980 to 1019.
-                _temp.amountOfEmployees = Random.Range(_temp.amountOfEmployees - staffDecreaseCheck, _temp.amountOfEmployees + staffDecreaseCheck);
+                _temp.amountOfEmployees = Random.Range(_temp.amountOfEmployees - staffDrift, _temp.amountOfEmployees + staffDrift);
             }
 
             if (companies[i].publicIPO)
             {
                 // One percent of shares, rounded. Three of the ten outcomes of Random.Range(0,
                 // 10), namely 0 to 2, remove twice that amount, and the rest add it once.
-                int sharePriceIncrease = Convert.ToInt32(_temp.sharesOutstanding * 0.01);
+                int sharesChange = Convert.ToInt32(_temp.sharesOutstanding * 0.01);
                 if (Random.Range(0, 10) <= 2)
                 {
-                    _temp.sharesOutstanding -= sharePriceIncrease * 2;
+                    _temp.sharesOutstanding -= sharesChange * 2;
                 } else
                 {
-                    _temp.sharesOutstanding += sharePriceIncrease;
+                    _temp.sharesOutstanding += sharesChange;
                 }
 
                 // The 2% price step is rounded to a whole number, so any price under 25 rounds to
                 // a step of 0 and does not move.
-                int sharePriceDecreaseCheck = Convert.ToInt32(_temp.sharePrice * 0.02);
-                float tempCheckRaiseOrFall = 0;
+                int sharePriceStep = Convert.ToInt32(_temp.sharePrice * 0.02);
+                float newSharePrice = 0;
 
                 if (Random.Range(0, 2) == 0)
                 {
-                    tempCheckRaiseOrFall = _temp.sharePrice - sharePriceDecreaseCheck;
+                    newSharePrice = _temp.sharePrice - sharePriceStep;
                 } else
                 {
-                    tempCheckRaiseOrFall += _temp.sharePrice + sharePriceDecreaseCheck;
+                    newSharePrice += _temp.sharePrice + sharePriceStep;
                 }
 
-                _temp.sharePrice = tempCheckRaiseOrFall;
+                _temp.sharePrice = newSharePrice;
 
                 // Value is computed from this year's shares and price, just updated on _temp.
                 _temp.value = _temp.sharesOutstanding * (int)_temp.sharePrice;

@@ -210,7 +210,7 @@ public class PregnancyHandler : MonoBehaviour
     /// </summary>
     public void GetPregnant(Person person)
     {
-        string dialog = string.Empty;
+        string message = string.Empty;
         Person pregnantPerson = null;
 
         You player = GameObject.Find("Player").GetComponent<You>();
@@ -218,19 +218,19 @@ public class PregnancyHandler : MonoBehaviour
         if (player.gender == "Female")
         {
             EventHandler.instance.GenericEvent("\nI've become pregnant.", false);
-            dialog = "You've become pregnant.";
+            message = "You've become pregnant.";
             pregnantPerson = player;
         }
         else if (player.gender == "Male")
         {
             EventHandler.instance.GenericEvent("\nMy partner, " + player.partner.firstName + ", has become pregnant.", false);
-            dialog = "Your partner, " + player.partner.firstName + ", has become pregnant.";
+            message = "Your partner, " + player.partner.firstName + ", has become pregnant.";
             pregnantPerson = person;
         }
 
         // Each button hands pregnantPerson to the chosen handler, and only Keep records a
         // Pregnancy, so no birth follows Abort or Adopt unless they fall back to Keep.
-        pregnancyChooser.Template().Show("Pregnant!", dialog, new DialogActions{
+        pregnancyChooser.Template().Show("Pregnant!", message, new DialogActions{
             {"Keep", () => Keep(pregnantPerson)},
             {"Adopt", () => Adopt(pregnantPerson)},
             {"Abort", () => Abort(pregnantPerson)},
@@ -264,7 +264,7 @@ public class PregnancyHandler : MonoBehaviour
     /// </summary>
     public void GetCheatingPregnant(Person person)
     {
-        string dialog = string.Empty;
+        string message = string.Empty;
         Person pregnantPerson = null;
 
         You player = GameObject.Find("Player").GetComponent<You>();
@@ -272,21 +272,21 @@ public class PregnancyHandler : MonoBehaviour
         if (player.gender == "Female")
         {
             EventHandler.instance.GenericEvent("\nI've become pregnant.", false);
-            dialog = "You've become pregnant.";
+            message = "You've become pregnant.";
             pregnantPerson = player;
             mother = player;
         }
         else if (player.gender == "Male")
         {
             EventHandler.instance.GenericEvent("\nMy fling, " + person.firstName + ", has become pregnant.", false);
-            dialog = "Your fling, " + person.firstName + ", has become pregnant.";
+            message = "Your fling, " + person.firstName + ", has become pregnant.";
             pregnantPerson = person;
             // Flings is a list, so a person who is already a fling gets added again here.
             player.flings.Add(pregnantPerson);
             mother = pregnantPerson;
         }
 
-        pregnancyChooser.Template().Show("Pregnant!", dialog, new DialogActions{
+        pregnancyChooser.Template().Show("Pregnant!", message, new DialogActions{
             {"Keep", () => Keep(pregnantPerson)},
             {"Adopt", () => Adopt(pregnantPerson)},
             {"Abort", () => Abort(pregnantPerson)},
@@ -383,20 +383,20 @@ public class PregnancyHandler : MonoBehaviour
         }
         else if (r > 95)
         {
-            // Random.Range excludes the upper bound, so i is 1, 2 or 3.
-            int i = Random.Range(1, 4);
-            pregnancy.amountOfBabies = i;
-            if (i == 2)
+            // Random.Range excludes the upper bound, so babies is 1, 2 or 3.
+            int babies = Random.Range(1, 4);
+            pregnancy.amountOfBabies = babies;
+            if (babies == 2)
             {
                 EventHandler.instance.GenericEvent("\nWe are having twins.", false);
 
             }
-            else if (i == 3)
+            else if (babies == 3)
             {
                 EventHandler.instance.GenericEvent("\nWe are having triplets.", false);
 
             }
-            else if (i == 4)
+            else if (babies == 4)
             {
                 EventHandler.instance.GenericEvent("\nWe are having quadruplets.", false);
 
@@ -492,10 +492,10 @@ public class PregnancyHandler : MonoBehaviour
         }, "Select Name", null, null, true, null, new Color(0f, 0f, 0f, 0.8f), null);
     }
 
-    bool ValidateBabyName(BabyNamerDialog babyNamer, string name, Pregnancy pregnancy, Person parent, string gender)
+    bool ValidateBabyName(BabyNamerDialog namerDialog, string name, Pregnancy pregnancy, Person parent, string gender)
     {
         // Returning false keeps the dialog open so the player can enter another name.
-        if (!babyNamer.Validate())
+        if (!namerDialog.Validate())
         {
             return false;
         }
@@ -507,9 +507,9 @@ public class PregnancyHandler : MonoBehaviour
     bool GenerateBaby(string firstName, Pregnancy pregnancy, Person parent, string gender)
     {
         You player = GameObject.Find("Player").GetComponent<You>();
-        GameObject gameObject = new GameObject();
-        gameObject.AddComponent<Person>();
-        Person child = gameObject.GetComponent<Person>();
+        GameObject childObject = new GameObject();
+        childObject.AddComponent<Person>();
+        Person child = childObject.GetComponent<Person>();
         // The child is born where the parent giving birth lives.
         child.CountryLivingIn = parent.CountryLivingIn;
         child.countryOfBirth = parent.CountryLivingIn;
@@ -651,9 +651,9 @@ public class PregnancyHandler : MonoBehaviour
 
     void SelectChild()
     {
-        GameObject gameObject = new GameObject();
-        gameObject.AddComponent<Person>();
-        Person adoptedChild = gameObject.GetComponent<Person>();
+        GameObject childObject = new GameObject();
+        childObject.AddComponent<Person>();
+        Person adoptedChild = childObject.GetComponent<Person>();
         // The child is built before the player decides; on Leave its GameObject is destroyed.
         adoptedChild.countryOfBirth = CountryHandler.instance.country[Random.Range(0, CountryHandler.instance.country.Count)];
         adoptedChild.CountryLivingIn = player.CountryLivingIn;
