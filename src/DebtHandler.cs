@@ -14,11 +14,11 @@ public class DebtHandler : MonoBehaviour {
 	/// </summary>
 	public void CheckDebt(){
 		
-		int debtNum = Random.Range(0, 2);
+		int coinFlip = Random.Range(0, 2);
 
 		// Only adults who have moved out, are not in education or prison, and have a negative
 		// balance get warnings.
-		if (debtNum == 0 && player.bankBalance < 0 && player.inEducation == false && player.age >= 18 && player.movedOutOfParents == true && player.prisoner == false){
+		if (coinFlip == 0 && player.bankBalance < 0 && player.inEducation == false && player.age >= 18 && player.movedOutOfParents == true && player.prisoner == false){
 
 			debtDialog.Template().Show("Debt!", "You are in debt!", new UIWidgets.DialogActions() {
 
@@ -156,17 +156,17 @@ public class DebtHandler : MonoBehaviour {
 			// mortgageLeft and the bank balance and is added to totalPaid.
 			int percent = Random.Range(5, 25);
 
-			int bonusAmount = player.currentJob.annualSalary * percent / 100;
+			int salaryTaken = player.currentJob.annualSalary * percent / 100;
 
-			house.mortgage.mortgageLeft -= bonusAmount;
+			house.mortgage.mortgageLeft -= salaryTaken;
 
-			house.mortgage.totalPaid += bonusAmount;
+			house.mortgage.totalPaid += salaryTaken;
 
 			// The repayment is worked out with integer division. Example: 240000 left over 20
 			// years gives 12000 a year, or 1000 a month.
 			house.mortgage.monthlyAmount = (house.mortgage.mortgageLeft / house.mortgage.repaymentTerm) / 12;
 
-			player.bankBalance -= bonusAmount;
+			player.bankBalance -= salaryTaken;
 
 			player.houses[i] = house;
 

@@ -65,8 +65,8 @@ public class EducationHandler : MonoBehaviour {
 
 		for (int i = 0; i < 10; i++) 
 		{
-			int stringRandom = UnityEngine.Random.Range (0, dialogLines.Length);
-			degreeList.options.Add (new Dropdown.OptionData () {text = dialogLines[stringRandom]});
+			int degreeIndex = UnityEngine.Random.Range (0, dialogLines.Length);
+			degreeList.options.Add (new Dropdown.OptionData () {text = dialogLines[degreeIndex]});
 		}
 	}
 
@@ -199,7 +199,7 @@ public class EducationHandler : MonoBehaviour {
 
 		// University is offered at 18 after college with at least two qualifications, or at 17 to
 		// a bright player; the grade check needs C or better.
-		if ((player.age == 18 && player.college && player.ALevelAmount >= 2 && !player.dropout && !player.inEducation) || (player.age == 17 && player.intelligence >= 95 && !player.inEducation)) 
+		if ((player.age == collegeLeavingAge && player.college && player.ALevelAmount >= 2 && !player.dropout && !player.inEducation) || (player.age == collegeLeavingAge - 1 && player.intelligence >= 95 && !player.inEducation)) 
 		{
 			if (player.ALevelGrade == "C" || player.ALevelGrade == "B" || player.ALevelGrade == "A" || player.ALevelGrade == "A*") 
 			{
@@ -315,10 +315,10 @@ public class EducationHandler : MonoBehaviour {
 		return true;
 	}
 
-	bool ValidateDegreeName(DegreeSelectorHelper degreeSelector)
+	bool ValidateDegreeName(DegreeSelectorHelper helper)
 	{
 
-		if (!degreeSelector.Validate ()) 
+		if (!helper.Validate ()) 
 		{
 			return false;
 		}

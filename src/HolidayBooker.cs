@@ -44,8 +44,8 @@ public class HolidayBooker : MonoBehaviour
         // between one and ten countries.
         for (int i = 0; i < 10; i++)
         {
-            int rng = UnityEngine.Random.Range(0, CountryHandler.instance.country.Count);
-            randomDestinations.Add(CountryHandler.instance.country[rng].countryName);
+            int countryIndex = UnityEngine.Random.Range(0, CountryHandler.instance.country.Count);
+            randomDestinations.Add(CountryHandler.instance.country[countryIndex].countryName);
         }
         
         // The HashSet drops repeated country names so that each one appears only once in the
@@ -53,20 +53,20 @@ public class HolidayBooker : MonoBehaviour
         unique_items = new HashSet<string>(randomDestinations);
         foreach (string country in unique_items)
         {
-            Dropdown.OptionData New_Data = new Dropdown.OptionData();
-            New_Data.text = country;
-            holidaySelector.options.Add(New_Data);
+            Dropdown.OptionData option = new Dropdown.OptionData();
+            option.text = country;
+            holidaySelector.options.Add(option);
             
         }
         
         // With no partner the toggle is also forced off, because Update reads isOn even while the
         // toggle is hidden.
-        if ((player.partner) == null)
+        if (player.partner == null)
         {
             InvitePartnerToggle.isOn = false;
             InvitePartnerToggle.gameObject.SetActive(false);
         }
-        else if ((player.partner) != null)
+        else if (player.partner != null)
         {
             InvitePartnerToggle.gameObject.SetActive(true);
         }
@@ -95,16 +95,16 @@ public class HolidayBooker : MonoBehaviour
         if (classOfTravelSelector.captionText.text == "Cruise")
         {
             durationText.gameObject.SetActive(true);
-            durationSpinner.gameObject.SetActive(true);
+            durationSpinner.SetActive(true);
             hotelRatingText.gameObject.SetActive(false);
-            hotelRatingSpinner.gameObject.SetActive(false);
+            hotelRatingSpinner.SetActive(false);
         }
         else
         {
             durationText.gameObject.SetActive(false);
-            durationSpinner.gameObject.SetActive(false);
+            durationSpinner.SetActive(false);
             hotelRatingText.gameObject.SetActive(true);
-            hotelRatingSpinner.gameObject.SetActive(true);
+            hotelRatingSpinner.SetActive(true);
         }
     }
     void Update()
@@ -147,51 +147,51 @@ public class HolidayBooker : MonoBehaviour
     /// </summary>
     private void GetCost()
     {
-        int x = 0;
-        int y = 0;
+        int fare = 0;
+        int total = 0;
 
         // The match is on the caption text, so renaming a dropdown option without changing this
         // code makes its fare 0.
         if (classOfTravelSelector.captionText.text == "Economy")
         {
-            x += 250;
+            fare += 250;
         }
         else if(classOfTravelSelector.captionText.text == "Premium Economy")
         {
-            x += 350;
+            fare += 350;
         }
         else if (classOfTravelSelector.captionText.text == "Business")
         {
-            x += 600;
+            fare += 600;
         }
         else if (classOfTravelSelector.captionText.text == "First Class")
         {
-            x += 1000;
+            fare += 1000;
         }
         else if (classOfTravelSelector.captionText.text == "Cruise")
         {
-            x += (daysForCruiseSpin.Value * 188);
+            fare += (daysForCruiseSpin.Value * 188);
         }
 
-        y += x;
+        total += fare;
 
         if (partnerGoing)
         {
-            y += x;
+            total += fare;
         }
 
         if (childrenGoing)
         {
-            y += (x * player.children.FindAll(c => c.alive).Count);
+            total += (fare * player.children.FindAll(c => c.alive).Count);
         }
 
         // No hotel is charged for a cruise, where the rating spinner is hidden but keeps its last
         // value.
-        int z = classOfTravelSelector.captionText.text == "Cruise" ? 0 : 87 * hotelRatingSpin.Value;
+        int hotelCost = classOfTravelSelector.captionText.text == "Cruise" ? 0 : 87 * hotelRatingSpin.Value;
 
-        y += z;
+        total += hotelCost;
 
-        cost = y;
+        cost = total;
 
     }
 
@@ -205,13 +205,13 @@ public class HolidayBooker : MonoBehaviour
     {
         // This fails when the dropdown has no options or shows a blank caption, and focus then
         // moves to the selector.
-        bool returnValue = holidaySelector.captionText.text.Trim().Length > 0;
-        if (!returnValue)
+        bool hasDestination = holidaySelector.captionText.text.Trim().Length > 0;
+        if (!hasDestination)
         {
             holidaySelector.Select();
         }
 
-        return returnValue;
+        return hasDestination;
     }
 
     /// <summary>

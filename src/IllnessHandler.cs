@@ -108,9 +108,9 @@ public class IllnessHandler : MonoBehaviour
             // name, min and max duration, min and max risk, type, curable and price in exactly
             // that order.
             XmlNode name = node.FirstChild; // First child will be <name>
-            XmlNode minEvent = name.NextSibling;
-            XmlNode maxEvent = minEvent.NextSibling;
-            XmlNode minRisk = maxEvent.NextSibling;
+            XmlNode minDurationNode = name.NextSibling;
+            XmlNode maxDurationNode = minDurationNode.NextSibling;
+            XmlNode minRisk = maxDurationNode.NextSibling;
             XmlNode maxRisk = minRisk.NextSibling;
             XmlNode type = maxRisk.NextSibling;
             XmlNode curable = type.NextSibling;
@@ -119,8 +119,8 @@ public class IllnessHandler : MonoBehaviour
             Illness newIllness = new Illness
             {
                 name = name.InnerText,
-                minDuration = int.Parse(minEvent.InnerText),
-                maxDuration = int.Parse(maxEvent.InnerText),
+                minDuration = int.Parse(minDurationNode.InnerText),
+                maxDuration = int.Parse(maxDurationNode.InnerText),
                 minHealthRisk = int.Parse(minRisk.InnerText),
                 maxHealthRisk = int.Parse(maxRisk.InnerText),
                 illnessType = (Illness.IllnessType)Enum.Parse(typeof(Illness.IllnessType), type.InnerText),
@@ -154,8 +154,8 @@ public class IllnessHandler : MonoBehaviour
     public void GiveIllness(Person person)
     {
         // A 3 in 150 chance, i.e. 2%, of falling ill on each call.
-        int i = UnityEngine.Random.Range(0, 150);
-        if (i < 3)
+        int roll = UnityEngine.Random.Range(0, 150);
+        if (roll < 3)
         {
             IllnessSelector(person);
 
@@ -168,23 +168,23 @@ public class IllnessHandler : MonoBehaviour
 
     void IllnessSelector(Person person)
     {
-        int i = UnityEngine.Random.Range(0, 100);
+        int roll = UnityEngine.Random.Range(0, 100);
         // Out of 0 to 99: 31 to 99 is a virus (69%), 21 to 30 a disease (10%), 6 to 20 a disorder
         // (15%, only when any are loaded) and 1 to 5 cancer or special (5%). A roll of 0 gives
         // nothing.
-        if(i <= 100 && i > 30)
+        if(roll <= 100 && roll > 30)
         {
             GiveVirus(person);
         }
-        if (i <= 30 && i > 20)
+        if (roll <= 30 && roll > 20)
         {
             GiveDisease(person);
         }
-        if (i <= 20 && i > 5 && disorders.Count > 0)
+        if (roll <= 20 && roll > 5 && disorders.Count > 0)
         {
             GiveDisorder(person);
         }
-        if (i <= 5 && i > 0)
+        if (roll <= 5 && roll > 0)
         {
             // Range(0, 3) gives 0, 1 or 2, so cancer comes two times in three and a special
             // illness one time in three.
@@ -233,8 +233,7 @@ public class IllnessHandler : MonoBehaviour
 
     public void GiveSTD(Person person)
     {
-        Illness STD = new Illness();
-        STD = STDs[UnityEngine.Random.Range(0, STDs.Count)];
+        Illness STD = STDs[UnityEngine.Random.Range(0, STDs.Count)];
 
         for (int i = 0; i < person.illnesses.Count; i++)
         {
@@ -312,10 +311,10 @@ public class IllnessHandler : MonoBehaviour
 
     public void HeartAttack(Person person)
     {
-        int i = UnityEngine.Random.Range(0, 5);
+        int roll = UnityEngine.Random.Range(0, 5);
         int risk = UnityEngine.Random.Range(15, 25);
 
-        if (i == 1)
+        if (roll == 1)
         {
             EventHandler.instance.GenericEvent("\nI've suffered a fatal heart attack.", false);
             person.death(person, "a fatal heart attack");
@@ -350,8 +349,7 @@ public class IllnessHandler : MonoBehaviour
 
     public void GiveVirus(Person person)
     {
-        Illness virus = new Illness();
-        virus = viruses[UnityEngine.Random.Range(0, viruses.Count)];
+        Illness virus = viruses[UnityEngine.Random.Range(0, viruses.Count)];
 
         virus.ageContracted = person.age;
         virus.endAge = virus.ageContracted + UnityEngine.Random.Range(virus.minDuration, virus.maxDuration);
@@ -371,8 +369,7 @@ public class IllnessHandler : MonoBehaviour
 
     public void GiveDisease(Person person)
     {
-        Illness disease = new Illness();
-        disease = diseases[UnityEngine.Random.Range(0, diseases.Count)];
+        Illness disease = diseases[UnityEngine.Random.Range(0, diseases.Count)];
         disease.ageContracted = person.age;
         disease.endAge = disease.ageContracted + UnityEngine.Random.Range(disease.minDuration, disease.maxDuration);
 
@@ -390,8 +387,7 @@ public class IllnessHandler : MonoBehaviour
 
     public void GiveDisorder(Person person)
     {
-        Illness disorder = new Illness();
-        disorder = disorders[UnityEngine.Random.Range(0, disorders.Count)];
+        Illness disorder = disorders[UnityEngine.Random.Range(0, disorders.Count)];
 
         disorder.ageContracted = person.age;
         disorder.endAge = disorder.ageContracted + UnityEngine.Random.Range(disorder.minDuration, disorder.maxDuration);
@@ -411,8 +407,7 @@ public class IllnessHandler : MonoBehaviour
 
     public void GiveSpecial(Person person)
     {
-        Illness _special = new Illness();
-        _special = special[UnityEngine.Random.Range(0, special.Count)];
+        Illness _special = special[UnityEngine.Random.Range(0, special.Count)];
 
         _special.ageContracted = person.age;
         _special.endAge = _special.ageContracted + UnityEngine.Random.Range(_special.minDuration, _special.maxDuration);
@@ -516,18 +511,18 @@ public class IllnessHandler : MonoBehaviour
     {
         // Counts curable STDs other than herpes, so the player is told there is nothing to cure
         // when only herpes or incurable ones are left.
-        int i = 0;
+        int curableCount = 0;
         for (int j = 0; j < player.illnesses.Count; j++)
         {
             if (player.illnesses[j].illnessType == Illness.IllnessType.STD)
             {
                 if (!player.illnesses[j].name.Contains("herpes") && player.illnesses[j].curable)
                 {
-                    i++;
+                    curableCount++;
                 }
             }
         }
-        if (i == 0)
+        if (curableCount == 0)
         {
             EventHandler.instance.GeneralAlert("Clinic", "You have no STDs to cure (or they're not curable).");
         }
@@ -580,12 +575,12 @@ public class IllnessHandler : MonoBehaviour
     {
         // Counts curable diseases, viruses and special illnesses, so a visit with only incurable
         // ones is told there is nothing to cure.
-        int i = 0;
+        int curableCount = 0;
         for (int j = 0; j < player.illnesses.Count; j++)
         {
             if (player.illnesses[j].curable && (player.illnesses[j].illnessType == Illness.IllnessType.Disease || player.illnesses[j].illnessType == Illness.IllnessType.Virus || player.illnesses[j].illnessType == Illness.IllnessType.Special))
             {
-                i++;
+                curableCount++;
             }
         }
         if(player.age < 14)
@@ -597,7 +592,7 @@ public class IllnessHandler : MonoBehaviour
             EventHandler.instance.GenericEvent("\nI went to the hospital.", false);
         }
 
-        if (i == 0)
+        if (curableCount == 0)
         {
             EventHandler.instance.GeneralAlert("Hospital", "You have no illnesses to cure (or they're not curable).");
         }

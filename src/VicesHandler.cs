@@ -64,8 +64,7 @@ public class VicesHandler : MonoBehaviour
             alcoholText = alcoholNames.text.Split('\n');
         }
 
-        string alcoholString = alcoholText[Random.Range(0, alcoholText.Length)];
-        return alcoholString;
+        return alcoholText[Random.Range(0, alcoholText.Length)];
     }
 
     public string GetSmokes()
@@ -75,8 +74,7 @@ public class VicesHandler : MonoBehaviour
             smokingText = smokingNames.text.Split('\n');
         }
 
-        string smokingString = smokingText[Random.Range(0, smokingText.Length)];
-        return smokingString;
+        return smokingText[Random.Range(0, smokingText.Length)];
     }
 
     public string GetSmokeFlavour()
@@ -86,8 +84,7 @@ public class VicesHandler : MonoBehaviour
             smokingFlavourText = smokingFlavours.text.Split('\n');
         }
 
-        string s = smokingFlavourText[Random.Range(0, smokingFlavourText.Length)];
-        return s;
+        return smokingFlavourText[Random.Range(0, smokingFlavourText.Length)];
     }
 
     /// <summary>
@@ -105,8 +102,7 @@ public class VicesHandler : MonoBehaviour
         XmlNodeList drugNodeList = drugScriptures.SelectNodes(drugXPath);
         foreach (XmlNode node in drugNodeList)
         {
-            Drug tempDrug;
-            tempDrug = new Drug();
+            Drug tempDrug = new Drug();
 
             XmlNode nameNode = node.FirstChild;
             XmlNode priceStartNode = nameNode.NextSibling;
@@ -315,10 +311,9 @@ public class VicesHandler : MonoBehaviour
 
     public void ViceChance()
     {
-        int whichVice = 0;
         // Values run from 0 to 29, so each vice has a 1 in 30 chance and some vice is offered 3
         // times in 30. No vice is offered under age 14.
-        whichVice = Random.Range(0, 30);
+        int whichVice = Random.Range(0, 30);
 
         if (whichVice == 5 && player.age >= 14)
         {
@@ -338,9 +333,8 @@ public class VicesHandler : MonoBehaviour
 
     public void AlwaysVice()
     {
-        int whichVice = 0;
         // One of the three vices is always chosen, but nothing is offered under 14.
-        whichVice = Random.Range(0, 3);
+        int whichVice = Random.Range(0, 3);
 
         if (whichVice == 0 && player.age >= 14)
         {
@@ -358,10 +352,8 @@ public class VicesHandler : MonoBehaviour
 
     public void DrugOp()
     {
-        Drug tempDrug;
-        tempDrug = new Drug();
         // Throws if no drugs were loaded.
-        tempDrug = drugs[Random.Range(0, drugs.Count)];
+        Drug tempDrug = drugs[Random.Range(0, drugs.Count)];
 
         viceDialog.Template().Show("Drugs", "You have been offered " + tempDrug.name + ", will you take it?", actions: new DialogActions { { "Yes", delegate { return takeDrugs(tempDrug); } }, { "No", Dialog.Close } }, image: null, defaultActionButton: "Yes", backdropColor: new Color(0f, 0f, 0f, 0.8f));
     }
@@ -406,9 +398,9 @@ public class VicesHandler : MonoBehaviour
                 }
                 else if (player.bands.Count > 1)
                 {
-                    int bandLoss = Random.Range(0, player.bands.Count);
-                    player.bands[bandLoss].amountOfFans = player.bands[bandLoss].amountOfFans - Random.Range(0, player.bands[bandLoss].amountOfFans / 5);
-                    player.socialMediaFollowers -= (long)Random.Range(0f, (float)(player.socialMediaFollowers / 5));
+                    int bandIndex = Random.Range(0, player.bands.Count);
+                    player.bands[bandIndex].amountOfFans = player.bands[bandIndex].amountOfFans - Random.Range(0, player.bands[bandIndex].amountOfFans / 5);
+                    player.socialMediaFollowers -= (long)Random.Range(0f, player.socialMediaFollowers / 5);
                 }
             }
             else if(paparazziFindChance > 75)

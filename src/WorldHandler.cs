@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
 
 /// <summary>
@@ -119,7 +118,7 @@ public class WorldHandler : MonoBehaviour
     /// </summary>
     public void GetGrades(Person person)
     {
-        int amountgucci = person.intelligence / 10; //simple maths to get the amount of GCSE's/A Levels each person gets, minimum of 0 amount
+        int qualificationCount = person.intelligence / 10; //simple maths to get the amount of GCSE's/A Levels each person gets, minimum of 0 amount
         // The int overload excludes the maximum, so the A level count is 2, 3 or 4.
         int _alevelAmount = Random.Range(2, 5);
 
@@ -183,7 +182,7 @@ public class WorldHandler : MonoBehaviour
         else if (person.secondarySchool)
         {
             _educationlevel = "secondary school";
-            person.GCSEAmount = amountgucci;
+            person.GCSEAmount = qualificationCount;
             person.GCSEGrade = _grade;
         }
 
@@ -194,18 +193,18 @@ public class WorldHandler : MonoBehaviour
             // notifications are switched on.
             if (person == player.children[i])
             {
-                string singleString;
+                string sonOrDaughter;
                 if (player.children[i].gender == "Male")
                 {
-                    singleString = "son";
+                    sonOrDaughter = "son";
                 }
                 else
                 {
-                    singleString = "daughter";
+                    sonOrDaughter = "daughter";
                 }
                 if (SettingsHandler.instance.familyNofitications.isOn)
                 {
-                    EventHandler.instance.GenericEvent("\nMy " + singleString + ", " + player.children[i].firstName + ", graduated from " + _educationlevel + ".", false);
+                    EventHandler.instance.GenericEvent("\nMy " + sonOrDaughter + ", " + player.children[i].firstName + ", graduated from " + _educationlevel + ".", false);
                 }
             }
         }
@@ -245,7 +244,7 @@ public class WorldHandler : MonoBehaviour
 
         // The subject is an even pick from EducationHandler.dialogLines; the upper bound of
         // Random.Range is exclusive, so the index stays within the array.
-        person.degree = GameObject.FindGameObjectWithTag("Handlers").GetComponent<EducationHandler>().dialogLines[Random.Range(0, GameObject.FindGameObjectWithTag("Handlers").GetComponent<EducationHandler>().dialogLines.Length)]; ;
+        person.degree = GameObject.FindGameObjectWithTag("Handlers").GetComponent<EducationHandler>().dialogLines[Random.Range(0, GameObject.FindGameObjectWithTag("Handlers").GetComponent<EducationHandler>().dialogLines.Length)];
         person.degreeClassification = _degreeClass;
 
         //this is all for goign around the players children and updating them on their education progress
@@ -253,18 +252,18 @@ public class WorldHandler : MonoBehaviour
         {
             if (person == player.children[i])
             {
-                string singleString;
+                string sonOrDaughter;
                 if (player.children[i].gender == "Male")
                 {
-                    singleString = "son";
+                    sonOrDaughter = "son";
                 }
                 else
                 {
-                    singleString = "daughter";
+                    sonOrDaughter = "daughter";
                 }
                 if (SettingsHandler.instance.familyNofitications.isOn)
                 {
-                    EventHandler.instance.GenericEvent("\nMy " + singleString + ", " + player.children[i].firstName + ", graduated from university with a " + _degreeClass + " in " + player.children[i].degree + ".", false);
+                    EventHandler.instance.GenericEvent("\nMy " + sonOrDaughter + ", " + player.children[i].firstName + ", graduated from university with a " + _degreeClass + " in " + player.children[i].degree + ".", false);
                 }
 
             }
@@ -293,9 +292,9 @@ public class WorldHandler : MonoBehaviour
         }
 
         // Values 0 to 21; the job change below fires only on 5, a 1 in 22 chance each year.
-        int fired_or_promoted = Random.Range(0, 22);
+        int jobRoll = Random.Range(0, 22);
 
-        if (person.age < 65 && person.age >= 18 && fired_or_promoted == 5 && person.name != "Player" && !person.retired)
+        if (person.age < 65 && person.age >= 18 && jobRoll == 5 && person.name != "Player" && !person.retired)
         {
             person.unemployed = false;
             jobH.GenerateJobs();
@@ -336,18 +335,18 @@ public class WorldHandler : MonoBehaviour
                     {
                         if (person == player.children[i])
                         {
-                            string singleString;
+                            string sonOrDaughter;
                             if (player.children[i].gender == "Male")
                             {
-                                singleString = "son";
+                                sonOrDaughter = "son";
                             }
                             else
                             {
-                                singleString = "daughter";
+                                sonOrDaughter = "daughter";
                             }
                             if (SettingsHandler.instance.familyNofitications.isOn)
                             {
-                                EventHandler.instance.GenericEvent("\nMy " + singleString + ", " + player.children[i].firstName + ", got a new job as a " + person.currentJob.jobTitle + " at " + person.currentJob.company.name + ".", false);
+                                EventHandler.instance.GenericEvent("\nMy " + sonOrDaughter + ", " + player.children[i].firstName + ", got a new job as a " + person.currentJob.jobTitle + " at " + person.currentJob.company.name + ".", false);
                             }
                         }
                     }
@@ -393,18 +392,18 @@ public class WorldHandler : MonoBehaviour
                 {
                     if (person == player.children[i])
                     {
-                        string singleString;
+                        string sonOrDaughter;
                         if (player.children[i].gender == "Male")
                         {
-                            singleString = "son";
+                            sonOrDaughter = "son";
                         }
                         else
                         {
-                            singleString = "daughter";
+                            sonOrDaughter = "daughter";
                         }
                         if (SettingsHandler.instance.familyNofitications.isOn)
                         {
-                            EventHandler.instance.GenericEvent("\nMy " + singleString + ", " + player.children[i].firstName + ", retired.", false);
+                            EventHandler.instance.GenericEvent("\nMy " + sonOrDaughter + ", " + player.children[i].firstName + ", retired.", false);
                         }
                     }
                 }
@@ -444,18 +443,18 @@ public class WorldHandler : MonoBehaviour
                 {
                     if (person == player.children[i])
                     {
-                        string singleString;
+                        string sonOrDaughter;
                         if (player.children[i].gender == "Male")
                         {
-                            singleString = "son";
+                            sonOrDaughter = "son";
                         }
                         else
                         {
-                            singleString = "daughter";
+                            sonOrDaughter = "daughter";
                         }
                         if (SettingsHandler.instance.familyNofitications.isOn)
                         {
-                            EventHandler.instance.GenericEvent("\nMy " + singleString + ", " + player.children[i].firstName + ", retired.", false);
+                            EventHandler.instance.GenericEvent("\nMy " + sonOrDaughter + ", " + player.children[i].firstName + ", retired.", false);
                         }
                     }
                 }
@@ -506,7 +505,7 @@ public class WorldHandler : MonoBehaviour
             }
         }
 
-        if (fired_or_promoted == 21)
+        if (jobRoll == 21)
         {
             foreach (JobsHandler.Company _c in jobH.companies)
             {
@@ -599,28 +598,28 @@ public class WorldHandler : MonoBehaviour
                 }
                 else
                 {
-                    int killsomefuckers = Random.Range(0, 11);
-                    if (killsomefuckers == 0)
+                    int causeRoll = Random.Range(0, 11);
+                    if (causeRoll == 0)
                         person.death(person, "hypertrophic cardiomyopathy");
-                    else if (killsomefuckers == 1)
+                    else if (causeRoll == 1)
                         person.death(person, "coronary artery abnormalities");
-                    else if (killsomefuckers == 2)
+                    else if (causeRoll == 2)
                         person.death(person, "long QT syndrome");
-                    else if (killsomefuckers == 3)
+                    else if (causeRoll == 3)
                         person.death(person, "brugada syndrome");
-                    else if (killsomefuckers == 4)
+                    else if (causeRoll == 4)
                         person.death(person, "Wolff-Parkinson-White syndrome");
-                    else if (killsomefuckers == 5)
+                    else if (causeRoll == 5)
                         person.death(person, "a brain aneurysm");
-                    else if (killsomefuckers == 6)
+                    else if (causeRoll == 6)
                         person.death(person, "aortic dissection");
-                    else if (killsomefuckers == 7)
+                    else if (causeRoll == 7)
                         person.death(person, "a pulmonary embolism");
-                    else if (killsomefuckers == 8)
+                    else if (causeRoll == 8)
                         person.death(person, "acute myocardial infarction");
-                    else if (killsomefuckers == 9)
+                    else if (causeRoll == 9)
                         person.death(person, "intracranial hemorrhage");
-                    else if (killsomefuckers == 10)
+                    else if (causeRoll == 10)
                         person.death(person, "sudden death syndrome");
                 }
             }
@@ -689,58 +688,58 @@ public class WorldHandler : MonoBehaviour
                                 }
                                 else
                                 {
-                                    int killsomefuckers = Random.Range(0, 11);
-                                    if (killsomefuckers == 0)
+                                    int causeRoll = Random.Range(0, 11);
+                                    if (causeRoll == 0)
                                     {
                                         person.death(person, "hypertrophic cardiomyopathy");
                                         break;
                                     }
-                                    else if (killsomefuckers == 1)
+                                    else if (causeRoll == 1)
                                     {
                                         person.death(person, "coronary artery abnormalities");
                                         break;
                                     }
-                                    else if (killsomefuckers == 2)
+                                    else if (causeRoll == 2)
                                     {
                                         person.death(person, "long QT syndrome");
                                         break;
                                     }
-                                    else if (killsomefuckers == 3)
+                                    else if (causeRoll == 3)
                                     {
                                         person.death(person, "brugada syndrome");
                                         break;
                                     }
-                                    else if (killsomefuckers == 4)
+                                    else if (causeRoll == 4)
                                     {
                                         person.death(person, "Wolff-Parkinson-White syndrome");
                                         break;
                                     }
-                                    else if (killsomefuckers == 5)
+                                    else if (causeRoll == 5)
                                     {
                                         person.death(person, "a brain aneurysm");
                                         break;
                                     }
-                                    else if (killsomefuckers == 6)
+                                    else if (causeRoll == 6)
                                     {
                                         person.death(person, "aortic dissection");
                                         break;
                                     }
-                                    else if (killsomefuckers == 7)
+                                    else if (causeRoll == 7)
                                     {
                                         person.death(person, "a pulmonary embolism");
                                         break;
                                     }
-                                    else if (killsomefuckers == 8)
+                                    else if (causeRoll == 8)
                                     {
                                         person.death(person, "acute myocardial infarction");
                                         break;
                                     }
-                                    else if (killsomefuckers == 9)
+                                    else if (causeRoll == 9)
                                     {
                                         person.death(person, "intracranial hemorrhage");
                                         break;
                                     }
-                                    else if (killsomefuckers == 10)
+                                    else if (causeRoll == 10)
                                     {
                                         person.death(person, "sudden death syndrome");
                                         break;
