@@ -178,13 +178,13 @@ public class BasePerson : MonoBehaviour
     /// </summary>
     public CountryHandler.Country GetCountryOfBirth()
     {
-        int returnValue = Random.Range(0, 100);
-        CountryHandler.Country returnCountry = new CountryHandler.Country();
-        if (returnValue < 90) returnCountry = CountryLivingIn;
+        int roll = Random.Range(0, 100);
+        CountryHandler.Country returnCountry;
+        if (roll < 90) returnCountry = CountryLivingIn;
         else
         {
-            int c = Random.Range(0, CountryHandler.instance.country.Count);
-            returnCountry = CountryHandler.instance.country[c];
+            int countryIndex = Random.Range(0, CountryHandler.instance.country.Count);
+            returnCountry = CountryHandler.instance.country[countryIndex];
         }
         return returnCountry;
     }

@@ -82,27 +82,27 @@ public class BiographyGenerator : MonoBehaviour
         // Deceased person
         finalText += player.fullName + " died at the age of " + player.age + " from " + player.causeOfDeath + " in " + player.CountryLivingIn.countryName + ", " + hisHer.ToLower() + " funeral was attended by:\n";
 
-        // Despite the name, this is true when anyone at all is listed as attending; "no-one" is
-        // printed only when it stays false.
-        bool noParents = false;
+        // True when anyone at all is listed as attending; "no-one" is printed only when it stays
+        // false.
+        bool anyoneAttended = false;
 
         //Parents
         if (player.mother != null && player.mother.alive && player.father != null && player.father.alive)
         {
             finalText += hisHer + " parents\n";
-            noParents = true;
+            anyoneAttended = true;
         }
         else if (player.mother != null && player.mother.alive || player.father != null && player.father.alive)
         {
             finalText += hisHer + (player.mother != null && player.mother.alive ? " mother\n" : " father\n");
-            noParents = true;
+            anyoneAttended = true;
         }
 
         //Partner
         if (player.partner != null)
         {
             finalText += hisHer + " partner\n";
-            noParents = true;
+            anyoneAttended = true;
         }
 
         //Children
@@ -113,7 +113,7 @@ public class BiographyGenerator : MonoBehaviour
             if (player.children.Count == 1 && player.children [0].alive)
             {
                 finalText += hisHer + " child\n";
-                noParents = true;
+                anyoneAttended = true;
             }
             else
             {
@@ -127,32 +127,32 @@ public class BiographyGenerator : MonoBehaviour
                 if (HowManyChildren >= 2)
                 {
                     finalText += hisHer + " children\n";
-                    noParents = true;
+                    anyoneAttended = true;
                 }
                 else if (HowManyChildren == 1)
                 {
                     finalText += hisHer + " child\n";
-                    noParents = true;
+                    anyoneAttended = true;
                 }
             }
         }
 
-        if (!noParents)
+        if (!anyoneAttended)
         {
             finalText += "no-one\n";
         }
 
         finalText += "\n";
 
-        string vowelChecker = string.Empty;
+        string article = string.Empty;
 
         if (player.famous)
         {
             // Things they were famous for
             finalText += player.firstName + " was famous for:\n";
-            foreach (string i in player.famousReasons)
+            foreach (string reason in player.famousReasons)
             {
-                finalText += i + "\n";
+                finalText += reason + "\n";
             }
             finalText += "\n";
         }
@@ -239,20 +239,20 @@ public class BiographyGenerator : MonoBehaviour
                 // Indexing [0] throws on an empty job title.
                 if (vowels.Contains(player.currentJob.jobTitle.ToLower()[0]))
                 {
-                    vowelChecker = "an ";
+                    article = "an ";
                 }
                 else
                 {
-                    vowelChecker = "a ";
+                    article = "a ";
                 }
 
                 if (player.currentJob.timeInRole == 0)
                 {
-                    finalText += vowelChecker + player.currentJob.jobTitle + ", " + player.firstName + " had only just got the job.\n\n";
+                    finalText += article + player.currentJob.jobTitle + ", " + player.firstName + " had only just got the job.\n\n";
                 }
                 else
                 {
-                    finalText += vowelChecker + player.currentJob.jobTitle + ", " + player.firstName + " had worked in this role for " + player.currentJob.timeInRole.ToString("N0") + " year(s).\n\n";
+                    finalText += article + player.currentJob.jobTitle + ", " + player.firstName + " had worked in this role for " + player.currentJob.timeInRole.ToString("N0") + " year(s).\n\n";
                 }
 
             }
@@ -268,13 +268,13 @@ public class BiographyGenerator : MonoBehaviour
                 {
                     if (vowels.Contains(player.previousJob.ToLower()[0]))
                     {
-                        vowelChecker = "an ";
+                        article = "an ";
                     }
                     else
                     {
-                        vowelChecker = "a ";
+                        article = "a ";
                     }
-                    finalText += vowelChecker + player.previousJob + ", before " + heShe.ToLower() + " retired.\n\n";
+                    finalText += article + player.previousJob + ", before " + heShe.ToLower() + " retired.\n\n";
                 }
                 else
                 {
@@ -286,13 +286,13 @@ public class BiographyGenerator : MonoBehaviour
             {
                 if (vowels.Contains(player.previousJob.ToLower()[0]))
                 {
-                    vowelChecker = "an ";
+                    article = "an ";
                 }
                 else
                 {
-                    vowelChecker = "a ";
+                    article = "a ";
                 }
-                finalText += vowelChecker + player.previousJob + ", before " + heShe.ToLower() + " stopped working.\n\n";
+                finalText += article + player.previousJob + ", before " + heShe.ToLower() + " stopped working.\n\n";
             }
             else if (player.unemployed)
             {
@@ -304,9 +304,9 @@ public class BiographyGenerator : MonoBehaviour
         if (player.crimes.Count > 0)
         {
             // Share of life spent in prison as a percentage, e.g. 5 years at age 40 gives 12.50%.
-            float probability = ((float)player.yearsInPrison / (float)player.age) * 100.0f;
+            float percentOfLife = ((float)player.yearsInPrison / (float)player.age) * 100.0f;
             int crimeCount = player.crimes.Count;
-            finalText += player.firstName + " had spent " + player.yearsInPrison.ToString("N0") + " year(s) in prison (" + probability.ToString("0.00") + "% of " + hisHer.ToLower() + " life) for committing " + crimeCount.ToString("N0") + " crime(s).\n\n";
+            finalText += player.firstName + " had spent " + player.yearsInPrison.ToString("N0") + " year(s) in prison (" + percentOfLife.ToString("0.00") + "% of " + hisHer.ToLower() + " life) for committing " + crimeCount.ToString("N0") + " crime(s).\n\n";
         }
 
         // How much money they had over his lifetime
@@ -330,16 +330,16 @@ public class BiographyGenerator : MonoBehaviour
             finalText += player.firstName + " was a " + motherFather.ToLower() + " to " + player.children.Count.ToString("N0") + " " + childChecker + ":\n";
             for (int j = 0; j < player.children.Count; j++)
             {
-                string s = string.Empty;
+                string sonOrDaughter = string.Empty;
 
                 // Any gender other than "Male" is shown as Daughter.
                 if (player.children [j].gender == "Male")
                 {
-                    s = "Son";
+                    sonOrDaughter = "Son";
                 } 
                 else
                 {
-                    s = "Daughter";
+                    sonOrDaughter = "Daughter";
                 }
 
                 string alive = string.Empty;
@@ -355,11 +355,11 @@ public class BiographyGenerator : MonoBehaviour
 
                 if (player.children [j].alive)
                 {
-                    finalText += player.children [j].firstName + " " + player.children [j].surname + ", " + player.children [j].age + ", " + alive + ", (" + s + ")\n";
+                    finalText += player.children [j].firstName + " " + player.children [j].surname + ", " + player.children [j].age + ", " + alive + ", (" + sonOrDaughter + ")\n";
                 }
                 else
                 {
-                    finalText += player.children [j].firstName + " " + player.children [j].surname + ", died at age " + player.children [j].age + ", (" + s + ")\n";
+                    finalText += player.children [j].firstName + " " + player.children [j].surname + ", died at age " + player.children [j].age + ", (" + sonOrDaughter + ")\n";
                 }
 
             }

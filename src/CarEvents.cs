@@ -25,8 +25,7 @@ public class CarEvents : MonoBehaviour
         }
         // Random.Range with int bounds excludes the maximum, so any index from 0 to Length - 1 can
         // be picked.
-        string thrownObjToReturn = throwableItems[Random.Range(0, throwableItems.Length)];
-        return thrownObjToReturn;
+        return throwableItems[Random.Range(0, throwableItems.Length)];
     }
 
     /// <summary>
@@ -70,13 +69,13 @@ public class CarEvents : MonoBehaviour
     {
         // Both ranges exclude the maximum: 5 to 54 minutes stuck and 5 to 19 mph.
         int timeStuck = Random.Range(5, 55);
-        int speedAtWhat = Random.Range(5, 20);
+        int carSpeed = Random.Range(5, 20);
         EventHandler.instance.GenericEvent("\nI got stuck behind a car.", false);
         mph.OpenEventsPage();
         // The dialog is modal and "Stay Behind" is the default button. Every handler returns true.
         carTrafficDialog.Template().Show(
             "Road Rage",
-            "You've been trying to overtake a car that's been going " + speedAtWhat.ToString("N0") + " miles per hour for the last " + timeStuck.ToString("N0") + " minutes, what will you do?",
+            "You've been trying to overtake a car that's been going " + carSpeed.ToString("N0") + " miles per hour for the last " + timeStuck.ToString("N0") + " minutes, what will you do?",
             new DialogActions
             {
                     {"Stay Behind", stayBehindCar },
@@ -138,38 +137,38 @@ public class CarEvents : MonoBehaviour
     }
 
     /// <summary>
-    /// Frandom covers 0 to 124, so 25 to 124 means an accident, a 100 in 125 (80%) chance. In that
-    /// case random 0 (one in five) is a minor crash costing 0 to 4 health. Values 1 to 4 give
-    /// damage equal to random and record an injury.
+    /// accidentRoll covers 0 to 124, so 25 to 124 means an accident, a 100 in 125 (80%) chance. In
+    /// that case severity 0 (one in five) is a minor crash costing 0 to 4 health. Values 1 to 4
+    /// give damage equal to severity and record an injury.
     /// </summary>
     public void carAccident()
     {
-        int Frandom = Random.Range(0, 125);
-        int random = Random.Range(0, 5);
-        if (Frandom >= 25)
+        int accidentRoll = Random.Range(0, 125);
+        int severity = Random.Range(0, 5);
+        if (accidentRoll >= 25)
         {
             //Player had a car accident
-            if (random == 0)
+            if (severity == 0)
             {
                 EventHandler.instance.GenericEvent("\nI was involved in a car accident, but have no serious injuries.", false);
                 EventHandler.instance.GeneralAlert("Oh No!", "You were involved in a car accident, but had no serious injuries.");
-                int health = Random.Range(0, 5);
-                player.health -= health;
+                int healthLoss = Random.Range(0, 5);
+                player.health -= healthLoss;
             }
-            else if (random > 0)
+            else if (severity > 0)
             {
                 EventHandler.instance.GenericEvent("\nI was involved in a car accident.\n", false);
                 EventHandler.instance.GeneralAlert("Oh No!", "You were involved in a car accident.");
-                DamageHandler.instance.getDamage(player, random, "BeAssaulted", "car accident", false);
+                DamageHandler.instance.getDamage(player, severity, "BeAssaulted", "car accident", false);
                 // The injury stores the age at the crash. death() looks for the name "car
                 // accident" at this age or the next to pick the cause of death, so the name string
                 // must match.
-                IllnessHandler.Injuries i = new IllnessHandler.Injuries();
-                i.ageInjured = player.age;
-                i.injuryType = IllnessHandler.Injuries.InjuryType.Car_Accident;
-                i.name = "car accident";
-                player.injuries.Add(i);
-                DamageHandler.instance.getDamage(player, random, null, "car accident", false);
+                IllnessHandler.Injuries injury = new IllnessHandler.Injuries();
+                injury.ageInjured = player.age;
+                injury.injuryType = IllnessHandler.Injuries.InjuryType.Car_Accident;
+                injury.name = "car accident";
+                player.injuries.Add(injury);
+                DamageHandler.instance.getDamage(player, severity, null, "car accident", false);
             }
         }
     }

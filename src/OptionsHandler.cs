@@ -25,8 +25,7 @@ public class OptionsHandler : MonoBehaviour {
 	[SerializeField] string iosGameId = "YOUR_IOS_GAME_ID";
 
 	private void Start () {
-		string gameId = null;
-		gameId = androidGameId;
+		string gameId = androidGameId;
 		if (Advertisement.isSupported && !Advertisement.isInitialized)
 			Advertisement.Initialize (gameId, Advertisement.testMode);
 		eventH = GameObject.Find ("EventSystem").GetComponent<EventHandler> ();
@@ -125,7 +124,7 @@ public class OptionsHandler : MonoBehaviour {
 		/* REMOVE RICH TEXT FORMATTING BEFORE SHARING
 		/***************************************************/
 
-		string temp = Regex.Replace (eventLogTemp, "<.*?>", String.Empty);
+		string plainLog = Regex.Replace (eventLogTemp, "<.*?>", String.Empty);
 
 		#if UNITY_ANDROID
 		You player = GameObject.Find ("Player").GetComponent<You> ();
@@ -134,7 +133,7 @@ public class OptionsHandler : MonoBehaviour {
 		intentObject.Call<AndroidJavaObject> ("setAction", intentClass.GetStatic<string> ("ACTION_SEND"));
 		intentObject.Call<AndroidJavaObject> ("setType", "text/plain");
 		intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_SUBJECT"), "Event Log: " + player.fullName);
-		intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_TEXT"), temp);
+		intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_TEXT"), plainLog);
 		AndroidJavaClass unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject> ("currentActivity");
 		currentActivity.Call ("startActivity", intentObject);

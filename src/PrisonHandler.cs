@@ -247,8 +247,8 @@ public class PrisonHandler : MonoBehaviour {
 			EventHandler.instance.GenericEvent ("\nI was involved in a fight.");
 		}
 		// Fight damage is 1–4.
-		int rnd = Random.Range (1, 5);
-		damage.getDamage (person, rnd, "BeAssaulted", "prison fight", false);
+		int fightDamage = Random.Range (1, 5);
+		damage.getDamage (person, fightDamage, "BeAssaulted", "prison fight", false);
 	}
 
 	public void PrisonRiot (Person person) {
@@ -272,33 +272,33 @@ public class PrisonHandler : MonoBehaviour {
 	}
 
 	private bool JoinPrisonRiot (Person person) {
-		// rnd 0–14 splits into three equal bands of five: a light beating, a weapon attack and a
-		// gang beating.
-		int rnd = Random.Range (0, 15);
-		// rnd2 (2–7) is the damage for the weapon and gang cases. rnd3 (1–4) is taken straight
-		// from health in the light case.
-		int rnd2 = Random.Range (2, 8);
-		int rnd3 = Random.Range (1, 5);
+		// riotOutcome 0–14 splits into three equal bands of five: a light beating, a weapon attack
+		// and a gang beating.
+		int riotOutcome = Random.Range (0, 15);
+		// injuryDamage (2–7) is the damage for the weapon and gang cases. healthLoss (1–4) is taken
+		// straight from health in the light case.
+		int injuryDamage = Random.Range (2, 8);
+		int healthLoss = Random.Range (1, 5);
 		if (person.name == "Player") {
 			EventHandler.instance.GenericEvent ("\nI was involved in a prison riot.");
 		}
-		if (rnd < 5) {
+		if (riotOutcome < 5) {
 			if (person.name == "Player") {
 				EventHandler.instance.GenericEvent ("\nI have been beaten but suffered no serious injuries.");
 			}
-			person.health -= rnd3;
+			person.health -= healthLoss;
 		}
-		else if (rnd >= 5 && rnd < 10) {
+		else if (riotOutcome >= 5 && riotOutcome < 10) {
 			if (person.name == "Player") {
 				EventHandler.instance.GenericEvent ("\nI have been attacked with a " + damage.GetRandomWeapon ("melee") + ".");
 			}
-			damage.getDamage (person, rnd2, "BeAssaulted", "prison riot", false);
+			damage.getDamage (person, injuryDamage, "BeAssaulted", "prison riot", false);
 		}
-		else if (rnd >= 10 && rnd < 15) {
+		else if (riotOutcome >= 10 && riotOutcome < 15) {
 			if (person.name == "Player") {
 				EventHandler.instance.GenericEvent ("\nI have been beaten by a gang of people.");
 			}
-			damage.getDamage (person, rnd2, "BeAssaulted", "fight", false);
+			damage.getDamage (person, injuryDamage, "BeAssaulted", "fight", false);
 		}
 		return true;
 	}

@@ -25,11 +25,7 @@ public class SuicideHandler : MonoBehaviour
 
     private bool suicideYes()
     {
-        string[] suicideMethods;
-        suicideMethods = new string[7]
-        {
-             "a train", "hanging", "overdosing", "toaster in the bath", "cutting", "the stairs", "traffic"
-        };
+        string[] suicideMethods = { "a train", "hanging", "overdosing", "toaster in the bath", "cutting", "the stairs", "traffic" };
 
         // The chosen string is matched again in both outcome methods, so any entry added here
         // needs a matching branch in each of them.
@@ -139,11 +135,7 @@ public class SuicideHandler : MonoBehaviour
         }
         else if (suicideMethod.Contains("hanging"))
         {
-            string[] breakNames;
-            breakNames = new string[3]
-            {
-                "box", "chair", "stool"
-            };
+            string[] breakNames = { "box", "chair", "stool" };
 
             string breakName = breakNames[Random.Range(0, breakNames.Length)];
             string hangMessage = "\nThe " + breakName + " collapsed as I stood on it.";
@@ -161,11 +153,7 @@ public class SuicideHandler : MonoBehaviour
         }
         else if (suicideMethod.Contains("cutting"))
         {
-            string[] cutMethods;
-            cutMethods = new string[2]
-            {
-               "blade", "knife"
-            };
+            string[] cutMethods = { "blade", "knife" };
             string cutMethod = cutMethods[Random.Range(0, cutMethods.Length)];
             string cutMessage = "\nI couldn't find a " + cutMethod + ".";
             EventHandler.instance.GenericEvent(cutMessage, false);
@@ -185,11 +173,7 @@ public class SuicideHandler : MonoBehaviour
             }
             else
             {
-                string[] vehicles;
-                vehicles = new string[4]
-                {
-                    "bus", "car", "truck", "van"
-                };
+                string[] vehicles = { "bus", "car", "truck", "van" };
 
                 string vehicle = vehicles[Random.Range(0, vehicles.Length)];
                 string body = string.Empty;

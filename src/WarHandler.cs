@@ -40,7 +40,7 @@ public class WarHandler : MonoBehaviour
     public List<War> wars = new List<War>();
 
     // Variables
-    int worldWar = 3;
+    int nextWorldWarNumber = 3;
 
     #region Basic Singleton
     public void Awake()
@@ -186,10 +186,10 @@ public class WarHandler : MonoBehaviour
 
             CountryHandler.Country party2 = new CountryHandler.Country();
 
-            int newCountry = UnityEngine.Random.Range(0, 100);
+            int splitRoll = UnityEngine.Random.Range(0, 100);
 
             // Values 0 to 50 give North-South (51 in 100), 51 to 99 give East-West.
-            if (newCountry <= 50)	// North-South
+            if (splitRoll <= 50)	// North-South
             {
                 party1.countryName = "North " + opponent.countryName;
                 party1.population = party1.population / 2;
@@ -234,9 +234,7 @@ public class WarHandler : MonoBehaviour
             {
                 if (CountryHandler.instance.country[i].countryName == ogCountryName)
                 {
-                    CountryHandler.Country country = CountryHandler.instance.country[i];
-                    country = declaringParty;
-                    CountryHandler.instance.country[i] = country;
+                    CountryHandler.instance.country[i] = declaringParty;
                     break;
                 }
             }
@@ -347,11 +345,7 @@ public class WarHandler : MonoBehaviour
     /// </summary>
     void Denounce(CountryHandler.Country denouncee)
     {
-        CountryHandler.Country denouncer;
-
-        denouncer = new CountryHandler.Country();
-
-        denouncer = CountryHandler.instance.country[UnityEngine.Random.Range(0, CountryHandler.instance.country.Count)];
+        CountryHandler.Country denouncer = CountryHandler.instance.country[UnityEngine.Random.Range(0, CountryHandler.instance.country.Count)];
 
         if (SettingsHandler.instance.warNofitications.isOn)
         {
@@ -402,14 +396,14 @@ public class WarHandler : MonoBehaviour
 
         if (SettingsHandler.instance.warNofitications.isOn)
         {
-            string joinWar = string.Empty;
+            string article = string.Empty;
 
             if (war.escalatedWar == false && war.worldWar == false)
             {
-                joinWar = "the ";
+                article = "the ";
             }
 
-            EventHandler.instance.GenericEvent("\n" + newCountry.countryName + " has intervened in " + joinWar + war.warName + ".", false);
+            EventHandler.instance.GenericEvent("\n" + newCountry.countryName + " has intervened in " + article + war.warName + ".", false);
         }
 
         war.belligerents.Add(newCountry);
@@ -433,15 +427,15 @@ public class WarHandler : MonoBehaviour
         {
             if (SettingsHandler.instance.warNofitications.isOn)
             {
-                EventHandler.instance.GenericEvent("\nThe " + war.warName + " has escalated into World War " + worldWar + ".", false);
+                EventHandler.instance.GenericEvent("\nThe " + war.warName + " has escalated into World War " + nextWorldWarNumber + ".", false);
             }
 
-            war.warName = "World War " + worldWar;
+            war.warName = "World War " + nextWorldWarNumber;
 
             war.escalatedWar = false;
             war.worldWar = true;
 
-            worldWar++;
+            nextWorldWarNumber++;
         }
     }
     #endregion

@@ -453,16 +453,16 @@ public class You : Person {
 
     void parentalInformation()
     {
-        string sparksBasedOffGender = string.Empty;
+        string sonOrDaughter = string.Empty;
         // Only "male" and "female" are matched; any other value leaves the word blank.
         if (gender.ToLower() == "male")
         {
-            sparksBasedOffGender = "son";
+            sonOrDaughter = "son";
         }
         else if (gender.ToLower() == "female")
         {
-            sparksBasedOffGender = "daughter";
+            sonOrDaughter = "daughter";
         }
-        EventHandler.instance.GenericEvent("\nYou are the " + sparksBasedOffGender + " of: \n" + father.fullName + " (Father), " + father.age + ". \n" + mother.fullName + " (Mother), " + mother.age + ".", true);
+        EventHandler.instance.GenericEvent("\nYou are the " + sonOrDaughter + " of: \n" + father.fullName + " (Father), " + father.age + ". \n" + mother.fullName + " (Mother), " + mother.age + ".", true);
     }
 }
